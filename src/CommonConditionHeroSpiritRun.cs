@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class CommonConditionHeroSpiritRun : ACommonCondition
+{
+	public CommonConditionHeroSpiritRun(float duration) : base(ConditionType.HeroSpiritRun)
+	{
+		_duration = duration;
+	}
+
+	protected override void OnRun ()
+	{
+		_elapsedTime = 0;
+
+		Character character = Play.Instance.PlayCharacterManager.CurrCharacter;
+		// The time limit is turned off while the spirit run lasts, so only _duration ends it.
+		character.TimeLimitController.Disable();
+
+		Play.Instance.StartUseItem(ItemType.HeroSpirit);
+
+	}
+
+	protected override void OnEnd ()
+	{
+	}
+	
+	protected override void OnMyUpdate ()
+	{	
+		_elapsedTime += Time.deltaTime;
+		// When time runs out, the tag-out input is sent, then the character dies and the item use
+		// ends.
+		if (_elapsedTime >= _duration)
+		{
+			Character character = Play.Instance.PlayCharacterManager.CurrCharacter;
+			character.StateController.Input(StateInputType.TagOutTimeOut, true);
+			Play.Instance.DieCharacter();
+			Play.Instance.EndUseItem(ItemType.HeroSpirit);
+			return;
+		}
+	}
+	
+	
+	float _elapsedTime;
+	float _duration;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty play mode used by the effect test scene.
+/// </summary>
+public class EffectPlay : Play {
+}

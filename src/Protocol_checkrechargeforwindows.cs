@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Purchase check for Windows, with the same fields and reply handling as the iOS variant.
+/// </summary>
+public class Protocol_checkrechargeforwindows: AProtocol
+{
+	private int m_iWid = 0;
+	private int m_iProductId = 0;
+	private string m_strEncryptKey;
+	private string m_strErrorMsg;
+	private int m_iSid = 0;
+	
+	/// <summary>
+	/// Stays -1 until the reply is parsed.
+	/// </summary>
+	private int m_iErrorCode = -1;
+	
+	public Protocol_checkrechargeforwindows( int iWid, int iProduckId, string strKey, DelegateProtocol onReceiveDelegate, NetworkManager _networkManager ) : base( ProtocolType.checkrechargeforwindows, _networkManager.GetProtocolURL( ProtocolType.checkrechargeforwindows ), onReceiveDelegate )
+	{
+		m_iWid = iWid;
+		m_iProductId = iProduckId;
+		m_strEncryptKey = strKey;
+	}
+
+	public int ErrorCode
+	{
+		get
+		{
+			return m_iErrorCode;
+		}
+	}
+
+	public string ErrorMsg
+	{
+		get
+		{
+			return m_strErrorMsg;
+		}
+	}
+	
+	public int Sid
+	{
+		get
+		{
+			return m_iSid;
+		}
+	}
+
+	protected override void BuildData( Dictionary<string, object> data, ref string addParam )
+	{
+		data.Add( "wid", m_iWid );
+		data.Add( "pid", m_iProductId );
+		data.Add( "k", m_strEncryptKey );
+		data.Add( "pf", "dv" );
+	}
+
+	protected override void ParseData( Dictionary<string, object> data )
+	{
+		// Any of the three keys missing throws, and the callback is skipped.
+		m_iErrorCode = System.Convert.ToInt32( data["ErrorCode"] );
+		m_strErrorMsg = data["ErrorMsg"].ToString();
+		m_iSid = System.Convert.ToInt32( data["Sid"] );
+		
+		_onReceiveDelegate( this );
+	}
+}
