@@ -34,7 +34,7 @@ public abstract class AAttackController : AController
 
     }
 
-    public void RunAttack(DefaultDelegate onEndAttackDel)
+    public void RunAttack(DefaultDelegate onEndAttackDel = null)
     {
         if (_isAttacking) return;
         if (0f < _currCoolTime) return;
@@ -47,7 +47,7 @@ public abstract class AAttackController : AController
         OnRunAttack();
     }
 
-    public void RunJumpAttack(DefaultDelegate onEndAttackDel)
+    public void RunJumpAttack(DefaultDelegate onEndAttackDel = null)
     {
         if (_isAttacking) return;
         if (0f < _currCoolTime) return;

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using Prime31;
-using Debug = UnityEngine.Debug;
 
 public class AndroidMng : MonoBehaviour
 {

@@ -45,8 +45,8 @@ public abstract class AnimationController : AController
     /// isStopAndPlay stops the current clip first. isInterrupted locks the clip against later plays
     /// until it completes.
     /// </summary>
-    public abstract void PlayAnimationByName(string animationName, bool isStopAndPlay, bool isInterrupted = false);
-    public abstract void PlayAnimation(string animationType, bool isStopAndPlay, bool isInterrupted = false);
+    public abstract void PlayAnimationByName(string animationName, bool isStopAndPlay = false, bool isInterrupted = false);
+    public abstract void PlayAnimation(string animationType, bool isStopAndPlay = false, bool isInterrupted = false);
 
     //------------------------------------------------//
     protected abstract string GetAnimationName(string animationType);

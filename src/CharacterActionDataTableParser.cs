@@ -47,7 +47,7 @@ public class CharacterActionDataTableParser : ADataTableParser
             , Gravitional_Acceleration
             , Jump_Delay
             , SpeStringMapID
-            , Spe_Runup_Time
+            , (int)Spe_Runup_Time
             , Spe_Speed_Boost_Ratio
             , Spe_Start_Gravity
             , Spe_By_Step_Ratio_1

@@ -115,7 +115,7 @@ public class CharacterStateControlHold1Falcon : NewCharacterStateControlHold
                 Owner.AnimationController.PlayAnimation("run", false, false);
             else if (isDownAnimation)
             {
-                Owner.AnimationController.PlayAnimation(GetJumpupAnimationType(), isLooping: true, forceRestart: false);
+                Owner.AnimationController.PlayAnimation(GetJumpupAnimationType(), isStopAndPlay: false);
                 isDownAnimation = false;
             }
         }
@@ -133,7 +133,7 @@ public class CharacterStateControlHold1Falcon : NewCharacterStateControlHold
         Owner.MoveController.SetCurrentSpeed();
         isDownAnimation = true;
         // isDownAnimation makes the next hold frame or bounce end restore the rising animation.
-        Owner.AnimationController.PlayAnimation(GetJumpdownAnimationType(), isLooping: false, forceRestart: false);
+        Owner.AnimationController.PlayAnimation(GetJumpdownAnimationType(), isStopAndPlay: false);
         IsHolding = false;
         IsInputControlSet = false;
         CharacterSoundMapData hold1 = DataManager.GetCharacterSoundMapData(Owner.InfoController.CharacterType);
@@ -164,11 +164,11 @@ public class CharacterStateControlHold1Falcon : NewCharacterStateControlHold
                 Owner.MoveController.SetForce(Owner.DataController.Gravity);
                 if (isDownAnimation)
                 {
-                    Owner.AnimationController.PlayAnimation(GetJumpdownAnimationType(), isLooping: false, forceRestart: false);
+                    Owner.AnimationController.PlayAnimation(GetJumpdownAnimationType(), isStopAndPlay: false);
                 }
                 else
                 {
-                    Owner.AnimationController.PlayAnimation(GetJumpupAnimationType(), isLooping: false, forceRestart: false);
+                    Owner.AnimationController.PlayAnimation(GetJumpupAnimationType(), isStopAndPlay: false);
                 }
             }
         }
@@ -181,14 +181,14 @@ public class CharacterStateControlHold1Falcon : NewCharacterStateControlHold
             // The falling animation plays only while the character is below the high mark.
             if (Owner.MoveController.HighMark > Owner.MoveController.CharacterController.transform.position.y)
             {
-                Owner.AnimationController.PlayAnimation(GetJumpdownAnimationType(), isLooping: false, forceRestart: false);
+                Owner.AnimationController.PlayAnimation(GetJumpdownAnimationType(), isStopAndPlay: false);
             }
         }
         if (CurrentInputType == StateInputType.ControlHoldEnd)
         {
             if (Owner.MoveController.HighMark > Owner.MoveController.CharacterController.transform.position.y)
             {
-                Owner.AnimationController.PlayAnimation(GetJumpdownAnimationType(), isLooping: false, forceRestart: false);
+                Owner.AnimationController.PlayAnimation(GetJumpdownAnimationType(), isStopAndPlay: false);
                 Owner.EffectController.StopEffect(myJumpSoundName);
             }
         }

@@ -168,7 +168,7 @@ public class CommonConditionController
 		var currCharacter = Play.Instance.PlayCharacterManager.CurrCharacter;
 
 		// ObstacleSA needs a non-Hulk hero and a gauge of exactly 1.0. The gauge is then emptied.
-		if (CharacterType.Hulk != currCharacter.InfoController.HeroType &&
+		if (CharacterType.Hulk != currCharacter.InfoController.CharacterType &&
 			currCharacter.ConditionController.ContainsCondition (ConditionType.ObstacleSA) &&
 			Play.Instance.PlayInfo.SpecialAttackGauge == 1.0f)
 		{

@@ -92,7 +92,7 @@ public class CommonEffectController : MonoBehaviour
 	/// Data-driven effects are cloned. The GameObject fallback queues the shared serialized unit
 	/// itself, so repeated plays of one name use the same instance.
 	/// </summary>
-	public void PlayEffect (string name, DelegateString onEndPlayDel)
+	public void PlayEffect (string name, DelegateString onEndPlayDel = null)
 	{		
 		var effectUnit = _effectDataController.GetEffectUnit (name);
 

@@ -136,7 +136,7 @@ public class EffectController : AController
 		}
 	}
 
-	public AEffectUnit PlayEffect(string name, DelegateString onEndPlayDel)
+	public AEffectUnit PlayEffect(string name, DelegateString onEndPlayDel = null)
 	{
 		AEffectUnit effectUnit = _effectDataController.GetEffectUnit(name);
 		if (effectUnit != null)

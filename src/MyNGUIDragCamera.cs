@@ -12,17 +12,17 @@ public class MyNGUIDragCamera : IgnoreTimeScale
 		{
 			if (this.draggableCamera == null)
 			{
-				this.draggableCamera = this.target.GetComponent<MyNGUIDraggableCamera>();
+				this.draggableCamera = this.target.GetComponent<UIDraggableCameraForMainLobby>();
 				if (this.draggableCamera == null)
 				{
-					this.draggableCamera = this.target.gameObject.AddComponent<MyNGUIDraggableCamera>();
+					this.draggableCamera = this.target.gameObject.AddComponent<UIDraggableCameraForMainLobby>();
 				}
 			}
 			this.target = null;
 		}
 		else if (this.draggableCamera == null)
 		{
-			this.draggableCamera = NGUITools.FindInParents<MyNGUIDraggableCamera>(base.gameObject);
+			this.draggableCamera = NGUITools.FindInParents<UIDraggableCameraForMainLobby>(base.gameObject);
 		}
 	}
 
@@ -52,7 +52,7 @@ public class MyNGUIDragCamera : IgnoreTimeScale
 		}
 	}
 
-	public MyNGUIDraggableCamera draggableCamera;
+	public UIDraggableCameraForMainLobby draggableCamera;
 
 	[SerializeField]
 	[HideInInspector]

@@ -7,7 +7,7 @@ using UnityEngine;
 public class MyNGUIScrollSnap : MonoBehaviour 
 {
 	#region fields
-	[SerializeField] private MyNGUIDraggableCamera _draggableCamera;
+	[SerializeField] private UIDraggableCameraForMainLobby _draggableCamera;
 	[SerializeField] private float _startX;
 	[SerializeField] private float _width;
 	[SerializeField] private float _springStrength;

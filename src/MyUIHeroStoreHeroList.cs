@@ -10,7 +10,7 @@ using System.Collections.Generic;
 public class MyUIHeroStoreHeroList : MyUI
 {
 	[SerializeField]
-	private MyNGUIDraggableCamera _draggableCamera;			// 드래그해서 움직일 수 있는 NGUI Camera
+	private UIDraggableCameraForMainLobby _draggableCamera;			// 드래그해서 움직일 수 있는 NGUI Camera
 	[SerializeField]
 	private MyUIHeroStoreHeroListUnit _uiUnitAsset;		// MyUIHeroStoreHeroListUnit의 원형 Prefab
 	

@@ -49,12 +49,12 @@ public class MyUIInGameController : MyUI
             {
                 // Hides the button when there is no character, the character is Baby, or the gauge
                 // is below 1.
-                if (null == character || character.InfoController.HeroType == CharacterType.Baby || Play.Instance.PlayInfo.SpecialAttackGauge < 1f)
+                if (null == character || character.InfoController.CharacterType == CharacterType.Baby || Play.Instance.PlayInfo.SpecialAttackGauge < 1f)
                 {
                     HideSpecialAttackButton();
                 }
             }
-			else if (null != character && character.InfoController.HeroType != CharacterType.Baby && Play.Instance.PlayInfo.SpecialAttackGauge == 1f)
+			else if (null != character && character.InfoController.CharacterType != CharacterType.Baby && Play.Instance.PlayInfo.SpecialAttackGauge == 1f)
             {
                 ShowSpecialAttackButton();
             }

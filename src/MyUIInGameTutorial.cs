@@ -78,7 +78,7 @@ public class MyUIInGameTutorial : MyUIRoot
 		return _isShowTutorial;
 	}
 
-	public static bool ShowTutorial(TutorialType tutorialType, DefaultDelegate onEndDel)
+	public static bool ShowTutorial(TutorialType tutorialType, DefaultDelegate onEndDel = null)
 	{
 		if (null == _instance)
 		{

@@ -48,7 +48,7 @@ public class MyUIMainLobby : MyUIRoot
 	#endregion
 	
 	#region 배너
-	[SerializeField] private MyNGUIDraggableCamera _uiDraggableCamera;
+	[SerializeField] private UIDraggableCameraForMainLobby _uiDraggableCamera;
 	[SerializeField] private GameObject _banner_invite;
     
 	/// <summary>

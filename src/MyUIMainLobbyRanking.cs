@@ -32,7 +32,7 @@ public class MyUIMainLobbyRanking : MyUI
 	private UITable _rankingTable;
 
 	[SerializeField]
-	private MyNGUIDraggableCamera _rankingCamera;
+	private UIDraggableCameraForMainLobby _rankingCamera;
 
 	private float timer;
 

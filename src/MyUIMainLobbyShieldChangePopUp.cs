@@ -18,7 +18,7 @@ public class MyUIMainLobbyShieldChangePopUp : MyUIRoot
     private MyNGUIGrid _ShieldListGrid;
 
     [SerializeField]
-    private MyNGUIDraggableCamera _draggableCamera;
+    private UIDraggableCameraForMainLobby _draggableCamera;
 	
 	[SerializeField]
 	private Popup_ProgressManager progress;

@@ -11,7 +11,7 @@ public class MyUIMainLobbyShieldCharacter : MyUI
 	private static MyUIMainLobbyShieldCharacter _instance;
 
     [SerializeField]
-    private MyNGUIDraggableCamera _ShieldListCamera;
+    private UIDraggableCameraForMainLobby _ShieldListCamera;
 	
 	[SerializeField]
 	private MyUIMainLobbyShieldChangePopUp _MyUIMainLobbyShieldChangePopUp;

@@ -11,7 +11,7 @@ public class PopUp_Gift : MyUIRoot
 	[SerializeField] private PopUp_GiftUnitMe _giftUnitMeAsset;
 	[SerializeField] private PopUp_GiftUnitFriend _giftUnitFriendAsset;
 	[SerializeField] private UITable _giftTable;
-	[SerializeField] private MyNGUIDraggableCamera _giftCamera;
+	[SerializeField] private UIDraggableCameraForMainLobby _giftCamera;
 	private List<PopUp_GiftUnit> _uiUnits = new List<PopUp_GiftUnit>();
 	
 	public void Show()

@@ -29,7 +29,7 @@ public class PopUp_Invite : MyUIRoot
 	/// 팝업 UI유닛내부 스크롤을 위한 드래그 카메라
 	/// </summary>
 	[SerializeField]
-	private MyNGUIDraggableCamera _giftCamera;
+	private UIDraggableCameraForMainLobby _giftCamera;
 
 	[SerializeField]
 	Popup_ProgressManager progress;

@@ -23,7 +23,7 @@ public class PopUp_MailBox : MyUIRoot
 	/// 선물 전달 팝업 UI에 대한 카메라 
 	/// </summary>
 	[SerializeField]
-	MyNGUIDraggableCamera _giftCamera;
+	UIDraggableCameraForMainLobby _giftCamera;
 
 	/// <summary>
 	/// Progress를 위한 Progress 팝업 

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-public class Popup_Event_EventRecharge_param {}
 
 /// <summary>
 /// Popup for an event top-up purchase; the buy flow runs as a chain of server callbacks, each step

@@ -25,7 +25,7 @@ public class TCPSocketSystem : AbstractSocket
     public TCPSocketSystem(ClientSocket client)
     {
         _client = client;
-        _socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+        _socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
     }
 
     public override bool IsConnected()

@@ -1,0 +1,1 @@
+public delegate void DelegateUserInfo(UserInfo userInfo);

@@ -1,0 +1,1 @@
+public delegate void Delegate_PopUp_OK_Cancel();

@@ -1,0 +1,2 @@
+// Internal because PurchasePackage is internal.
+internal delegate void PurchaseDelegate(Assets.Scripts.InApp.PurchasePackage package);
