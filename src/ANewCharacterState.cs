@@ -67,7 +67,7 @@ public class ANewCharacterState {
 	{
 		OnUpdate() ;
 		
-		if ( Play.Instance.CharacterCameraLinker.CameraAttachMode == CharacterCameraLinker.CameraAttachModeType.Default )
+		if ( Play.Instance.CharacterCameraLinker.CameraAttachMode == CharacterCameraLinker.AttachMode.Camera )
 		{
 			moveToMainCamera() ;
 		}

@@ -1,4 +1,6 @@
 using UnityEngine;
+using ConnectType = eProc;
+using E_NetConnectState = NetMainTime.E_NetTime;
 
 /// <summary>
 /// Tracks one request through None, Connected, and then Complete or Fail, and fires the matching

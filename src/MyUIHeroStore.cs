@@ -16,6 +16,25 @@ public enum HeroType
     /// </summary>
     last = HeroType.speed,
     none = 0,
+    /// <summary>
+    /// The deck and store types after jump. No code equates them with speed and electric.
+    /// </summary>
+    smash = 4,
+    fly = 5,
+    /// <summary>
+    /// Non-heroes: the agents (shield characters) are listed by HeroType none, and Normal and
+    /// NONE mark the same "not a hero" test.
+    /// </summary>
+    NONE = none,
+    shield = none,
+    Shield = none,
+    Normal = none,
+    Icon_Black = 6,
+    FourMan = 7,
+    /// <summary>
+    /// The store's "my heroes" tab.
+    /// </summary>
+    my = 8,
 }
 
 /// <summary>

@@ -4,7 +4,6 @@ using System.Text;
 using UnityEngine;
 using System.Collections.Generic;
 
-using TileSystem;
 
 /// <summary>
 /// One position in the deck row, showing either a hero sprite or a numbered empty-shape sprite.

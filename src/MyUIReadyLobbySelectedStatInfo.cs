@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Text;
+using CharacterStatGoodsItmeType = CharacterStatType;
 
 /// <summary>
 /// Detail panel for a selected stat, showing its current and next level values and the upgrade

@@ -7,6 +7,7 @@ public enum eProc
 {
     //--服务器处理process名字写在下面
 
+    None = 0,
     PROC_SAVE_AND_LOAD				= 1,            //--存档,如果我们的次数超了req里会提示玩家是否吃药,如果都不吃就退回到游戏待机画面
     /// <summary>
     /// Friend-score, rank-point and friend-list each get their own NetMainTime entry, keyed by

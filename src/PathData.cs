@@ -23,7 +23,8 @@ public class MyPoolManager : MonoBehaviour
 		public enum ObjReleaseMode
 		{
 			disable,
-			destroy
+			destroy,
+			noRelease
 		}
 
 		[SerializeField] private string _path;

@@ -137,7 +137,7 @@ public class Popup_Event_TG_EnchantHero : MyUIRoot
 
         // Selects the event's buyable hero if there is one, otherwise the hero currently selected
         // in the lobby.
-        if (MyUIHeroStore.Instance.GetEventBuyAbleCharacterType() != CHARACTER_TYPE.NONE)
+        if (MyUIHeroStore.Instance.GetEventBuyAbleCharacterType() != CharacterType.none)
         {
             MyUIHeroStore.Instance.SelectCurrentHero(MyUIHeroStore.Instance.GetEventBuyAbleCharacterType());
         }

@@ -1,0 +1,7 @@
+public enum CharacterActionUnitType
+{
+    none = 0,
+    normal,
+    pendular,
+    fowardReturn,
+}

@@ -1,0 +1,9 @@
+public enum CharacterControlType
+{
+    normal,
+    smash,
+    hold,
+    glide,
+    pendular,
+    fowardReturn,
+}

@@ -1,0 +1,20 @@
+public enum ConditionType
+{
+    none = 0,
+    Invincible,
+    Magnetic,
+    CaptainShield,
+    MjolnirProtection,
+    WaspWing,
+    HeroSpirit,
+    HeroSpiritRun,
+    HeroDeath,
+    RunDeath,
+    RunDeathRun,
+    ObstacleSA,
+    ObstacleCoin,
+    MostCoin,
+    DoubleCoin,
+    SpiderwebJump,
+    ChangeCharacter,
+}

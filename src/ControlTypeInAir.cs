@@ -1,0 +1,6 @@
+public enum ControlTypeInAir
+{
+    none = 0,
+    normal,
+    secondControl,
+}

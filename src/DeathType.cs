@@ -1,0 +1,8 @@
+public enum DeathType
+{
+    none = 0,
+    Minion,
+    Obstacle,
+    Gap,
+    GetLeftBehind,
+}

@@ -1,0 +1,5 @@
+public enum HeroTokenType
+{
+    doubleCoin,
+    trial,
+}

@@ -1,0 +1,4 @@
+public interface IBoomerangController
+{
+    void InitBoomerang(BoomerangProjectile boomerang);
+}

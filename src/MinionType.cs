@@ -1,0 +1,6 @@
+public enum MinionType
+{
+    Minion1,
+    Minion2,
+    Minion3,
+}

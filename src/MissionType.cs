@@ -1,0 +1,2 @@
+// MissionType is AchievementManager.AchievementType: the same names, and the fuller list.
+global using MissionType = AchievementManager.AchievementType;

@@ -1,0 +1,7 @@
+public enum MyDeckState
+{
+    NONE = 0,
+    SELECTED,
+    UNSELECTED,
+    BUYABLED,
+}

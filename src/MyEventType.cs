@@ -1,0 +1,7 @@
+public enum MyEventType
+{
+    Type0,
+    Type1,
+    Type2,
+    Type3,
+}

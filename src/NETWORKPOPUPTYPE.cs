@@ -1,0 +1,5 @@
+public enum NETWORKPOPUPTYPE
+{
+    OK,
+    OK_CANCEL,
+}

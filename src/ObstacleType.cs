@@ -1,0 +1,6 @@
+public enum ObstacleType
+{
+    Distance_FallingFire,
+    Trigger_TeslaField,
+    Firing_Rocket1,
+}

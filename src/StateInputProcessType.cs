@@ -1,0 +1,6 @@
+public enum StateInputProcessType
+{
+    Accept,
+    Ignore,
+    Wait,
+}

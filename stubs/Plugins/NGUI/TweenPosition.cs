@@ -1,0 +1,10 @@
+// Stand-in for NGUI's TweenPosition: moves the local position from 'from' to 'to'.
+using UnityEngine;
+
+public class TweenPosition : UITweener
+{
+	public Vector3 from;
+	public Vector3 to;
+
+	protected override void OnUpdate(float factor, bool isFinished) { transform.localPosition = from + (to - from) * factor; }
+}

@@ -1,0 +1,7 @@
+// Stand-in for NGUI's UIPanel: holds its clip rectangle (centre x, y, width, height); draws nothing.
+using UnityEngine;
+
+public class UIPanel : MonoBehaviour
+{
+	public Vector4 clipRange;
+}

@@ -1,0 +1,13 @@
+// Stand-in for Unity's RaycastHit: what a ray struck. Physics finds nothing here, so a hit is only
+// ever the empty default.
+namespace UnityEngine
+{
+    public struct RaycastHit
+    {
+        public Vector3 point { get; set; }
+        public Vector3 normal { get; set; }
+        public float distance { get; set; }
+        public Collider collider { get; set; }
+        public Transform transform { get { return collider == null ? null : collider.transform; } }
+    }
+}
