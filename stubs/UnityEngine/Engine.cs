@@ -70,6 +70,7 @@ namespace UnityEngine
                 s_inEndOfFrame = false;
                 RunDestroys();
                 RunLevelLoads();
+                Input.NextFrame();
                 s_objects.RemoveAll(g => g._destroyed);
                 s_behaviours.RemoveAll(b => b._destroyed);
             }
