@@ -12,6 +12,11 @@ public class MySpringPanel : MonoBehaviour
 	public float strength = 10f;
 	public OnFinished onMyFinished;
 
+	void Awake ()
+	{
+		target = transform.localPosition;
+	}
+
 	void Update ()
 	{
 		transform.localPosition = Vector3.Lerp(transform.localPosition, target, Mathf.Clamp01(strength * Time.deltaTime));
