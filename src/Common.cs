@@ -279,7 +279,7 @@ public static class Common
         }
         else if (type == typeof(short))
         {
-            return str == string.Empty ? 0 : short.Parse(str, new CultureInfo(string.Empty));
+            return str == string.Empty ? (short)0 : short.Parse(str, new CultureInfo(string.Empty));
         }
 
         if (str == string.Empty)

@@ -92,13 +92,14 @@ public class MyUIInit : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only the Logo state is handled; any other state leaves m_eInit at Marvel, which Update has
-	/// no branch for, so the screen does not advance.
+	/// A first start (Logo) and a restart (UnityCI) both begin at the CI splash; any other state
+	/// leaves m_eInit at Marvel, which Update has no branch for, so the screen does not advance.
 	/// </summary>
 	private void SetStartInitState()
 	{
 		switch (MyApplication.Instance.StartInitState)
 		{
+		case E_StartInitState.UnityCI:
 		case E_StartInitState.Logo:
 			SetBackground(E_BG.ValraRen);
 			SetInitFrame(E_Init.ValraRen);

@@ -422,10 +422,11 @@ namespace UnityEngine
 
         static void RunLevelLoads()
         {
-            KeyValuePair<string, AsyncOperation>[] loads = s_levelLoads.ToArray();
-            s_levelLoads.Clear();
-            foreach (KeyValuePair<string, AsyncOperation> l in loads)
+            // A load asked for while a scene loads (an additive load in Awake) is done in the same pass.
+            while (s_levelLoads.Count > 0)
             {
+                KeyValuePair<string, AsyncOperation> l = s_levelLoads[0];
+                s_levelLoads.RemoveAt(0);
                 bool additive = l.Key.StartsWith("+");
                 DoLoadLevel(additive ? l.Key.Substring(1) : l.Key, additive, l.Value);
             }

@@ -1,0 +1,82 @@
+// The start: plays the engine player's part for the game's code. dotnet run --project host -- [scene to stop at] [--guest]
+using System;
+using System.IO;
+using System.Threading;
+using GameServer;
+using UnityEngine;
+
+public static class Program
+{
+	/// <summary>Game time of one frame.</summary>
+	public const float FrameTime = 1f / 30f;
+
+	/// <summary>Set by --guest: the run takes the guest button on the title screen.</summary>
+	public static bool Guest;
+
+	/// <summary>Raised after each frame with the name of the last scene loaded.</summary>
+	public static event Action<string> Frame;
+
+	public static int Main(string[] args)
+	{
+		string stopAt = null;
+		foreach (string arg in args)
+			if (arg == "--guest") Guest = true;
+			else stopAt = arg;
+		Directory.SetCurrentDirectory(AppContext.BaseDirectory);
+		Engine.SceneLoaded += name => Console.WriteLine("== scene " + name);
+		using (StandInServer server = Open())
+		{
+			string end = Run(stopAt, TimeSpan.MaxValue);
+			Console.WriteLine(end == stopAt ? "== reached " + end : "== stopped in " + end + (Engine.QuitRequested ? " (quit)" : ""));
+			return end == stopAt || (stopAt == null && Engine.QuitRequested) ? 0 : 1;
+		}
+	}
+
+	/// <summary>Points Resources at the data, starts the server stand-in, registers the prefabs and scenes, and opens Init.</summary>
+	public static StandInServer Open()
+	{
+		Engine.ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
+		StandInServer server = new StandInServer();
+		server.Start();
+		Prefabs.Register(server);
+		Scenes.Register();
+		RunScenes.Register();
+		Application.LoadLevel("Init");
+		return server;
+	}
+
+	/// <summary>
+	/// Runs frames until the game quits, or stopAt has been loaded and has run a second (its Start and
+	/// additive scenes), or the wall-clock limit passes. Past SelectAgent it presses OK for the agent
+	/// shown. Gives the last scene loaded.
+	/// </summary>
+	public static string Run(string stopAt, TimeSpan limit)
+	{
+		string scene = Application.loadedLevelName;
+		float sceneTime = 0f, stopTime = -1f;
+		bool agentChosen = false;
+		Action<string> loaded = delegate(string name)
+		{
+			scene = name;
+			sceneTime = 0f;
+			if (name == stopAt) stopTime = 0f;
+		};
+		Engine.SceneLoaded += loaded;
+		DateTime until = limit == TimeSpan.MaxValue ? DateTime.MaxValue : DateTime.Now + limit;
+		try
+		{
+			while (!Engine.QuitRequested && DateTime.Now < until && stopTime < 1f)
+			{
+				Engine.Step(FrameTime);
+				sceneTime += FrameTime;
+				if (stopTime >= 0f) stopTime += FrameTime;
+				if (scene == "SelectAgent" && stopAt != scene && sceneTime >= 1f && !agentChosen)
+					agentChosen = SceneKit.Press("OnBtnOk");
+				if (Frame != null) Frame(scene);
+				Thread.Sleep(1);
+			}
+		}
+		finally { Engine.SceneLoaded -= loaded; }
+		return stopTime >= 0f ? stopAt : scene;
+	}
+}

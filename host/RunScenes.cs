@@ -1,0 +1,146 @@
+// The host's scenes for a run (Loading, RJSGame, InGameUI, InGameTutorial, InGamePausePopUp, Result) with their root scripts and the scene objects the code looks up; art is blank.
+// With --guest the host presses the title's guest-play button and the tutorials' continue button as a player would, and keys on stdin press the in-game buttons.
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using UnityEngine;
+
+public static class RunScenes
+{
+	public const string PauseEndKey = "InGamePausePopUpEndDel";
+	/// <summary>The relay deck the run's sections are drawn from; the other agent is in it, so either random start agent is built (PlayDataController.ApplyInfo).</summary>
+	public static readonly CharacterType[] RelayDeck = { CharacterType.Hulk, CharacterType.IronMan, CharacterType.CaptainAmerica, CharacterType.MariaHill };
+	static readonly Queue<char> s_keys = new Queue<char>();
+	static readonly List<string> s_held = new List<string>();
+
+	public static void Register()
+	{
+		RunPrefabs.Register();
+		SceneKit.Scene("Loading", delegate()
+		{
+			MyUILoading loading = SceneKit.Blanks(SceneKit.New<MyUILoading>(), 1);
+			RunPrefabs.Set(loading, "_progressTextFormat", "{0}");
+		});
+		SceneKit.Scene("RJSGame", Game);
+		SceneKit.Scene("InGameUI", delegate()
+		{
+			MyUIInGame ui = SceneKit.New<MyUIInGame>();
+			MyUIInGameSpecialAttackInfo special = SceneKit.New<MyUIInGameSpecialAttackInfo>(ui);
+			RunPrefabs.Set(special, "_TextOfProgressSprite", new[] { "SPECIAL_ATTACK", "SPECIAL_ATTACK_READY" }, "_heroIconSpriteNameTextFormat", "Icon_{0}",
+				"_shieldIconSpriteNameTextFormat", "Icon_Shield_{0}", "TextOfSpriteFormatHero", "Hero_", "TextOfSpriteFormatShield", "Shield_", "DelayTime", 0.5f,
+				"_timeLimitSliderBGEnableTweener", SceneKit.New<TweenColor>(special), "_timeLimitSliderBGDisableTweener", SceneKit.New<TweenColor>(special));
+			MyUIInGameScoreInfo score = SceneKit.New<MyUIInGameScoreInfo>(ui);
+			RunPrefabs.Set(score, "_Label_DistanceInfo", SceneKit.Blanks<UILabel>(score, "Distance", 6), "_GoldTextFormat", "{0}", "_bounsTextFormat", "+{0}%", "_DistanceTextFormat", "{0}");
+			RunPrefabs.Set(ui, "_pausePopupEndDelInfoKeyName", PauseEndKey, "m_InGameSAPInfo", SceneKit.Blanks(special), "m_InGameScoreInfo", SceneKit.Blanks(score));
+			SceneKit.Blanks(ui, 2);
+			RunPrefabs.Set(ui.Controller, "_jumpButtonDownMessage", "OnBtnJumpDown", "_jumpButtonStayMessage", "OnBtnJumpStay", "_jumpButtonUpMessage", "OnBtnJumpUp",
+				"_attackButtonMessage", "OnBtnAttack", "_specialAttackButtonMessage", "OnBtnSpecialAttack");
+			ui.Controller.MessageTarget = ui.gameObject;
+			SceneKit.New<MyUIInGameKeyboardMouse>(ui)._controller = ui.Controller;
+			SceneKit.Button(ui, "OnBtnPause");
+		});
+		SceneKit.Scene("InGameTutorial", delegate()
+		{
+			MyUIInGameTutorial tutorial = SceneKit.New<MyUIInGameTutorial>();
+			UIButtonMessage proceed = SceneKit.Button(tutorial, "OnBtnContinue");
+			proceed.gameObject.AddComponent<BoxCollider>();
+			RunPrefabs.Set(tutorial, "_assetPath", RunPrefabs.TutorialPath, "_continueButtonMessage", proceed, "_continueButtonCollider", proceed.collider);
+			SceneKit.Blanks(tutorial, 1);
+		});
+		SceneKit.Scene("InGamePausePopUp", delegate()
+		{
+			InGamePopUpPause pause = SceneKit.New<InGamePopUpPause>();
+			RunPrefabs.Set(pause, "_onEndDelInfoKey", PauseEndKey, "_popupOKCancelAsset", Scenes.Popup(typeof(Popup_OK_Cancel)).GetComponent<Popup_OK_Cancel>());
+			SceneKit.Blanks(pause, 1);
+			SceneKit.Button(pause, "Resume");
+		});
+		SceneKit.Scene("Result", delegate()
+		{
+			SceneKit.Blanks(SceneKit.New<MyUIResult>(), 2);
+			MyUIInGamePopupManager popups = SceneKit.New<MyUIInGamePopupManager>();
+			RunPrefabs.Set(popups, "prefab_MyUIPopup_OK", Scenes.Popup(typeof(Popup_Ok)));
+			SceneKit.Blanks(popups, 1);
+		});
+		Engine.SceneLoaded += delegate(string name) { if (name == "Init") GuestData(UnityEngine.Object.FindObjectOfType<GuestPlayDataController>()); };
+		if (!Program.Guest) return;
+		bool pressed = false;
+		Program.Frame += delegate(string scene)
+		{
+			if (!pressed && scene == "Init") pressed = SceneKit.Press("OnBtnGuestPlay");
+			if (MyUIInGameTutorial.Instance != null && MyUIInGameTutorial.Instance.GetIsShowTutorial()) SceneKit.Press("OnBtnContinue");
+			Keys();
+		};
+		Thread reader = new Thread(delegate()
+		{
+			for (int c; (c = Console.In.Read()) >= 0; ) lock (s_keys) s_keys.Enqueue((char)c);
+		});
+		reader.IsBackground = true;
+		reader.Start();
+	}
+
+	/// <summary>Keys read from stdin press an in-game button for one frame: j Jump, a AttackBasic, s AttackSpecial, p pause.</summary>
+	static void Keys()
+	{
+		foreach (string button in s_held) Input.SetButton(button, false);
+		s_held.Clear();
+		lock (s_keys)
+			while (s_keys.Count > 0)
+			{
+				char key = s_keys.Dequeue();
+				if (key == 'p') SceneKit.Press("OnBtnPause");
+				string button = key == 'j' ? "Jump" : key == 'a' ? "AttackBasic" : key == 's' ? "AttackSpecial" : null;
+				if (button == null) continue;
+				Input.SetButton(button, true);
+				s_held.Add(button);
+				Console.WriteLine("== key " + button);
+			}
+	}
+
+	/// <summary>The Init scene's guest-play settings (inspector data): no upgrades or items, no hero gatcha.</summary>
+	public static void GuestData(GuestPlayDataController guest)
+	{
+		if (guest != null) RunPrefabs.Set(guest, "_playHeroDatas", new PlayHeroData[0]);
+	}
+
+	static MyPoolManager.PathData Path(string path, int count)
+	{
+		return RunPrefabs.Data<MyPoolManager.PathData>("_path", path, "_initCount", count, "_releaseMode", MyPoolManager.PathData.ObjReleaseMode.disable);
+	}
+
+	/// <summary>The game scene: PlayGame and what it is wired to, the camera container, the pools, the map generator and backgrounds.</summary>
+	static void Game()
+	{
+		PlayGame play = SceneKit.New<PlayGame>();
+		Transform cameras = SceneKit.New<Transform>(null, "MainCameraContainer");
+		CharacterCameraLinker linker = cameras.gameObject.AddComponent<CharacterCameraLinker>();
+		SceneKit.New<Camera>(cameras, "MainCamera").tag = "MainCamera";
+		MyPoolManager pools = SceneKit.New<MyPoolManager>();
+		RunPrefabs.Set(pools, "_pathDatas", new[] { Path(RunPrefabs.PoolPath, 5) });
+		TileRoot tiles = SceneKit.New<TileRoot>();
+		tiles.transform.position = new Vector3(0f, 240f, 0f);
+		RunPrefabs.Set(tiles, "_compareTransform", cameras, "_myPoolManager", pools);
+		List<PlayHeroData> heroes = new List<PlayHeroData>();
+		foreach (CharacterType type in Enum.GetValues(typeof(CharacterType)))
+			if (type >= CharacterType.Agent && type <= CharacterType.MariaHill || type >= CharacterType.BlackWidow && type < CharacterType.Punisher)
+				heroes.Add(RunPrefabs.Data<PlayHeroData>("_characterType", type));
+		List<RelayDeckUnit> deck = new List<RelayDeckUnit>();
+		foreach (CharacterType type in RelayDeck) deck.Add(new RelayDeckUnit { _characterType = type });
+		PlayDataController data = RunPrefabs.Set(SceneKit.New<PlayDataController>(), "_playHeroDatas", heroes.ToArray(), "_relayDeck", deck, "_startCharacterType", CharacterType.NickFury,
+			"_characterStartPos", new Vector3(200f, 0f, 0f), "_characterFallDeathY", -400f, "_characterGetLeftBehindX", -300f, "_chaseCameraSpeed", new Vector3(300f, 0f, 0f),
+			"_pixelPerMeter", 100, "_SAGaugeHero", 0.5f, "_mostCoinDuration", 5f, "_inGameButtonShowDuration", 1f);
+		EffectDataController effectData = SceneKit.New<CommonEffectController>().gameObject.AddComponent<EffectDataController>();
+		RunPrefabs.Set(effectData, "_spriteEffectUnits", new SpriteEffectUnit[0], "_noneSpriteEffectUnits", new NoneSpriteEffectUnit[0], "_audioEffectUnits", new AudioEffectUnit[0],
+			"_projectileEffectUnits", new ProjectileEffectUnit[0], "_tk2dEffectUnits", new tk2dEffectUnit[0], "_smoothMovesEffectUnits", new SmoothMovesEffectUnit[0],
+			"_gameObjectEffectUnits", new GameObjectEffectUnit[0], "_colorEffectUnits", new ColorEffectUnit[0]);
+		CommonEffectController effects = RunPrefabs.Set(effectData.GetComponent<CommonEffectController>(), "_effectDataController", effectData, "_gameObjectEffectUnits", new GameObjectEffectUnit[0]);
+		MapGeneratorByMap2 map = SceneKit.New<MapGeneratorByMap2>();
+		TileGenerator2 ground = SceneKit.New<TileGenerator2>(map, "Ground");
+		CoinTileGenerator2 items = SceneKit.New<CoinTileGenerator2>(map, "Items");
+		RunPrefabs.Set(map, "_patternDataPath", RunPrefabs.PatternPath, "_myPoolManager", pools, "_sectionNumbers", new[] { 4, 4, 4, 4, 4 }, "_tileGenerators", new[] { ground, items },
+			"_mainCameraContainerTransform", cameras, "_tileRoot", tiles);
+		MapBackgroundManager backgrounds = RunPrefabs.Set(SceneKit.New<MapBackgroundManager>(), "_mainCameraContainerTransform", cameras, "_mapChangePosX", 400f,
+			"_mapBGResourcePath", RunPrefabs.BackgroundPath);
+		RunPrefabs.Set(play, "_playCharacterManager", SceneKit.New<PlayCharacterManager>(), "_mainCameraContainertransform", cameras, "_poolManager", pools, "_tileRoot", tiles,
+			"_playDataController", data, "_effectController", effects, "_mapGenerator", map, "_characterCameraLinker", linker, "_mapBackgroundManager", backgrounds);
+	}
+}
