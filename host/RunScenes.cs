@@ -64,11 +64,18 @@ public static class RunScenes
 		Engine.SceneLoaded += delegate(string name) { if (name == "Init") GuestData(UnityEngine.Object.FindObjectOfType<GuestPlayDataController>()); };
 		if (!Program.Guest) return;
 		bool pressed = false;
+		string shown = null;
 		Program.Frame += delegate(string scene)
 		{
 			if (!pressed && scene == "Init") pressed = SceneKit.Press("OnBtnGuestPlay");
 			if (MyUIInGameTutorial.Instance != null && MyUIInGameTutorial.Instance.GetIsShowTutorial()) SceneKit.Press("OnBtnContinue");
 			Keys();
+			Character character = Play.Instance == null ? null : Play.Instance.PlayCharacterManager.CurrCharacter;
+			if (character == null) return;
+			// A run goes at the player's pace, so that keys typed meet it; each change of character or state is shown.
+			Thread.Sleep((int)(Program.FrameTime * 1000f));
+			string now = character.InfoController.CharacterType + " " + character.StateController.GetCurrCharacterStateType();
+			if (now != shown) Console.WriteLine("== " + (shown = now) + " at " + character.transform.position);
 		};
 		Thread reader = new Thread(delegate()
 		{
@@ -78,7 +85,7 @@ public static class RunScenes
 		reader.Start();
 	}
 
-	/// <summary>Keys read from stdin press an in-game button for one frame: j Jump, a AttackBasic, s AttackSpecial, p pause.</summary>
+	/// <summary>Keys read from stdin press an in-game button for one frame: j Jump, a AttackBasic, s AttackSpecial; p pauses and resumes.</summary>
 	static void Keys()
 	{
 		foreach (string button in s_held) Input.SetButton(button, false);
@@ -87,7 +94,7 @@ public static class RunScenes
 			while (s_keys.Count > 0)
 			{
 				char key = s_keys.Dequeue();
-				if (key == 'p') SceneKit.Press("OnBtnPause");
+				if (key == 'p') SceneKit.Press(InGamePopUpPause.instance != null ? "Resume" : "OnBtnPause");
 				string button = key == 'j' ? "Jump" : key == 'a' ? "AttackBasic" : key == 's' ? "AttackSpecial" : null;
 				if (button == null) continue;
 				Input.SetButton(button, true);
@@ -121,18 +128,14 @@ public static class RunScenes
 		RunPrefabs.Set(tiles, "_compareTransform", cameras, "_myPoolManager", pools);
 		List<PlayHeroData> heroes = new List<PlayHeroData>();
 		foreach (CharacterType type in Enum.GetValues(typeof(CharacterType)))
-			if (type >= CharacterType.Agent && type <= CharacterType.MariaHill || type >= CharacterType.BlackWidow && type < CharacterType.Punisher)
-				heroes.Add(RunPrefabs.Data<PlayHeroData>("_characterType", type));
+			if (RunPrefabs.Playable(type)) heroes.Add(RunPrefabs.Data<PlayHeroData>("_characterType", type));
 		List<RelayDeckUnit> deck = new List<RelayDeckUnit>();
 		foreach (CharacterType type in RelayDeck) deck.Add(new RelayDeckUnit { _characterType = type });
 		PlayDataController data = RunPrefabs.Set(SceneKit.New<PlayDataController>(), "_playHeroDatas", heroes.ToArray(), "_relayDeck", deck, "_startCharacterType", CharacterType.NickFury,
 			"_characterStartPos", new Vector3(200f, 0f, 0f), "_characterFallDeathY", -400f, "_characterGetLeftBehindX", -300f, "_chaseCameraSpeed", new Vector3(300f, 0f, 0f),
 			"_pixelPerMeter", 100, "_SAGaugeHero", 0.5f, "_mostCoinDuration", 5f, "_inGameButtonShowDuration", 1f);
-		EffectDataController effectData = SceneKit.New<CommonEffectController>().gameObject.AddComponent<EffectDataController>();
-		RunPrefabs.Set(effectData, "_spriteEffectUnits", new SpriteEffectUnit[0], "_noneSpriteEffectUnits", new NoneSpriteEffectUnit[0], "_audioEffectUnits", new AudioEffectUnit[0],
-			"_projectileEffectUnits", new ProjectileEffectUnit[0], "_tk2dEffectUnits", new tk2dEffectUnit[0], "_smoothMovesEffectUnits", new SmoothMovesEffectUnit[0],
-			"_gameObjectEffectUnits", new GameObjectEffectUnit[0], "_colorEffectUnits", new ColorEffectUnit[0]);
-		CommonEffectController effects = RunPrefabs.Set(effectData.GetComponent<CommonEffectController>(), "_effectDataController", effectData, "_gameObjectEffectUnits", new GameObjectEffectUnit[0]);
+		CommonEffectController effects = SceneKit.New<CommonEffectController>();
+		RunPrefabs.Set(effects, "_effectDataController", RunPrefabs.Effects(effects.gameObject), "_gameObjectEffectUnits", new GameObjectEffectUnit[0]);
 		MapGeneratorByMap2 map = SceneKit.New<MapGeneratorByMap2>();
 		TileGenerator2 ground = SceneKit.New<TileGenerator2>(map, "Ground");
 		CoinTileGenerator2 items = SceneKit.New<CoinTileGenerator2>(map, "Items");
