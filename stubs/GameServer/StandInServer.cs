@@ -46,7 +46,8 @@ namespace GameServer
             public readonly List<int> Heroes = new List<int>(), Friends = new List<int>();
             public readonly int[][] Deck = { new int[4], new int[4], new int[4] };
             public readonly int[] Items = new int[5];
-            public readonly Dictionary<string, int> Mission = MissionKeys.ToDictionary(k => k, k => 0);
+            // Today's daily mission is the first code (DayDistance).
+            public readonly Dictionary<string, int> Mission = MissionKeys.ToDictionary(k => k, k => k == "DailyMissionCode" ? 1 : 0);
             public readonly List<Dictionary<string, object>> Gifts = new List<Dictionary<string, object>>();
             public readonly List<string> Invited = new List<string>();
         }
