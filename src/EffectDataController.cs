@@ -86,6 +86,10 @@ public class EffectDataController : MonoBehaviour
             if (_colorEffectUnitDic.ContainsKey(unit.Name)) continue;
             _colorEffectUnitDic.Add(unit.Name, unit);
         }
+
+        // Each registered unit sets itself up once; a SmoothMoves unit makes its bone animation here.
+        foreach (AEffectUnit unit in _effectUnitDic.Values)
+            unit.Init();
     }
 
     /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using SmoothMoves;
 using UnityEngine;
 using Xunit;
 
@@ -188,6 +189,55 @@ public class MendTests : IDisposable
 		Run(0.6f);
 		Assert.False(attack.IsAttacking);
 		Assert.Equal(0.3f, attack.CurrCoolTime);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void ASmoothMovesEffectPlaysItsOwnBoneAnimationAndEndsOnItsEndTrigger()
+	{
+		Character hero = BuildHero(CharacterType.Thor);
+		BuildPlay(hero);
+		GameObject asset = new GameObject("LokiBones");
+		asset.AddComponent<Renderer>();
+		BoneAnimation bones = asset.AddComponent<BoneAnimation>();
+		AnimationClipSM_Lite clip = new AnimationClipSM_Lite();
+		clip.animationName = "Loki";
+		clip.length = 0.5f;
+		UserTriggerEvent end = new UserTriggerEvent();
+		end.tag = "End";
+		end.animationName = "Loki";
+		end.time = 0.4f;
+		clip.userTriggers.Add(end);
+		bones.mAnimationClips = new AnimationClipSM_Lite[] { clip };
+		SmoothMovesEffectUnit unit = new SmoothMovesEffectUnit();
+		Set(unit, "_name", "LokiEvent");
+		Set(unit, "_boneAnimationAsset", bones);
+
+		GameObject go = new GameObject("LokiEffects");
+		go.SetActive(false);
+		EffectDataController data = EffectData(go, "Shield", "ShieldProjectile");
+		Set(data, "_smoothMovesEffectUnits", new SmoothMovesEffectUnit[] { unit });
+		EffectController effects = go.AddComponent<EffectController>();
+		Set(effects, "_effectDataController", data);
+		go.SetActive(true);
+		effects.Init(hero);
+		effects.Enable();
+
+		// Init made the unit's own bone animation, hidden until it plays.
+		BoneAnimation played = GameObject.Find("LokiBones(Clone)").GetComponent<BoneAnimation>();
+		Assert.False(played.renderer.enabled);
+
+		effects.PlayEffect("LokiEvent");
+		effects.MyUpdate();
+		Assert.True(played.IsPlaying("Loki"));
+		Assert.True(played.renderer.enabled);
+		Assert.False(bones.isPlaying);
+
+		// The "End" trigger hides it again, and the effect is over.
+		Run(0.6f);
+		effects.MyUpdate();
+		Assert.False(played.renderer.enabled);
+		Assert.False(effects.HasEffect("LokiEvent"));
 		Assert.Empty(Engine.Exceptions);
 	}
 
