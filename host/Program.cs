@@ -1,4 +1,4 @@
-// The start: plays the engine player's part for the game's code. dotnet run --project host -- [scene to stop at] [--guest]
+// The start: plays the engine player's part for the game's code. dotnet run --project host -- [scene to stop at] [--guest]; lines typed on stdin are the player's touches and keys (PlayerInput).
 using System;
 using System.IO;
 using System.Threading;
@@ -13,6 +13,9 @@ public static class Program
 	/// <summary>Set by --guest: the run takes the guest button on the title screen.</summary>
 	public static bool Guest;
 
+	/// <summary>Set when the host is run from the command line: a run goes at the player's pace.</summary>
+	public static bool Paced;
+
 	/// <summary>Raised after each frame with the name of the last scene loaded.</summary>
 	public static event Action<string> Frame;
 
@@ -23,6 +26,8 @@ public static class Program
 			if (arg == "--guest") Guest = true;
 			else stopAt = arg;
 		Directory.SetCurrentDirectory(AppContext.BaseDirectory);
+		Paced = true;
+		PlayerInput.ReadStdin();
 		Engine.SceneLoaded += name => Console.WriteLine("== scene " + name);
 		using (StandInServer server = Open())
 		{
@@ -36,6 +41,7 @@ public static class Program
 	public static StandInServer Open()
 	{
 		Engine.ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
+		Frame = null;
 		StandInServer server = new StandInServer();
 		server.Start();
 		Prefabs.Register(server);
@@ -67,7 +73,9 @@ public static class Program
 		{
 			while (!Engine.QuitRequested && DateTime.Now < until && stopTime < 1f)
 			{
+				PlayerInput.Frame();
 				Engine.Step(FrameTime);
+				if (Engine.QuitRequested) Engine.SendToAll("OnApplicationQuit");
 				sceneTime += FrameTime;
 				if (stopTime >= 0f) stopTime += FrameTime;
 				if (scene == "SelectAgent" && stopAt != scene && sceneTime >= 1f && !agentChosen)

@@ -1,5 +1,5 @@
 // The host's scenes for a run (Loading, RJSGame, InGameUI, InGameTutorial, InGamePausePopUp, Result) with their root scripts and the scene objects the code looks up; art is blank.
-// With --guest the host presses the title's guest-play button and the tutorials' continue button as a player would, and keys on stdin press the in-game buttons.
+// With --guest the host presses the title's guest-play button and the tutorials' continue button as a player would, and lines typed on stdin press the in-game buttons (PlayerInput).
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -10,8 +10,6 @@ public static class RunScenes
 	public const string PauseEndKey = "InGamePausePopUpEndDel";
 	/// <summary>The relay deck the run's sections are drawn from; the other agent is in it, so either random start agent is built (PlayDataController.ApplyInfo).</summary>
 	public static readonly CharacterType[] RelayDeck = { CharacterType.Hulk, CharacterType.IronMan, CharacterType.CaptainAmerica, CharacterType.MariaHill };
-	static readonly Queue<char> s_keys = new Queue<char>();
-	static readonly List<string> s_held = new List<string>();
 
 	public static void Register()
 	{
@@ -62,45 +60,23 @@ public static class RunScenes
 			SceneKit.Blanks(popups, 1);
 		});
 		Engine.SceneLoaded += delegate(string name) { if (name == "Init") GuestData(UnityEngine.Object.FindObjectOfType<GuestPlayDataController>()); };
-		if (!Program.Guest) return;
 		bool pressed = false;
 		string shown = null;
 		Program.Frame += delegate(string scene)
 		{
+			if (!Program.Guest) return;
 			if (!pressed && scene == "Init") pressed = SceneKit.Press("OnBtnGuestPlay");
 			if (MyUIInGameTutorial.Instance != null && MyUIInGameTutorial.Instance.GetIsShowTutorial()) SceneKit.Press("OnBtnContinue");
-			Keys();
+		};
+		Program.Frame += delegate(string scene)
+		{
 			Character character = Play.Instance == null ? null : Play.Instance.PlayCharacterManager.CurrCharacter;
-			if (character == null) return;
+			if (character == null || !Program.Paced) return;
 			// A run goes at the player's pace, so that keys typed meet it; each change of character or state is shown.
 			Thread.Sleep((int)(Program.FrameTime * 1000f));
 			string now = character.InfoController.CharacterType + " " + character.StateController.GetCurrCharacterStateType();
 			if (now != shown) Console.WriteLine("== " + (shown = now) + " at " + character.transform.position);
 		};
-		Thread reader = new Thread(delegate()
-		{
-			for (int c; (c = Console.In.Read()) >= 0; ) lock (s_keys) s_keys.Enqueue((char)c);
-		});
-		reader.IsBackground = true;
-		reader.Start();
-	}
-
-	/// <summary>Keys read from stdin press an in-game button for one frame: j Jump, a AttackBasic, s AttackSpecial; p pauses and resumes.</summary>
-	static void Keys()
-	{
-		foreach (string button in s_held) Input.SetButton(button, false);
-		s_held.Clear();
-		lock (s_keys)
-			while (s_keys.Count > 0)
-			{
-				char key = s_keys.Dequeue();
-				if (key == 'p') SceneKit.Press(InGamePopUpPause.instance != null ? "Resume" : "OnBtnPause");
-				string button = key == 'j' ? "Jump" : key == 'a' ? "AttackBasic" : key == 's' ? "AttackSpecial" : null;
-				if (button == null) continue;
-				Input.SetButton(button, true);
-				s_held.Add(button);
-				Console.WriteLine("== key " + button);
-			}
 	}
 
 	/// <summary>The Init scene's guest-play settings (inspector data): no upgrades or items, no hero gatcha.</summary>

@@ -1,0 +1,107 @@
+// The player's touches and keys as typed lines: the host reads them from stdin and hands them on once a frame; tests type them the same way.
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using UnityEngine;
+
+public static class PlayerInput
+{
+	static readonly Queue<string> s_lines = new Queue<string>();
+	static readonly List<KeyCode> s_keys = new List<KeyCode>();
+	static readonly List<string> s_buttons = new List<string>();
+	static bool s_jumpHeld;
+
+	/// <summary>Reads stdin on a background thread; each line is typed at the next frame.</summary>
+	public static void ReadStdin()
+	{
+		Thread reader = new Thread(delegate()
+		{
+			for (string line; (line = Console.In.ReadLine()) != null; ) lock (s_lines) s_lines.Enqueue(line);
+		});
+		reader.IsBackground = true;
+		reader.Start();
+	}
+
+	/// <summary>Once a frame, before the engine steps: lets go of last frame's keys and types the lines read since.</summary>
+	public static void Frame()
+	{
+		foreach (KeyCode key in s_keys) Input.SetKey(key, false);
+		foreach (string button in s_buttons) Input.SetButton(button, false);
+		s_keys.Clear();
+		s_buttons.Clear();
+		while (true)
+		{
+			string line;
+			lock (s_lines)
+			{
+				if (s_lines.Count == 0) return;
+				line = s_lines.Dequeue();
+			}
+			if (!Type(line)) Console.WriteLine("== not understood: " + line);
+		}
+	}
+
+	/// <summary>
+	/// One typed line: Type.Handler [n] clicks the handler on the n-th (from 0) active object of that type, as its
+	/// UIButtonMessage would; esc presses Escape; pause and resume send the app to the background and back;
+	/// j, a and s press Jump, AttackBasic and AttackSpecial, h holds Jump down until it is typed again, p pauses
+	/// and resumes a run. False when nothing took the line.
+	/// </summary>
+	public static bool Type(string line)
+	{
+		line = line.Trim();
+		switch (line)
+		{
+			case "": return true;
+			case "esc": Press(KeyCode.Escape); return true;
+			case "pause": case "resume": Engine.SendToAll("OnApplicationPause", line == "pause"); return true;
+			case "j": return Button("Jump");
+			case "a": return Button("AttackBasic");
+			case "s": return Button("AttackSpecial");
+			case "h":
+				Input.SetButton("Jump", s_jumpHeld = !s_jumpHeld);
+				Console.WriteLine("== key Jump " + (s_jumpHeld ? "held" : "let go"));
+				return true;
+			case "p": return SceneKit.Press(InGamePopUpPause.instance != null ? "Resume" : "OnBtnPause");
+		}
+		string[] words = line.Split(' ');
+		int dot = words[0].LastIndexOf('.');
+		if (dot <= 0) return false;
+		return Click(words[0].Substring(0, dot), words[0].Substring(dot + 1), words.Length > 1 ? int.Parse(words[1]) : 0);
+	}
+
+	/// <summary>
+	/// Sends handler to the index-th active object whose type is named typeName. Its argument is the object of the
+	/// active button that sends handler to it, else the object itself.
+	/// </summary>
+	public static bool Click(string typeName, string handler, int index = 0)
+	{
+		List<MonoBehaviour> found = new List<MonoBehaviour>();
+		foreach (MonoBehaviour b in UnityEngine.Object.FindObjectsOfType(typeof(MonoBehaviour)))
+			if (b.GetType().Name == typeName && b.gameObject.activeInHierarchy) found.Add(b);
+		if (index >= found.Count) return false;
+		GameObject target = found[index].gameObject, argument = target;
+		foreach (UIButtonMessage button in UnityEngine.Object.FindObjectsOfType(typeof(UIButtonMessage)))
+			if (button.functionName == handler && (button.target ?? button.gameObject) == target) { argument = button.gameObject; break; }
+		Console.WriteLine("== touch " + typeName + "." + handler + (index > 0 ? " " + index : ""));
+		target.SendMessage(handler, argument, SendMessageOptions.RequireReceiver);
+		return true;
+	}
+
+	static bool Button(string button)
+	{
+		Input.SetButton(button, true);
+		s_buttons.Add(button);
+		Console.WriteLine("== key " + button);
+		return true;
+	}
+
+	static void Press(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		s_keys.Add(key);
+	}
+
+	/// <summary>Queues a line as if typed on stdin (for tests).</summary>
+	public static void Enqueue(string line) { lock (s_lines) s_lines.Enqueue(line); }
+}
