@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The game started as the host starts it (Program.Open), stepped frame by frame, with lines typed as a player types them.</summary>
+public sealed class HostSession : IDisposable
+{
+	public readonly List<string> Log = new List<string>();
+	public readonly StandInServer Server;
+
+	public HostSession()
+	{
+		Engine.Reset();
+		Engine.Log = Log.Add;
+		Server = Program.Open();
+	}
+
+	public void Dispose()
+	{
+		Server.Dispose();
+		Engine.Reset();
+		Engine.Log = Console.WriteLine;
+	}
+
+	/// <summary>Runs from the start through sign-in to the lobby (UICommon and its additive scenes).</summary>
+	public void ToLobby()
+	{
+		Assert.Equal("UICommon", Program.Run("UICommon", TimeSpan.FromSeconds(60)));
+	}
+
+	/// <summary>Types a line (a touch or key) and runs the frame it lands in.</summary>
+	public void Type(string line)
+	{
+		Assert.True(PlayerInput.Type(line), line);
+		Engine.Step(Program.FrameTime);
+	}
+
+	/// <summary>One frame as the host runs it: last frame's keys let go, then the engine's step.</summary>
+	public static void Step()
+	{
+		PlayerInput.Frame();
+		Engine.Step(Program.FrameTime);
+	}
+
+	public void Frames(float seconds)
+	{
+		for (float t = 0f; t < seconds; t += Program.FrameTime) Step();
+	}
+
+	/// <summary>Runs frames until done holds, at most seconds of game time; whether it held.</summary>
+	public bool Until(Func<bool> done, float seconds)
+	{
+		for (float t = 0f; t < seconds; t += Program.FrameTime)
+		{
+			if (done()) return true;
+			Step();
+		}
+		return done();
+	}
+
+	/// <summary>Whether a logged line contains text.</summary>
+	public bool Logged(string text) { return Log.Exists(l => l.Contains(text)); }
+}
