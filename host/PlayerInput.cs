@@ -11,12 +11,16 @@ public static class PlayerInput
 	static readonly List<string> s_buttons = new List<string>();
 	static bool s_jumpHeld;
 
+	/// <summary>Set when stdin has ended (its lines may still wait to be typed).</summary>
+	public static bool Ended { get; private set; }
+
 	/// <summary>Reads stdin on a background thread; each line is typed at the next frame.</summary>
 	public static void ReadStdin()
 	{
 		Thread reader = new Thread(delegate()
 		{
 			for (string line; (line = Console.In.ReadLine()) != null; ) lock (s_lines) s_lines.Enqueue(line);
+			Ended = true;
 		});
 		reader.IsBackground = true;
 		reader.Start();
@@ -45,11 +49,17 @@ public static class PlayerInput
 	/// One typed line: Type.Handler [n] clicks the handler on the n-th (from 0) active object of that type, as its
 	/// UIButtonMessage would; esc presses Escape; pause and resume send the app to the background and back;
 	/// j, a and s press Jump, AttackBasic and AttackSpecial, h holds Jump down until it is typed again, p pauses
-	/// and resumes a run. False when nothing took the line.
+	/// and resumes a run; gui &lt;label&gt; presses the OnGUI button of that label. False when nothing took the line.
 	/// </summary>
 	public static bool Type(string line)
 	{
 		line = line.Trim();
+		if (line.StartsWith("gui "))
+		{
+			if (!Engine.PressGUIButton(line.Substring(4))) return false;
+			Console.WriteLine("== " + line);
+			return true;
+		}
 		switch (line)
 		{
 			case "": return true;

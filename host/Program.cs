@@ -1,4 +1,4 @@
-// The start: plays the engine player's part for the game's code. dotnet run --project host -- [scene to stop at] [--guest]; lines typed on stdin are the player's touches and keys (PlayerInput).
+// The start: plays the engine player's part for the game's code. dotnet run --project host -- [scene to stop at] [--guest] [--test script]; lines typed on stdin are the player's touches and keys (PlayerInput).
 using System;
 using System.IO;
 using System.Threading;
@@ -13,6 +13,9 @@ public static class Program
 	/// <summary>Set by --guest: the run takes the guest button on the title screen.</summary>
 	public static bool Guest;
 
+	/// <summary>Set by --test: the developer test scene (named after its script) opened instead of Init.</summary>
+	public static string Test;
+
 	/// <summary>Set when the host is run from the command line: a run goes at the player's pace.</summary>
 	public static bool Paced;
 
@@ -22,14 +25,16 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		string stopAt = null;
-		foreach (string arg in args)
-			if (arg == "--guest") Guest = true;
-			else stopAt = arg;
+		for (int i = 0; i < args.Length; i++)
+			if (args[i] == "--guest") Guest = true;
+			else if (args[i] == "--test" && i + 1 < args.Length) Test = args[++i];
+			else stopAt = args[i];
+		if (Test != null && Array.IndexOf(TestScenes.Names, Test) < 0) { Console.WriteLine("test scenes: " + string.Join(", ", TestScenes.Names)); return 2; }
 		Directory.SetCurrentDirectory(AppContext.BaseDirectory);
 		Paced = true;
 		PlayerInput.ReadStdin();
 		Engine.SceneLoaded += name => Console.WriteLine("== scene " + name);
-		using (StandInServer server = Open())
+		using (StandInServer server = Open(Test ?? "Init"))
 		{
 			string end = Run(stopAt, TimeSpan.MaxValue);
 			Console.WriteLine(end == stopAt ? "== reached " + end : "== stopped in " + end + (Engine.QuitRequested ? " (quit)" : ""));
@@ -37,8 +42,8 @@ public static class Program
 		}
 	}
 
-	/// <summary>Points Resources at the data, starts the server stand-in, registers the prefabs and scenes, and opens Init.</summary>
-	public static StandInServer Open()
+	/// <summary>Points Resources at the data, starts the server stand-in, registers the prefabs and scenes, and opens Init (or the scene named).</summary>
+	public static StandInServer Open(string scene = "Init")
 	{
 		Engine.ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
 		Frame = null;
@@ -47,7 +52,8 @@ public static class Program
 		Prefabs.Register(server);
 		Scenes.Register();
 		RunScenes.Register();
-		Application.LoadLevel("Init");
+		TestScenes.Register();
+		Application.LoadLevel(scene);
 		return server;
 	}
 

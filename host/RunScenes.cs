@@ -91,7 +91,7 @@ public static class RunScenes
 	}
 
 	/// <summary>The game scene: PlayGame and what it is wired to, the camera container, the pools, the map generator and backgrounds.</summary>
-	static void Game()
+	public static void Game()
 	{
 		PlayGame play = SceneKit.New<PlayGame>();
 		Transform cameras = SceneKit.New<Transform>(null, "MainCameraContainer");

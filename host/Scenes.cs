@@ -15,13 +15,7 @@ public static class Scenes
 			SceneKit.Set(init, "m_GameTitles", SceneKit.Blanks<GameObject>(init, "GameTitle", 4));
 			SceneKit.Blanks(init, 9);
 			SceneKit.Button(init, "OnBtnGuestPlay");
-			SceneKit.New<NetworkSettings>();
-			SceneKit.New<LanguageSettings>();
-			SceneKit.Blanks(SceneKit.New<AchievementManager>());
-			NetworkPopUpManager popups = SceneKit.New<NetworkPopUpManager>();
-			SceneKit.Set(popups, "prefab_Popup_OK", Popup(typeof(Popup_Ok)));
-			SceneKit.Set(popups, "prefab_Popup_OK_Cancel", Popup(typeof(Popup_OK_Cancel)));
-			SceneKit.Blanks(popups, 9);
+			InitSingletons();
 		});
 		SceneKit.Scene("Logo", delegate()
 		{
@@ -81,12 +75,27 @@ public static class Scenes
 			SceneKit.Set(SceneKit.Blanks(SceneKit.New<MyUIReadyLobbyStatListUnit>(stats), 9), "_characterStatType", CharacterStatType.Keep_activity);
 			SceneKit.Set(SceneKit.Blanks(SceneKit.New<MyUIReadyLobbyStatListUnit>(stats), 9), "_characterStatType", CharacterStatType.Keep_item);
 		});
-		SceneKit.Scene("PopUp", delegate()
-		{
-			PopupManager manager = SceneKit.New<PopupManager>();
-			foreach ((string field, Type type) popup in PopupPrefabs) SceneKit.Set(manager, popup.field, Popup(popup.type));
-			SceneKit.Blanks(manager, 9);
-		});
+		SceneKit.Scene("PopUp", PopUp);
+	}
+
+	/// <summary>The Init scene's singletons that live on through the game's scenes (settings, achievements, network popups).</summary>
+	public static void InitSingletons()
+	{
+		SceneKit.New<NetworkSettings>();
+		SceneKit.New<LanguageSettings>();
+		SceneKit.Blanks(SceneKit.New<AchievementManager>());
+		NetworkPopUpManager popups = SceneKit.New<NetworkPopUpManager>();
+		SceneKit.Set(popups, "prefab_Popup_OK", Popup(typeof(Popup_Ok)));
+		SceneKit.Set(popups, "prefab_Popup_OK_Cancel", Popup(typeof(Popup_OK_Cancel)));
+		SceneKit.Blanks(popups, 9);
+	}
+
+	/// <summary>The PopUp scene's popup manager with its popup prefabs.</summary>
+	public static void PopUp()
+	{
+		PopupManager manager = SceneKit.New<PopupManager>();
+		foreach ((string field, Type type) popup in PopupPrefabs) SceneKit.Set(manager, popup.field, Popup(popup.type));
+		SceneKit.Blanks(manager, 9);
 	}
 
 	static readonly (string, Type)[] PopupPrefabs =

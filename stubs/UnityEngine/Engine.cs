@@ -46,7 +46,7 @@ namespace UnityEngine
             s_scenes[name] = build;
         }
 
-        /// <summary>One frame: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, end of frame, destroys, scene loads.</summary>
+        /// <summary>One frame: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, OnGUI, end of frame, destroys, scene loads.</summary>
         public static void Step(float deltaTime)
         {
             s_inStep = true;
@@ -65,6 +65,8 @@ namespace UnityEngine
                 RunInvokes();
                 RunCoroutines(false);
                 Broadcast("LateUpdate");
+                GUI.BeginPass();
+                Broadcast("OnGUI");
                 s_inEndOfFrame = true;
                 RunCoroutines(true);
                 s_inEndOfFrame = false;
@@ -76,6 +78,9 @@ namespace UnityEngine
             }
             finally { s_inStep = false; s_inEndOfFrame = false; }
         }
+
+        /// <summary>Presses the OnGUI button with that label: GUI.Button and GUILayout.Button return true for it in the next pass. False when the last pass drew no such button.</summary>
+        public static bool PressGUIButton(string label) { return GUI.Press(label); }
 
         /// <summary>Drops every object, prefab, scene, coroutine, Invoke and PlayerPrefs value, and resets Time (for tests).</summary>
         public static void Reset()

@@ -10,11 +10,12 @@ public sealed class HostSession : IDisposable
 	public readonly List<string> Log = new List<string>();
 	public readonly StandInServer Server;
 
-	public HostSession()
+	/// <summary>Starts the game at Init, or at the scene named (a test scene).</summary>
+	public HostSession(string scene = "Init")
 	{
 		Engine.Reset();
 		Engine.Log = Log.Add;
-		Server = Program.Open();
+		Server = Program.Open(scene);
 	}
 
 	public void Dispose()
