@@ -1,6 +1,7 @@
 // The developer's test scenes, each named after its script (dotnet run --project host -- --test ProtocolTest): the script with the
-// objects and values its serialized fields name; art is blank. OnGUI buttons are pressed by typed lines (gui <label>). After each
-// frame the host prints what the scene shows when it changes (as a screen would show it), and it quits a second after stdin ends.
+// objects and values its serialized fields name; art is blank. OnGUI buttons are pressed by typed lines (gui <label>). Frames go at
+// the player's pace; a few times a second the host prints what the scene shows (as a screen would) when it has changed, and it quits
+// a second after stdin ends.
 using System;
 using System.Diagnostics;
 using System.Linq;
@@ -17,7 +18,7 @@ public static class TestScenes
 	{
 		("ProtocolTest", ProtocolTest, null),
 		("GatchaTest", GatchaTest, () => "reels: " + Shown<MyUIGatchaUnit>(u => SceneKit.Get<UISprite>(u, "_iconSprite").spriteName + " " + SceneKit.Get<Animation>(u, "anim").GetComponent<UISprite>().spriteName)),
-		("CommonPopupTest", CommonPopupTest, () => "shown: " + Shown<MyUIRoot>(p => p.name + string.Concat(p.GetComponentsInChildren<UILabel>().Where(l => l.text != "").Select(l => " [" + l.text + "]")))),
+		("CommonPopupTest", CommonPopupTest, () => "shown: " + Shown<MyUIRoot>(p => p is PopupManager ? null : p is CommonPopup ? Common((CommonPopup)p) : p.name)),
 		("EffectTest", EffectTest, () => Shown<Character>(c => c.name + Playing(c.GetComponentsInChildren<tk2dAnimatedSprite>()))),
 		("MyPoolManagerTest", MyPoolManagerTest, () => "taken: " + Shown<MyPoolObject>(o => o.GroupName)),
 		("TimeTest", () => SceneKit.New<TimeTest>(), null),
@@ -47,7 +48,7 @@ public static class TestScenes
 	{
 		foreach ((string name, Action build, Func<string> shown) scene in s_scenes) SceneKit.Scene(scene.name, scene.build);
 		string last = null;
-		float sinceShown = 0f, sinceEnd = 0f;
+		float sinceShown = ShowEvery, sinceEnd = 0f;
 		Stopwatch frame = Stopwatch.StartNew();
 		Program.Frame += delegate(string scene)
 		{
@@ -71,6 +72,14 @@ public static class TestScenes
 	static string Shown<T>(Func<T, string> show) where T : Component
 	{
 		return string.Join(", ", UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().Select(show).Where(shown => shown != null));
+	}
+
+	static string Common(CommonPopup popup)
+	{
+		UILabel[] buttons = new[] { SceneKit.Get<UILabel>(popup, "_oneButtonLabel") }.Concat(SceneKit.Get<UILabel[]>(popup, "_twoButtonLabels"))
+			.Concat(SceneKit.Get<UILabel[]>(popup, "_threeButtonLabels")).ToArray();
+		return popup.name + " " + SceneKit.Get<UILabel>(popup, "_titleLabel").text + ": " + SceneKit.Get<UILabel>(popup, "_contentsLabel").text
+			+ string.Concat(buttons.Where(l => l.text != "").Select(l => " [" + l.text + "]"));
 	}
 
 	static string Playing(tk2dAnimatedSprite[] sprites)
@@ -117,8 +126,8 @@ public static class TestScenes
 	}
 
 	/// <summary>
-	/// A character (the run's) carrying a blank "Hit" sprite effect, which the panel plays and stops; the panel swaps it for the types
-	/// listed (the run's prefabs carry no effect art). Effects play through the play's camera container (Play.Instance).
+	/// A character (the run's) carrying a blank "Hit" sprite effect, which the panel plays; the panel swaps it for the types listed
+	/// (the run's prefabs carry no effect art). Effects play through the play's camera container (Play.Instance).
 	/// </summary>
 	static void EffectTest()
 	{
@@ -139,7 +148,8 @@ public static class TestScenes
 		CommonEffectController effects = SceneKit.New<CommonEffectController>();
 		RunPrefabs.Set(effects, "_effectDataController", RunPrefabs.Effects(effects.gameObject), "_gameObjectEffectUnits", new GameObjectEffectUnit[0]);
 		return RunPrefabs.Set(SceneKit.New<Play>(), "_mainCameraContainertransform", SceneKit.New<Transform>(null, "MainCameraContainer"), "_poolManager", pools,
-			"_effectController", effects, "_mapGenerator", map, "_playDataController", RunPrefabs.Set(SceneKit.New<PlayDataController>(), "_playHeroDatas", new PlayHeroData[0]), "_playCharacterManager", SceneKit.New<PlayCharacterManager>());
+			"_effectController", effects, "_mapGenerator", map, "_playDataController", RunPrefabs.Set(SceneKit.New<PlayDataController>(), "_playHeroDatas", new PlayHeroData[0]),
+			"_playCharacterManager", SceneKit.New<PlayCharacterManager>());
 	}
 
 	/// <summary>The path manager names the run's tile folder; the three groups are three of its prefabs, which ask the play for their settings.</summary>
