@@ -10,6 +10,7 @@ public static class PlayerInput
 	static readonly List<KeyCode> s_keys = new List<KeyCode>();
 	static readonly List<string> s_buttons = new List<string>();
 	static bool s_jumpHeld;
+	static int s_frames;
 
 	/// <summary>Set when stdin has ended (its lines may still wait to be typed).</summary>
 	public static bool Ended { get; private set; }
@@ -26,20 +27,27 @@ public static class PlayerInput
 		reader.Start();
 	}
 
-	/// <summary>Once a frame, before the engine steps: lets go of last frame's keys and types the lines read since.</summary>
+	/// <summary>Once a frame, before the engine steps: lets go of last frame's keys and types the lines read since (one gui line a frame).</summary>
 	public static void Frame()
 	{
 		foreach (KeyCode key in s_keys) Input.SetKey(key, false);
 		foreach (string button in s_buttons) Input.SetButton(button, false);
 		s_keys.Clear();
 		s_buttons.Clear();
+		s_frames++;
+		bool pressed = false;
 		while (true)
 		{
 			string line;
 			lock (s_lines)
 			{
 				if (s_lines.Count == 0) return;
-				line = s_lines.Dequeue();
+				line = s_lines.Peek();
+				// An OnGUI press waits for the first pass to draw the buttons, and for the next pass after another press.
+				bool gui = line.TrimStart().StartsWith("gui ");
+				if (gui && (pressed || s_frames == 1)) return;
+				pressed |= gui;
+				s_lines.Dequeue();
 			}
 			if (!Type(line)) Console.WriteLine("== not understood: " + line);
 		}
