@@ -1,4 +1,4 @@
-// Stand-in for Unity's immediate-mode GUI: draws nothing; a button returns true in the OnGUI pass after the host pressed its label (Engine.PressGUIButton).
+// Stand-in for Unity's immediate-mode GUI: draws nothing; keeps what GUILayout.Button needs to return true in the OnGUI pass after the host pressed its label (Engine.PressGUIButton).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,7 +10,6 @@ namespace UnityEngine
         static readonly HashSet<string> s_drawn = new HashSet<string>();
 
         public static void Box(Rect position, string text) { }
-        public static bool Button(Rect position, string text) { return Draw(text); }
 
         internal static bool Draw(string text)
         {
