@@ -29,20 +29,31 @@ public static class Program
 		Paced = true;
 		PlayerInput.ReadStdin();
 		Engine.SceneLoaded += name => Console.WriteLine("== scene " + name);
-		using (StandInServer server = Open())
+		using (StandInServer server = Open(Directory.GetCurrentDirectory()))
 		{
 			string end = Run(stopAt, TimeSpan.MaxValue);
+			// As the engine player does when it closes.
+			PlayerPrefs.Save();
 			Console.WriteLine(end == stopAt ? "== reached " + end : "== stopped in " + end + (Engine.QuitRequested ? " (quit)" : ""));
 			return end == stopAt || (stopAt == null && Engine.QuitRequested) ? 0 : 1;
 		}
 	}
 
-	/// <summary>Points Resources at the data, starts the server stand-in, registers the prefabs and scenes, and opens Init.</summary>
-	public static StandInServer Open()
+	/// <summary>
+	/// Points Resources at the data, starts the server stand-in, registers the prefabs and scenes, and opens Init. With a folder
+	/// (the host's working folder), the server's store and PlayerPrefs.txt are loaded from it and saved to it.
+	/// </summary>
+	public static StandInServer Open(string folder = null)
 	{
 		Engine.ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
 		Frame = null;
 		StandInServer server = new StandInServer();
+		if (folder != null)
+		{
+			server.StorePath = Path.Combine(folder, StandInServer.StoreFile);
+			PlayerPrefs.FilePath = Path.Combine(folder, "PlayerPrefs.txt");
+			PlayerPrefs.Load();
+		}
 		server.Start();
 		Prefabs.Register(server);
 		Scenes.Register();

@@ -21,6 +21,8 @@ namespace GameServer
     /// </summary>
     public sealed class StandInServer : IDisposable
     {
+        // gamestart's error code when the member has no energy.
+        const int NoEnergy = 5503;
         // The game's GoodsType values.
         const int Gold = 1, ItemPowerUpKit = 2, ShieldPoint = 3, UpgradeOreRate = 4, UpgradePlayTime = 5, UpgradeItemTime = 6,
             HeroGold = 7, HeroCash = 8, Gatcha = 9, Deck = 10;
@@ -37,35 +39,89 @@ namespace GameServer
             "MoreCoin", "SAGaugeHero", "ObstacleSA", "MostCoin", "ObstacleCoin" };
         static readonly string[] Kits = { "WaspWing", "CaptainShield", "BlessMarvel", "MjolnirProtection", "HeroSpirit" };
 
+        /// <summary>A hero a member holds, with its gacha abilities.</summary>
+        sealed class Hero
+        {
+            public int Hid;
+            public string RegDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            // Ability name -> gacha price level * 10 + grade (1..5); an ability not drawn is absent. Kept: before the last roll.
+            public Dictionary<string, int> Abilities = new Dictionary<string, int>(), Kept = new Dictionary<string, int>();
+        }
+
+        sealed class Gift
+        {
+            public int Seq, SenderWid, ItemType = 1, ItemCount = 1;
+            public DateTime RegDate = DateTime.Now;
+        }
+
+        /// <summary>A notice the notice protocol lists while From &lt;= now &lt;= To. NoticeType: 0 web page (Content is its URL), 1 alert, 2 under construction (the game quits).</summary>
+        sealed class Notice
+        {
+            public int NoticeType = 0;
+            public string Content = string.Empty;
+            public DateTime From = DateTime.MinValue, To = DateTime.MaxValue;
+        }
+
         sealed class Member
         {
             public int Wid, Agent, Gold = 1000, Cash = 10, Energy = 5, MaxEnergy = 5, GiftDeny, Otp, Score, Distance;
             public int PlayTimeLevel, ItemTimeLevel, OreRateLevel, InviteToday;
+            // Set by an operator: WeeklyRankCheck 1 while a reward for LastWeekRank waits (rewardweekly pays it and clears it).
+            public int WeeklyRankCheck, LastWeekRank = -1, DailyLoginCount;
             public string Kid, Nick = string.Empty, Trial = new string('5', 40), RegDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            // EnergyTime: when the refill under way began.
+            public DateTime EnergyTime = DateTime.Now, LastLogin, LastCheckIn, MissionDate = DateTime.Today;
             public bool GameUser, Left;
-            public readonly List<int> Heroes = new List<int>(), Friends = new List<int>();
-            public readonly int[][] Deck = { new int[4], new int[4], new int[4] };
-            public readonly int[] Items = new int[5];
+            public List<Hero> Heroes = new List<Hero>();
+            public List<int> Friends = new List<int>();
+            public int[][] Deck = { new int[4], new int[4], new int[4] };
+            public int[] Items = new int[5];
             // Today's daily mission is the first code (DayDistance).
-            public readonly Dictionary<string, int> Mission = MissionKeys.ToDictionary(k => k, k => k == "DailyMissionCode" ? 1 : 0);
-            public readonly List<Dictionary<string, object>> Gifts = new List<Dictionary<string, object>>();
-            public readonly List<string> Invited = new List<string>();
+            public Dictionary<string, int> Mission = MissionKeys.ToDictionary(k => k, k => k == "DailyMissionCode" ? 1 : 0);
+            public List<Gift> Gifts = new List<Gift>();
+            public List<string> Invited = new List<string>();
         }
 
+        /// <summary>Everything the server keeps, saved as JSON to StorePath; the settings above Members are an operator's.</summary>
+        sealed class Store
+        {
+            public int NextWid = 10001, NextSeq = 1;
+            // Seconds for one energy to refill, up to a member's MaxEnergy.
+            public int EnergyRefillSeconds = 480;
+            // Crystals paid at a member's first sign-in of a day (the daily bonus); 0 for none.
+            public int DailyCrystal = 0;
+            // The check-in reward (once a day in the check-in term): the package the popup shows and what it pays.
+            public int CheckInGoodsPackageID = 1, CheckInCrystal = 1, CheckInGold = 0;
+            // Gold the weekly reward pays for rank 1, 2, ...
+            public int[] WeeklyRankGold = { 3000, 2000, 1000 };
+            // The daily mission's rewards: the first clear of a day pays items (ItemType 1..5), the second gold.
+            public int DailyMissionItem = 1, DailyMissionItemCount = 1, DailyMissionGold = 500;
+            // Extra keys of the URL-info reply, e.g. the event terms "checkineventterm" = "from/to".
+            public Dictionary<string, string> UrlInfo = new Dictionary<string, string>();
+            public List<Notice> Notices = new List<Notice>();
+            public List<Member> Members = new List<Member>();
+        }
+
+        static readonly JsonSerializerOptions StoreFormat = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true };
+
+        /// <summary>The store file's name, in the working folder of the host or of this server run alone.</summary>
+        public const string StoreFile = "GameServer.json";
         /// <summary>AES key of the game's encryption setting; when set, the data/pdata fields are decrypted with it.</summary>
         public string EncryptKey = string.Empty;
         /// <summary>Sent as RecommendVer and CorecionVer.</summary>
         public string Version = "1.0.0";
-        /// <summary>Extra keys of the URL-info reply, e.g. the event terms "checkineventterm" = "from/to".</summary>
-        public readonly Dictionary<string, object> UrlInfo = new Dictionary<string, object>();
+        /// <summary>The store's JSON file: Start loads it if it is there, each change saves it. Null keeps the store in memory.</summary>
+        public string StorePath;
+        /// <summary>Extra keys of the URL-info reply (the store's), e.g. the event terms "checkineventterm" = "from/to".</summary>
+        public Dictionary<string, string> UrlInfo { get { return _store.UrlInfo; } }
 
         readonly object _lock = new object();
-        readonly Dictionary<int, Member> _members = new Dictionary<int, Member>();
+        Store _store = new Store();
         readonly Dictionary<string, Dictionary<string, string>> _last = new Dictionary<string, Dictionary<string, string>>();
         readonly List<Dictionary<string, object>> _goods = new List<Dictionary<string, object>>();
         HttpListener _http;
         TcpListener _tcp;
-        int _nextWid = 10001, _nextSeq = 1, _nextSid = 1;
+        int _nextSid = 1;
 
         public int HttpPort { get; private set; }
         public int TcpPort { get; private set; }
@@ -73,7 +129,7 @@ namespace GameServer
 
         public static void Main(string[] args)
         {
-            StandInServer server = new StandInServer();
+            StandInServer server = new StandInServer { StorePath = StoreFile };
             if (args.Length > 2) server.EncryptKey = args[2];
             server.Start(args.Length > 0 ? int.Parse(args[0]) : 0, args.Length > 1 ? int.Parse(args[1]) : 0);
             Console.WriteLine("HTTP " + server.BaseUrl + "  TCP 127.0.0.1:" + server.TcpPort + "  (Enter stops)");
@@ -96,8 +152,10 @@ namespace GameServer
             }
             for (int slot = 1; slot <= 4; slot++)
                 AddGoods(60 + slot, Deck, slot, 1, 10, 0, "Deck" + slot);
-            for (int i = 1; i <= 3; i++)
-                AddGoods(70 + i, Gatcha, i, 1, i == 3 ? 30 : 0, i == 3 ? 0 : 1000 * i, "Gatcha" + i);
+            // Gacha: 1 a roll for gold, 2 a roll for crystals, 3 keeping the abilities from before the last roll, for gold.
+            AddGoods(71, Gatcha, 1, 1, 0, 1000, "Gatcha1");
+            AddGoods(72, Gatcha, 2, 1, 30, 0, "Gatcha2");
+            AddGoods(73, Gatcha, 3, 1, 0, 500, "Gatcha3");
             for (int hid = 20; hid < 40; hid++)
             {
                 AddGoods(100 + hid, HeroGold, hid, 1, 0, 3000, "Hero" + hid);
@@ -115,6 +173,8 @@ namespace GameServer
         /// <summary>Listens on 127.0.0.1; a port of 0 takes a free one.</summary>
         public void Start(int httpPort = 0, int tcpPort = 0)
         {
+            if (StorePath != null && File.Exists(StorePath))
+                _store = JsonSerializer.Deserialize<Store>(File.ReadAllText(StorePath), StoreFormat);
             _tcp = new TcpListener(IPAddress.Loopback, tcpPort);
             _tcp.Start();
             TcpPort = ((IPEndPoint)_tcp.LocalEndpoint).Port;
@@ -140,6 +200,11 @@ namespace GameServer
         public Dictionary<string, string> LastRequest(string protocol)
         {
             lock (_lock) return _last.TryGetValue(protocol, out Dictionary<string, string> fields) ? fields : null;
+        }
+
+        void Save()
+        {
+            if (StorePath != null) File.WriteAllText(StorePath, JsonSerializer.Serialize(_store, StoreFormat));
         }
 
         static int FreePort()
@@ -169,7 +234,8 @@ namespace GameServer
                     lock (_lock)
                     {
                         if (name.Length > 0) _last[name] = fields;
-                        reply = name.Length == 0 ? new Dictionary<string, object>(UrlInfo) : Answer(name, fields);
+                        reply = name.Length == 0 ? UrlInfo.ToDictionary(p => p.Key, p => (object)p.Value) : Answer(name, fields);
+                        Save();
                     }
                     if (!reply.ContainsKey("ErrorCode")) reply["ErrorCode"] = 0;
                     reply["Inspection"] = 0;
@@ -246,24 +312,59 @@ namespace GameServer
             return csv.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToList();
         }
 
-        Member Find(int wid) { return _members.TryGetValue(wid, out Member m) ? m : null; }
+        Member Find(int wid) { return _store.Members.FirstOrDefault(m => m.Wid == wid); }
 
-        Member FindKid(string kid) { return _members.Values.FirstOrDefault(m => m.Kid == kid); }
+        Member FindKid(string kid) { return _store.Members.FirstOrDefault(m => m.Kid == kid); }
 
         Member NewMember(string kid)
         {
-            Member m = new Member { Wid = _nextWid++, Kid = kid };
-            _members[m.Wid] = m;
+            Member m = new Member { Wid = _store.NextWid++, Kid = kid };
+            _store.Members.Add(m);
             return m;
         }
 
-        Dictionary<string, object> GameUser(Member m)
+        Dictionary<string, object> GameUser(Member m, int dailyCrystal)
         {
+            Refill(m);
             return R("ErrorCode", 0, "Wid", m.Wid, "ProviderUid", m.Kid, "GameMoney", m.Gold, "Cash", m.Cash,
                 "CurrentAgent", m.Agent, "PlayTimeLevel", m.PlayTimeLevel, "ItemTimeLevel", m.ItemTimeLevel,
-                "OreRateLevel", m.OreRateLevel, "HasEnergy", m.Energy, "MaxEnergy", m.MaxEnergy, "NextEnergySec", 0,
-                "RegDate", m.RegDate, "GiftCount", m.Gifts.Count, "DailyCrystal", 0, "TrialCount", m.Trial,
-                "WeeklyRankCheck", 0, "DailyLoginCount", 1, "FreeCoinEventMsg", string.Empty);
+                "OreRateLevel", m.OreRateLevel, "HasEnergy", m.Energy, "MaxEnergy", m.MaxEnergy, "NextEnergySec", NextEnergySec(m),
+                "RegDate", m.RegDate, "GiftCount", m.Gifts.Count, "DailyCrystal", dailyCrystal, "TrialCount", m.Trial,
+                "WeeklyRankCheck", m.WeeklyRankCheck, "DailyLoginCount", m.DailyLoginCount, "FreeCoinEventMsg", string.Empty);
+        }
+
+        /// <summary>Adds the energy refilled since EnergyTime, one each EnergyRefillSeconds up to MaxEnergy; gives how much.</summary>
+        int Refill(Member m)
+        {
+            if (m.Energy >= m.MaxEnergy) return 0;
+            int seconds = Math.Max(1, _store.EnergyRefillSeconds);
+            int added = Math.Min((int)((DateTime.Now - m.EnergyTime).TotalSeconds / seconds), m.MaxEnergy - m.Energy);
+            m.Energy += added;
+            m.EnergyTime = m.EnergyTime.AddSeconds((double)added * seconds);
+            return added;
+        }
+
+        /// <summary>Whole seconds until the next energy, rounded up; 0 when full.</summary>
+        int NextEnergySec(Member m)
+        {
+            if (m.Energy >= m.MaxEnergy) return 0;
+            return (int)Math.Ceiling(Math.Max(1, _store.EnergyRefillSeconds) - (DateTime.Now - m.EnergyTime).TotalSeconds);
+        }
+
+        /// <summary>Whether now is in the URL info's "from/to" term of that name.</summary>
+        bool InTerm(string term)
+        {
+            string[] ends = _store.UrlInfo.TryGetValue(term, out string value) ? value.Split('/') : new string[0];
+            return ends.Length == 2 && DateTime.TryParse(ends[0], out DateTime from) && DateTime.TryParse(ends[1], out DateTime to)
+                && from <= DateTime.Now && DateTime.Now <= to;
+        }
+
+        /// <summary>A new day starts the daily mission count again.</summary>
+        static void MissionDay(Member m)
+        {
+            if (m.MissionDate == DateTime.Today) return;
+            m.MissionDate = DateTime.Today;
+            m.Mission["DailyMissionCount"] = 0;
         }
 
         List<Member> FriendsOf(Member m)
@@ -273,7 +374,19 @@ namespace GameServer
 
         static void AddHero(Member m, int hid)
         {
-            if (hid > 0 && !m.Heroes.Contains(hid)) m.Heroes.Add(hid);
+            if (hid > 0 && m.Heroes.All(h => h.Hid != hid)) m.Heroes.Add(new Hero { Hid = hid });
+        }
+
+        /// <summary>
+        /// A gacha roll for a price level (1 gold, 2 crystals): keeps the abilities it replaces and draws five of the
+        /// level's gacha table (Gacha1 holds the first six of HeroStats, Gacha2 all ten), each a grade from 1 to 5.
+        /// </summary>
+        static void Roll(Hero hero, int priceLevel)
+        {
+            Random random = new Random();
+            hero.Kept = hero.Abilities;
+            hero.Abilities = HeroStats.Take(priceLevel == 1 ? 6 : HeroStats.Length).OrderBy(a => random.Next()).Take(5)
+                .ToDictionary(a => a, a => priceLevel * 10 + random.Next(1, 6));
         }
 
         Dictionary<string, object> Answer(string name, Dictionary<string, string> f)
@@ -311,8 +424,18 @@ namespace GameServer
                 case "gameuserlogin":
                 case "getgameuser":
                 case "gameuserinfo":
+                {
                     if (!me.GameUser || me.Left) return R("ErrorCode", me.Left ? -13 : -10, "Wid", me.Wid);
-                    return GameUser(me);
+                    // The first sign-in of a day counts a login day and pays the daily bonus.
+                    int daily = 0;
+                    if (name == "gameuserlogin" && me.LastLogin.Date != DateTime.Today)
+                    {
+                        me.DailyLoginCount++;
+                        me.Cash += daily = _store.DailyCrystal;
+                    }
+                    if (name == "gameuserlogin") me.LastLogin = DateTime.Now;
+                    return GameUser(me, daily);
+                }
                 case "leavemember":
                     me.Left = true;
                     return R();
@@ -320,23 +443,30 @@ namespace GameServer
                     me.Left = false;
                     return R("Wid", me.Wid);
                 case "notice":
-                    return R("noticelist", new List<object>());
+                    return R("noticelist", _store.Notices.Where(n => n.From <= DateTime.Now && DateTime.Now <= n.To)
+                        .Select(n => (object)R("NoticeType", n.NoticeType, "Content", n.Content)).ToList());
                 case "serverlist":
                     return R("ServerIndex", 1, "IP", "127.0.0.1", "Port", TcpPort);
                 case "eventrecharge":
                 case "rechargeinfo":
                     return R("itemlist", new List<object>());
                 case "rewardweekly":
-                    return R("LastWeekRank", -1, "RewardMoney", 0, "GameMoneyBalance", me.Gold, "Item1Balance", me.Items[0], "Item2Balance", me.Items[1]);
+                {
+                    // Nothing waits unless WeeklyRankCheck is 1.
+                    int rank = me.WeeklyRankCheck == 1 ? me.LastWeekRank : -1, money = rank >= 1 && rank <= _store.WeeklyRankGold.Length ? _store.WeeklyRankGold[rank - 1] : 0;
+                    me.WeeklyRankCheck = 0;
+                    me.Gold += money;
+                    return R("LastWeekRank", rank, "RewardMoney", money, "GameMoneyBalance", me.Gold, "Item1Balance", me.Items[0], "Item2Balance", me.Items[1]);
+                }
                 case "itemcount":
                     return R("Item1Count", me.Items[0], "Item2Count", me.Items[1], "Item3Count", me.Items[2], "Item4Count", me.Items[3], "Item5Count", me.Items[4]);
                 case "herolist":
                 {
                     List<object> heroes = new List<object>();
-                    foreach (int hid in me.Heroes)
+                    foreach (Hero held in me.Heroes)
                     {
-                        Dictionary<string, object> hero = R("Hid", hid, "RegDate", me.RegDate);
-                        foreach (string stat in HeroStats) hero[stat] = "0";
+                        Dictionary<string, object> hero = R("Hid", held.Hid, "RegDate", held.RegDate);
+                        foreach (string stat in HeroStats) hero[stat] = (held.Abilities.TryGetValue(stat, out int value) ? value : 0).ToString();
                         heroes.Add(hero);
                     }
                     return R("Heroes", heroes);
@@ -363,18 +493,20 @@ namespace GameServer
                 }
                 case "getmission":
                 {
+                    MissionDay(me);
                     Dictionary<string, object> reply = R("Wid", me.Wid, "DailyMissionDate", DateTime.Now.ToString("yyyy-MM-dd"));
                     foreach (KeyValuePair<string, int> counter in me.Mission) reply[counter.Key] = counter.Value;
                     return reply;
                 }
                 case "giftlist":
-                    return R("gifts", me.Gifts);
+                    return R("gifts", me.Gifts.Select(g => (object)R("Seq", g.Seq, "SenderWid", g.SenderWid, "ItemType", g.ItemType,
+                        "ItemCount", g.ItemCount, "RegDate", g.RegDate.ToString("yyyyMMddHHmmss"))).ToList());
                 case "acceptgift":
                 {
-                    Dictionary<string, object> gift = me.Gifts.FirstOrDefault(g => (int)g["Seq"] == I(f, "s"));
+                    Gift gift = me.Gifts.FirstOrDefault(g => g.Seq == I(f, "s"));
                     if (gift == null) return R("ErrorCode", 5201);
                     me.Gifts.Remove(gift);
-                    int type = (int)gift["ItemType"], count = (int)gift["ItemCount"];
+                    int type = gift.ItemType, count = gift.ItemCount;
                     if (type == 1) me.Energy += count;
                     else if (type == 2) me.Gold += count;
                     else if (type >= 20 && type < 25) me.Items[type - 20] += count;
@@ -385,17 +517,26 @@ namespace GameServer
                 {
                     Member to = Find(I(f, "r"));
                     if (to == null || to.GiftDeny != 0) return R("ErrorCode", 5104);
-                    to.Gifts.Add(R("Seq", _nextSeq++, "SenderWid", me.Wid, "ItemType", 1, "ItemCount", 1, "RegDate", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")));
+                    to.Gifts.Add(new Gift { Seq = _store.NextSeq++, SenderWid = me.Wid });
                     return R();
                 }
                 case "setgiftdeny":
                     me.GiftDeny = I(f, "d");
                     return R();
                 case "energyinfo":
-                    return R("AddEnergy", 0, "HasEnergy", me.Energy, "MaxEnergy", me.MaxEnergy, "NextEnergy", 0, "GiftCount", me.Gifts.Count);
+                {
+                    int added = Refill(me);
+                    return R("AddEnergy", added, "HasEnergy", me.Energy, "MaxEnergy", me.MaxEnergy, "NextEnergy", NextEnergySec(me), "GiftCount", me.Gifts.Count);
+                }
                 case "buygoods":
                     return Buy(me, I(f, "gid"), I(f, "e"));
                 case "gamestart":
+                    // A run spends one energy (refused at none) and one of each power-up kit listed in i.
+                    Refill(me);
+                    if (me.Energy <= 0) return R("ErrorCode", NoEnergy, "OTP", 0, "TrialToken", string.Empty);
+                    if (me.Energy >= me.MaxEnergy) me.EnergyTime = DateTime.Now;
+                    me.Energy--;
+                    foreach (int kit in Ids(S(f, "i")).Where(k => k >= 1 && k <= me.Items.Length && me.Items[k - 1] > 0)) me.Items[kit - 1]--;
                     me.Otp = new Random().Next(1, int.MaxValue);
                     return R("OTP", me.Otp, "TrialToken", string.Empty);
                 case "gameend":
@@ -409,7 +550,16 @@ namespace GameServer
                     me.Distance = Math.Max(me.Distance, I(f, "d"));
                     me.Gold += I(f, "gg");
                     if (S(f, "tc").Length > 0) me.Trial = S(f, "tc").PadRight(40, '5');
-                    return R("DailyMissionCount", 0, "ItemNumber", 0, "Amount", 0, "GoldBalance", me.Gold, "CashBalance", me.Cash, "RewardItem", 0, "BonusCash", 0);
+                    // A daily mission cleared (dmc) counts up to the DailyMission table's 2 a day: the first pays items, the second gold.
+                    MissionDay(me);
+                    int cleared = 0, item = 0, amount = 0;
+                    if (I(f, "dmc") == 1 && me.Mission["DailyMissionCount"] < 2)
+                    {
+                        cleared = ++me.Mission["DailyMissionCount"];
+                        if (cleared == 1) me.Items[(item = _store.DailyMissionItem) - 1] += amount = _store.DailyMissionItemCount;
+                        else me.Gold += amount = _store.DailyMissionGold;
+                    }
+                    return R("DailyMissionCount", cleared, "ItemNumber", item, "Amount", amount, "GoldBalance", me.Gold, "CashBalance", me.Cash, "RewardItem", 0, "BonusCash", 0);
                 }
                 case "changeagent":
                     me.Agent = I(f, "hid");
@@ -424,7 +574,12 @@ namespace GameServer
                 case "revieweventreward":
                     return R("Balance", me.Cash);
                 case "checkineventreward":
-                    return R("Balance", me.Cash, "GoldBalance", me.Gold, "GoodsPackageID", 0);
+                    // Once a day in the check-in term.
+                    if (!InTerm("checkineventterm") || me.LastCheckIn.Date == DateTime.Today) return R("ErrorCode", 5401, "Balance", me.Cash, "GoldBalance", me.Gold, "GoodsPackageID", 0);
+                    me.LastCheckIn = DateTime.Now;
+                    me.Cash += _store.CheckInCrystal;
+                    me.Gold += _store.CheckInGold;
+                    return R("Balance", me.Cash, "GoldBalance", me.Gold, "GoodsPackageID", _store.CheckInGoodsPackageID);
                 case "checkcoupon":
                     return R("ErrorCode", -1);
                 case "checkrecharge":
@@ -456,7 +611,7 @@ namespace GameServer
                 case "getfriendsmember":
                 {
                     List<string> kids = S(f, "kids").Split(',').ToList();
-                    return R("friends", _members.Values.Where(m => kids.Contains(m.Kid))
+                    return R("friends", _store.Members.Where(m => kids.Contains(m.Kid))
                         .Select(m => (object)R("ProviderUid", m.Kid, "Wid", m.Wid, "ConnectId", m.Kid)).ToList());
                 }
                 case "invite":
@@ -484,13 +639,18 @@ namespace GameServer
             int coin = (int)goods["PriceCoin"], cash = (int)goods["PriceCash"], type = (int)goods["Type"];
             int item = (int)goods["ItemIndex"], account = (int)goods["Account"];
             if (me.Gold < coin || me.Cash < cash) return R("ErrorCode", 5002, "ErrorMsg", "not enough balance");
+            // A gacha is for a hero the member holds (extra); keeping the old abilities needs a roll before it.
+            Hero hero = me.Heroes.FirstOrDefault(h => h.Hid == extra);
+            if (type == Gatcha && (hero == null || (item == 3 && hero.Kept.Count == 0)))
+                return R("ErrorCode", 5003, "ErrorMsg", "no such hero roll");
             me.Gold -= coin;
             me.Cash -= cash;
             if (type == Gold) me.Gold += account;
             else if (type == ShieldPoint) me.Energy += account;
             else if (type == ItemPowerUpKit) me.Items[item - 1] += account;
             else if (type == HeroGold || type == HeroCash) AddHero(me, item);
-            else if (type == Gatcha) AddHero(me, extra);
+            else if (type == Gatcha && item == 3) { hero.Abilities = hero.Kept; hero.Kept = new Dictionary<string, int>(); }
+            else if (type == Gatcha) Roll(hero, item);
             else if (type == UpgradeOreRate) me.OreRateLevel = item;
             else if (type == UpgradePlayTime) me.PlayTimeLevel = item;
             else if (type == UpgradeItemTime) me.ItemTimeLevel = item;
@@ -596,6 +756,7 @@ namespace GameServer
                     }
                 }
                 else return null;
+                Save();
             }
             MemoryStream frame = new MemoryStream();
             frame.Write(new byte[] { 0xA1, 0xB1 }, 0, 2);

@@ -77,7 +77,7 @@ namespace UnityEngine
             finally { s_inStep = false; s_inEndOfFrame = false; }
         }
 
-        /// <summary>Drops every object, prefab, scene, coroutine, Invoke and PlayerPrefs value, and resets Time (for tests).</summary>
+        /// <summary>Drops every object, prefab, scene, coroutine, Invoke and PlayerPrefs value (and PlayerPrefs' file setting), and resets Time (for tests).</summary>
         public static void Reset()
         {
             foreach (GameObject go in s_objects) Kill(go);
@@ -86,6 +86,7 @@ namespace UnityEngine
             s_prefabBuilders.Clear(); s_prefabs.Clear(); s_scenes.Clear(); s_sceneOrder.Clear(); s_levelLoads.Clear();
             Resources.ClearCache();
             PlayerPrefs.DeleteAll();
+            PlayerPrefs.FilePath = null;
             Exceptions.Clear();
             SceneLoaded = null;
             QuitRequested = false;
