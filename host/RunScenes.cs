@@ -57,6 +57,7 @@ public static class RunScenes
 			SceneKit.Blanks(SceneKit.New<MyUIResult>(), 2);
 			MyUIInGamePopupManager popups = SceneKit.New<MyUIInGamePopupManager>();
 			RunPrefabs.Set(popups, "prefab_MyUIPopup_OK", Scenes.Popup(typeof(Popup_Ok)));
+			RunPrefabs.Set(popups, "prefab_MyUIPopup_DAILYMISSION", Scenes.Popup(typeof(MyUIPopup_DailyMission)));
 			SceneKit.Blanks(popups, 1);
 		});
 		Engine.SceneLoaded += delegate(string name) { if (name == "Init") GuestData(UnityEngine.Object.FindObjectOfType<GuestPlayDataController>()); };

@@ -318,6 +318,8 @@ namespace GameServer
 
         Member NewMember(string kid)
         {
+            // Past any member an operator added with a Wid of its own.
+            _store.NextWid = Math.Max(_store.NextWid, _store.Members.Select(x => x.Wid + 1).DefaultIfEmpty(0).Max());
             Member m = new Member { Wid = _store.NextWid++, Kid = kid };
             _store.Members.Add(m);
             return m;
@@ -338,7 +340,7 @@ namespace GameServer
         {
             if (m.Energy >= m.MaxEnergy) return 0;
             int seconds = Math.Max(1, _store.EnergyRefillSeconds);
-            int added = Math.Min((int)((DateTime.Now - m.EnergyTime).TotalSeconds / seconds), m.MaxEnergy - m.Energy);
+            int added = Math.Min((int)(SinceEnergyTime(m) / seconds), m.MaxEnergy - m.Energy);
             m.Energy += added;
             m.EnergyTime = m.EnergyTime.AddSeconds((double)added * seconds);
             return added;
@@ -348,8 +350,10 @@ namespace GameServer
         int NextEnergySec(Member m)
         {
             if (m.Energy >= m.MaxEnergy) return 0;
-            return (int)Math.Ceiling(Math.Max(1, _store.EnergyRefillSeconds) - (DateTime.Now - m.EnergyTime).TotalSeconds);
+            return (int)Math.Ceiling(Math.Max(1, _store.EnergyRefillSeconds) - SinceEnergyTime(m));
         }
+
+        static double SinceEnergyTime(Member m) { return Math.Max(0, (DateTime.Now - m.EnergyTime).TotalSeconds); }
 
         /// <summary>Whether now is in the URL info's "from/to" term of that name.</summary>
         bool InTerm(string term)

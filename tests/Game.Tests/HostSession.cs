@@ -1,27 +1,40 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using GameServer;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The game started as the host starts it (Program.Open), stepped frame by frame, with lines typed as a player types them.</summary>
+/// <summary>
+/// The game started as the host starts it (Program.Open) in a working folder of its own, stepped frame by frame, with lines
+/// typed as a player types them.
+/// </summary>
 public sealed class HostSession : IDisposable
 {
 	public readonly List<string> Log = new List<string>();
 	public readonly StandInServer Server;
+	/// <summary>The working folder: the server's store and PlayerPrefs.txt.</summary>
+	public readonly string Folder;
+	readonly bool _ownFolder;
 
-	public HostSession()
+	/// <summary>Starts in a new folder, deleted at the end; or in the given one (a later start of the same host), kept.</summary>
+	public HostSession(string folder = null)
 	{
+		_ownFolder = folder == null;
+		Folder = folder ?? Directory.CreateTempSubdirectory("game-").FullName;
 		Engine.Reset();
 		Engine.Log = Log.Add;
-		Server = Program.Open();
+		Server = Program.Open(Folder);
 	}
 
 	public void Dispose()
 	{
 		Server.Dispose();
+		// As the host does when it closes.
+		PlayerPrefs.Save();
 		Engine.Reset();
 		Engine.Log = Console.WriteLine;
+		if (_ownFolder) Directory.Delete(Folder, true);
 	}
 
 	/// <summary>Runs from the start through sign-in to the lobby (UICommon and its additive scenes).</summary>

@@ -1,0 +1,240 @@
+using System;
+using System.IO;
+using System.Text.Json.Nodes;
+using System.Threading;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The server stand-in's store as the game meets it from the host's start: energy, notices, an operator's event data,
+/// gacha, gift dates, and the store and PlayerPrefs kept from one start to the next. An operator's data is written to the
+/// store file while the host is stopped.
+/// </summary>
+[Collection("Engine")]
+public class ServerStoreTests : IDisposable
+{
+	readonly string _folder = Directory.CreateTempSubdirectory("game-").FullName;
+
+	public void Dispose() { Directory.Delete(_folder, true); }
+
+	static UserInfo User { get { return MyApplication.Instance.UserInfoManager.GetUserInfo(); } }
+
+	static T Shown<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+
+	/// <summary>The first start signs a new member up; then, with the host stopped, an operator edits the store and that member.</summary>
+	void SignUpThenEdit(Action<JsonObject, JsonObject> edit)
+	{
+		using (HostSession game = new HostSession(_folder)) game.ToLobby();
+		Edit(store => edit(store, store["Members"][0].AsObject()));
+	}
+
+	void Edit(Action<JsonObject> edit)
+	{
+		string path = Path.Combine(_folder, StandInServer.StoreFile);
+		JsonObject store = File.Exists(path) ? JsonNode.Parse(File.ReadAllText(path)).AsObject() : new JsonObject();
+		edit(store);
+		File.WriteAllText(path, store.ToJsonString());
+	}
+
+	/// <summary>Runs frames, a millisecond apart as the host runs them, until done holds; at most seconds of game time.</summary>
+	static bool Until(HostSession game, Func<bool> done, float seconds)
+	{
+		return game.Until(delegate() { Thread.Sleep(1); return done(); }, seconds);
+	}
+
+	static JsonObject Notice(int type, string content, DateTime from, DateTime to)
+	{
+		return new JsonObject { ["NoticeType"] = type, ["Content"] = content, ["From"] = from, ["To"] = to };
+	}
+
+	/// <summary>Starts a run from the ready lobby and presses each tutorial's continue, as a player would, until done holds.</summary>
+	static bool Run(HostSession game, Func<bool> done)
+	{
+		game.Type("MyUIReadyLobby.OnBtnStartGame");
+		return Until(game, delegate()
+		{
+			if (MyUIInGameTutorial.Instance != null && MyUIInGameTutorial.Instance.GetIsShowTutorial()) game.Type("MyUIInGameTutorial.OnBtnContinue");
+			return done();
+		}, 60f);
+	}
+
+	[Fact]
+	public void ARunAtNoEnergyIsRefusedThenEnergyRefillsAndARunSpendsIt()
+	{
+		SignUpThenEdit(delegate(JsonObject store, JsonObject member)
+		{
+			store["EnergyRefillSeconds"] = 3;
+			member["Energy"] = 0;
+			member["EnergyTime"] = DateTime.Now;
+		});
+		using (HostSession game = new HostSession(_folder))
+		{
+			game.ToLobby();
+			game.Type("MyUIReadyLobby.OnBtnStartGame");
+			Assert.True(Until(game, () => Shown<Popup_Ok>() != null, 5f));
+			Assert.Equal("Connect Failed \nCode : 5503", Shown<Popup_Ok>().popup_param._contents);
+			game.Type("Popup_Ok.OnBtn1");
+			// The lobby's timer counts NextEnergySec down in real seconds, then asks again.
+			Assert.True(Until(game, () => User.HasEnergy == 1, 300f));
+			NetGameEndInfo run = MyApplication.Instance.NetworkManager.NetInOutData.GameEndInfo();
+			Assert.True(Run(game, () => run.OTP != 0 && Play.Instance != null));
+			Assert.Equal(0, User.HasEnergy);
+		}
+	}
+
+	[Fact]
+	public void EachNoticeKindShowsAtSignInInItsTermAndUnderConstructionQuits()
+	{
+		DateTime past = DateTime.Now.AddDays(-2), yesterday = DateTime.Now.AddDays(-1), tomorrow = DateTime.Now.AddDays(1);
+		Edit(store => store["Notices"] = new JsonArray(Notice(0, "http://127.0.0.1/news.html", past, tomorrow)));
+		using (HostSession game = new HostSession(_folder))
+		{
+			Assert.True(Until(game, () => Shown<Popup_WebView>() != null && Shown<Popup_WebView>().popup_param != null, 30f));
+			Assert.Equal("http://127.0.0.1/news.html", Shown<Popup_WebView>().popup_param._webURL);
+		}
+		// An under-construction notice whose term is over is not sent.
+		Edit(store => store["Notices"] = new JsonArray(Notice(1, "Servers rest on Sunday.", past, tomorrow), Notice(2, "Closed for works.", past, yesterday)));
+		using (HostSession game = new HostSession(_folder))
+		{
+			Assert.True(Until(game, () => Shown<Popup_NotificationAlert>() != null && Shown<Popup_NotificationAlert>().popup_param != null, 30f));
+			Assert.Equal("Servers rest on Sunday.", Shown<Popup_NotificationAlert>().popup_param._contents);
+			game.Type("Popup_NotificationAlert.OnBtn1");
+			game.ToLobby();
+		}
+		Edit(store => store["Notices"] = new JsonArray(Notice(2, "Closed for works.", past, tomorrow)));
+		using (HostSession game = new HostSession(_folder))
+		{
+			Assert.True(Until(game, () => Shown<Popup_Ok>() != null, 30f));
+			Assert.Equal("Closed for works.", Shown<Popup_Ok>().popup_param._contents);
+			game.Type("Popup_Ok.OnBtn1");
+			Assert.True(Engine.QuitRequested);
+		}
+	}
+
+	[Fact]
+	public void DailyBonusWeeklyRewardAndCheckInAppearWithTheOperatorsDataAndPay()
+	{
+		SignUpThenEdit(delegate(JsonObject store, JsonObject member)
+		{
+			store["DailyCrystal"] = 2;
+			member["LastLogin"] = DateTime.Today.AddDays(-1);
+			member["WeeklyRankCheck"] = 1;
+			member["LastWeekRank"] = 2;
+		});
+		using (HostSession game = new HostSession(_folder))
+		{
+			game.ToLobby();
+			// A second day of sign-in pays two crystals, rank 2 of last week 2000 gold.
+			Assert.Equal(2, User.DailyLoginCount);
+			Assert.Equal(10 + 2, User.Cash);
+			Assert.Equal(1000 + 2000, User.GameMoney);
+			Assert.True(Until(game, () => Shown<Popup_RewardWeeklyRanking>() != null, 2f));
+			game.Type("Popup_RewardWeeklyRanking.Confirm");
+			Assert.True(Until(game, () => Shown<Popup_Event_DailyBonus>() != null, 2f));
+		}
+		Edit(delegate(JsonObject store)
+		{
+			store["UrlInfo"] = new JsonObject { ["checkineventterm"] = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd") + "/" + DateTime.Today.AddDays(7).ToString("yyyy-MM-dd") };
+			store["CheckInGoodsPackageID"] = 3;
+			store["CheckInCrystal"] = 5;
+		});
+		using (HostSession game = new HostSession(_folder))
+		{
+			game.ToLobby();
+			// The same day: no daily bonus again, and the check-in today's popup is asked for with the package.
+			Assert.True(Until(game, () => game.Logged("ShowPopup_CheckInEvent day = 2"), 2f));
+			Assert.Equal(12 + 5, User.Cash);
+			Assert.Equal(3, MyApplication.Instance.UserInfoManager.GetGameEventInfo().checkInEvent_GoodsPackageID);
+		}
+	}
+
+	[Fact]
+	public void AClearedDailyMissionPaysTheOperatorsRewardAfterTheRun()
+	{
+		SignUpThenEdit(delegate(JsonObject store, JsonObject member)
+		{
+			store["DailyMissionItem"] = (int)ItemType.CaptainShield;
+			member["Mission"]["DailyMissionCode"] = (int)DailyMissionType.DaySpecialAttack;
+		});
+		using (HostSession game = new HostSession(_folder))
+		{
+			game.ToLobby();
+			// The agent uses a special attack in the run, then falls.
+			Assert.True(Run(game, () => Shown<MyUIPopup_DailyMission>() != null));
+			MyUIPopup_DailyMission_param reward = Shown<MyUIPopup_DailyMission>().popup_param;
+			Assert.Equal(ItemType.CaptainShield, reward._ItemType);
+			Assert.Equal(1, reward._ItemAmount);
+			Assert.Equal(1, User.MissionInfo.DailyMissionCount);
+		}
+	}
+
+	static string Abilities()
+	{
+		HeroCharacterInfo hero = User.HeroListInfo.GetHeroCharacterInfo(CharacterType.WinterSoldier);
+		return string.Join(",", hero.SAGaugeCharge, hero.RunDeath, hero.KeepMagnetic, hero.KeepInvincible, hero.KeepHero,
+			hero.MoreCoin, hero.SAGaugeHero, hero.ObstacleSA, hero.MostCoin, hero.ObstacleCoin);
+	}
+
+	[Fact]
+	public void AGachaRollChangesTheHerosAbilitiesAndKeepingTheOldOnesPutsThemBack()
+	{
+		// The hero store opens on WinterSoldier; the operator gives the member that hero and gold.
+		SignUpThenEdit(delegate(JsonObject store, JsonObject member)
+		{
+			member["Gold"] = 5000;
+			member["Heroes"].AsArray().Add(new JsonObject { ["Hid"] = (int)CharacterType.WinterSoldier });
+		});
+		using (HostSession game = new HostSession(_folder))
+		{
+			game.ToLobby();
+			string none = Abilities();
+			game.Type("MyUIMainLobby.OnBtnHeroStore");
+			game.Type("MyUIHeroStore.OnBtnBuyCheapGatcha");
+			Assert.True(Until(game, () => Abilities() != none, 5f));
+			string first = Abilities();
+			game.Frames(1f);
+			game.Type("MyUIHeroStore.OnBtnBuyCheapGatcha");
+			Assert.True(Until(game, () => Shown<Popup_GatchaSelect>() != null, 10f));
+			game.Type("Popup_GatchaSelect.OldSelectCheck");
+			Assert.True(Until(game, () => Abilities() == first, 5f));
+			// Two rolls at 1000 gold and keeping the old abilities at 500.
+			Assert.Equal(2500, User.GameMoney);
+		}
+	}
+
+	[Fact]
+	public void AGiftReachesTheMailboxWithTheDateInTheFormItCuts()
+	{
+		SignUpThenEdit((store, member) => member["Gifts"] = new JsonArray(new JsonObject { ["Seq"] = 1, ["SenderWid"] = 10001, ["RegDate"] = new DateTime(2024, 3, 5, 6, 7, 8) }));
+		using (HostSession game = new HostSession(_folder))
+		{
+			game.ToLobby();
+			Assert.Equal(1, User.GiftCount);
+			Assert.Equal("20240305060708", MyApplication.Instance.UserInfoManager.GetMailInfo().GetMailUnitInfo(0).ReqDate);
+		}
+	}
+
+	[Fact]
+	public void ASecondStartKeepsTheMemberTheOptionsAndTheTutorialFlags()
+	{
+		int wid;
+		using (HostSession game = new HostSession(_folder))
+		{
+			game.ToLobby();
+			wid = User.Wid;
+			game.Type("MyUICommon.OnBtnOption");
+			Assert.True(Until(game, () => Shown<Popup_Option>() != null, 2f));
+			game.Type("Popup_Option.OnBtn2");
+			Assert.True(Run(game, () => Application.loadedLevelName == "Result"));
+		}
+		using (HostSession game = new HostSession(_folder))
+		{
+			game.ToLobby();
+			Assert.True(game.Logged("[SEND] : getmember") && !game.Logged("[SEND] : addmember"));
+			Assert.Equal(wid, User.Wid);
+			Assert.Equal("false", SaveManager.GetString("BGM"));
+			Assert.True(SaveManager.LoadIsTutorialPlayed(TutorialType.Intro));
+		}
+	}
+}
