@@ -54,7 +54,10 @@ namespace GameServer
             public DateTime RegDate = DateTime.Now;
         }
 
-        /// <summary>A notice the notice protocol lists while From &lt;= now &lt;= To. NoticeType: 0 web page (Content is its URL), 1 alert, 2 under construction (the game quits).</summary>
+        /// <summary>
+        /// A notice the notice protocol lists while From &lt;= now &lt;= To. NoticeType: 0 web page (Content is its URL), 1 alert,
+        /// 2 under construction (the game quits).
+        /// </summary>
         sealed class Notice
         {
             public int NoticeType = 0;
@@ -186,12 +189,16 @@ namespace GameServer
             new Thread(ServeTcp) { IsBackground = true }.Start();
         }
 
+        /// <summary>Stops listening once the request under way (if any) is answered and saved.</summary>
         public void Stop()
         {
-            if (_http != null) _http.Close();
-            if (_tcp != null) _tcp.Stop();
-            _http = null;
-            _tcp = null;
+            lock (_lock)
+            {
+                if (_http != null) _http.Close();
+                if (_tcp != null) _tcp.Stop();
+                _http = null;
+                _tcp = null;
+            }
         }
 
         public void Dispose() { Stop(); }
@@ -226,31 +233,33 @@ namespace GameServer
                 HttpListenerContext context;
                 try { context = listener.GetContext(); }
                 catch (Exception) { return; }
-                try
+                // A request is answered and the store saved before Stop can close the listener; once stopped, the server
+                // answers nothing more and leaves its store file alone.
+                lock (_lock)
                 {
-                    string name = context.Request.Url.AbsolutePath.Trim('/');
-                    Dictionary<string, string> fields = ReadFields(context.Request);
-                    Dictionary<string, object> reply;
-                    lock (_lock)
+                    if (_http == null) return;
+                    try
                     {
+                        string name = context.Request.Url.AbsolutePath.Trim('/');
+                        Dictionary<string, string> fields = ReadFields(context.Request);
                         if (name.Length > 0) _last[name] = fields;
-                        reply = name.Length == 0 ? UrlInfo.ToDictionary(p => p.Key, p => (object)p.Value) : Answer(name, fields);
+                        Dictionary<string, object> reply = name.Length == 0 ? UrlInfo.ToDictionary(p => p.Key, p => (object)p.Value) : Answer(name, fields);
                         Save();
+                        if (!reply.ContainsKey("ErrorCode")) reply["ErrorCode"] = 0;
+                        reply["Inspection"] = 0;
+                        reply["CorecionVer"] = Version;
+                        reply["RecommendVer"] = Version;
+                        byte[] body = JsonSerializer.SerializeToUtf8Bytes(reply);
+                        context.Response.ContentType = "application/json";
+                        context.Response.OutputStream.Write(body, 0, body.Length);
                     }
-                    if (!reply.ContainsKey("ErrorCode")) reply["ErrorCode"] = 0;
-                    reply["Inspection"] = 0;
-                    reply["CorecionVer"] = Version;
-                    reply["RecommendVer"] = Version;
-                    byte[] body = JsonSerializer.SerializeToUtf8Bytes(reply);
-                    context.Response.ContentType = "application/json";
-                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    catch (Exception e)
+                    {
+                        Console.Error.WriteLine("GameServer: " + e);
+                        context.Response.StatusCode = 500;
+                    }
+                    context.Response.Close();
                 }
-                catch (Exception e)
-                {
-                    Console.Error.WriteLine("GameServer: " + e);
-                    context.Response.StatusCode = 500;
-                }
-                context.Response.Close();
             }
         }
 
@@ -457,7 +466,8 @@ namespace GameServer
                 case "rewardweekly":
                 {
                     // Nothing waits unless WeeklyRankCheck is 1.
-                    int rank = me.WeeklyRankCheck == 1 ? me.LastWeekRank : -1, money = rank >= 1 && rank <= _store.WeeklyRankGold.Length ? _store.WeeklyRankGold[rank - 1] : 0;
+                    int rank = me.WeeklyRankCheck == 1 ? me.LastWeekRank : -1;
+                    int money = rank >= 1 && rank <= _store.WeeklyRankGold.Length ? _store.WeeklyRankGold[rank - 1] : 0;
                     me.WeeklyRankCheck = 0;
                     me.Gold += money;
                     return R("LastWeekRank", rank, "RewardMoney", money, "GameMoneyBalance", me.Gold, "Item1Balance", me.Items[0], "Item2Balance", me.Items[1]);
@@ -579,7 +589,8 @@ namespace GameServer
                     return R("Balance", me.Cash);
                 case "checkineventreward":
                     // Once a day in the check-in term.
-                    if (!InTerm("checkineventterm") || me.LastCheckIn.Date == DateTime.Today) return R("ErrorCode", 5401, "Balance", me.Cash, "GoldBalance", me.Gold, "GoodsPackageID", 0);
+                    if (!InTerm("checkineventterm") || me.LastCheckIn.Date == DateTime.Today)
+                        return R("ErrorCode", 5401, "Balance", me.Cash, "GoldBalance", me.Gold, "GoodsPackageID", 0);
                     me.LastCheckIn = DateTime.Now;
                     me.Cash += _store.CheckInCrystal;
                     me.Gold += _store.CheckInGold;
@@ -721,6 +732,7 @@ namespace GameServer
             short command = reader.ReadInt16();
             lock (_lock)
             {
+                if (_tcp == null) return null;
                 if (command == 1000)
                 {
                     List<Member> members = new List<Member>();
