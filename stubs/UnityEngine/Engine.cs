@@ -79,10 +79,10 @@ namespace UnityEngine
             finally { s_inStep = false; s_inEndOfFrame = false; }
         }
 
-        /// <summary>Presses the OnGUI button with that label: GUI.Button and GUILayout.Button return true for it in the next pass. False when the last pass drew no such button.</summary>
+        /// <summary>Presses the OnGUI button with that label: GUILayout.Button returns true for it in the next pass. False when the last pass drew no such button.</summary>
         public static bool PressGUIButton(string label) { return GUI.Press(label); }
 
-        /// <summary>Drops every object, prefab, scene, coroutine, Invoke and PlayerPrefs value, and resets Time (for tests).</summary>
+        /// <summary>Drops every object, prefab, scene, coroutine, Invoke and PlayerPrefs value (and PlayerPrefs' file setting), and resets Time (for tests).</summary>
         public static void Reset()
         {
             foreach (GameObject go in s_objects) Kill(go);
@@ -91,6 +91,7 @@ namespace UnityEngine
             s_prefabBuilders.Clear(); s_prefabs.Clear(); s_scenes.Clear(); s_sceneOrder.Clear(); s_levelLoads.Clear();
             Resources.ClearCache();
             PlayerPrefs.DeleteAll();
+            PlayerPrefs.FilePath = null;
             Exceptions.Clear();
             SceneLoaded = null;
             QuitRequested = false;

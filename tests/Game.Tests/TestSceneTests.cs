@@ -10,7 +10,7 @@ public class TestSceneTests
 	[Fact]
 	public void ProtocolTestButtonsSendProtocolsThatTheServerStandInAnswers()
 	{
-		using (HostSession game = new HostSession("ProtocolTest"))
+		using (HostSession game = new HostSession(scene: "ProtocolTest"))
 		{
 			game.Frames(0.1f);
 			Assert.False(PlayerInput.Type("gui no such button"));
