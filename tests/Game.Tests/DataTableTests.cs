@@ -134,10 +134,10 @@ public class DataTableTests : IDisposable
 		Assert.Throws<ArgumentException>(() => Table("Cash|Price\n10|1\n10|2\n"));
 	}
 
-	// The Cash table holds only its header, so the rows a test reads are the ones it passes.
+	// The Minion table holds only its header, so the rows a test reads are the ones it passes.
 	static SingleKeyDataManager Table(string text)
 	{
-		SingleKeyDataManager table = new SingleKeyDataManager("RawResources/Data/Cash", new CashDataTableParser());
+		SingleKeyDataManager table = new SingleKeyDataManager("RawResources/Data/Minion", new CashDataTableParser());
 		new CashDataTableParser().Read(text, table);
 		return table;
 	}
