@@ -56,7 +56,9 @@ public static class RunScenes
 		{
 			SceneKit.Blanks(SceneKit.New<MyUIResult>(), 2);
 			MyUIInGamePopupManager popups = SceneKit.New<MyUIInGamePopupManager>();
-			RunPrefabs.Set(popups, "prefab_MyUIPopup_OK", Scenes.Popup(typeof(Popup_Ok)));
+			RunPrefabs.Set(popups, "prefab_MyUIPopup_OK", Scenes.Popup(typeof(Popup_Ok)), "prefab_MyUIPopup_EVENT_REVIEW", Scenes.Popup(typeof(Popup_Event_Review)),
+				"prefab_MyUIPopup_EVENT_REVIEW_NODATE", Scenes.Popup(typeof(Popup_Event_Review_NoDateTime)),
+				"prefab_MyUIPopup_EVENT_REVIEW_RESULT", Scenes.Popup(typeof(Popup_Event_Review_Result)), "prefab_MyUIPopup_EVENT_DISTANCE", Scenes.Popup(typeof(Popup_Event_PlayDistance)));
 			SceneKit.Blanks(popups, 1);
 		});
 		Engine.SceneLoaded += delegate(string name) { if (name == "Init") GuestData(UnityEngine.Object.FindObjectOfType<GuestPlayDataController>()); };

@@ -45,6 +45,7 @@ public static class Scenes
 			SceneKit.New<UISprite>(logOut.transform, "Background");
 			SceneKit.New<UILabel>(logOut.transform, "Label");
 			SceneKit.Blanks(SceneKit.Set(common, "_LogOutButton", logOut), 9);
+			SceneKit.Blanks(SceneKit.New<MailBox>(), 9);
 		});
 		SceneKit.Scene("MainLobby", delegate()
 		{
@@ -60,7 +61,7 @@ public static class Scenes
 				SceneKit.Obj("SpriteComingSoon", unit).SetActive(false);
 				return SceneKit.Blanks(unit, 9).gameObject;
 			});
-			MyUIHeroStore store = SceneKit.Blanks(SceneKit.New<MyUIHeroStore>(), 9, ("_uiGatchaUnits", 5), ("_uiHeroStoreGatchaUnit", 5));
+			MyUIHeroStore store = SceneKit.Blanks(SceneKit.New<MyUIHeroStore>(), 9, ("_uiGatchaUnits", 5), ("_uiHeroStoreGatchaUnit", 5), ("_uiMissionUnits", 3));
 			GatchaType[] order = (GatchaType[])Enum.GetValues(typeof(GatchaType));
 			foreach (MyUIGatchaUnit unit in store.GetComponentsInChildren<MyUIGatchaUnit>(true))
 			{
@@ -70,7 +71,7 @@ public static class Scenes
 		});
 		SceneKit.Scene("ReadyLobby", delegate()
 		{
-			MyUIReadyLobby lobby = SceneKit.Blanks(SceneKit.New<MyUIReadyLobby>(), 9, ("_uiItemListUnits", 5));
+			MyUIReadyLobby lobby = SceneKit.Blanks(SceneKit.New<MyUIReadyLobby>(), 9, ("_uiItemListUnits", 5), ("_uiHeroMissionUnits", 3));
 			MyUIReadyLobbyItemListUnit[] items = lobby.GetComponentsInChildren<MyUIReadyLobbyItemListUnit>(true);
 			for (int i = 0; i < items.Length; i++) SceneKit.Set(items[i], "_itemType", (ItemType)(i + 1));
 			MyUIReadyLobbyStatList stats = lobby.GetComponentsInChildren<MyUIReadyLobbyStatList>(true)[0];
@@ -103,6 +104,7 @@ public static class Scenes
 		("prefab_Popup_Event_DailyBonus", typeof(Popup_Event_DailyBonus)), ("prefab_Popup_Event_TG", typeof(Popup_TgEvent)),
 		("prefab_Popup_Event_TG_EnchantHero", typeof(Popup_Event_TG_EnchantHero)), ("prefab_Popup_Event_TG_HeroToken", typeof(PopUp_Event_TG_TrialToken)),
 		("prefab_Popup_Event_EventRecharge", typeof(Popup_Event_EventRecharge)), ("prefab_Popup_Deck_HeroChange", typeof(Popup_DeckController)),
+		("prefab_Popup_Event_CheckIn", typeof(Popup_Event_CheckIn)), ("prefab_Popup_Event_CheckIn_Today", typeof(Popup_Event_CheckIn_Today)),
 	};
 
 	public static GameObject Popup<T>() where T : Component { return Popup(typeof(T)); }
@@ -114,7 +116,9 @@ public static class Scenes
 		{
 			GameObject popup = SceneKit.Obj(type.Name);
 			SceneKit.Obj("Title", popup.transform);
-			SceneKit.Blanks(popup.AddComponent(type), 9, ("_minSizes", 3));
+			// A week of check-in days and their bonuses; the play-distance bar's two ends and three marks.
+			SceneKit.Blanks(popup.AddComponent(type), 9, ("_minSizes", 3), ("m_DayUnitList", 7), ("m_BonusList", 7),
+				("m_Progress_Point_Pos", 2), ("m_CompleteList", 3), ("m_CompleteScaleTweenList", 3), ("m_EventPointList", 3));
 			return popup;
 		});
 	}

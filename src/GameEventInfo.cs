@@ -712,7 +712,20 @@ public class GameEventInfo
 				strJson = SaveManager.GetString( "GameEventInfo" );
 			}
 
-			LocalData_Event parsed = ( LocalData_Event )MiniJSON.Json.Deserialize( strJson );
+			// Read back in the form SaveLocalEventData writes: dataList maps each kakaoID to its fields.
+			Dictionary<string, object> json = ( Dictionary<string, object> )MiniJSON.Json.Deserialize( strJson );
+			LocalData_Event parsed = new LocalData_Event();
+			foreach ( KeyValuePair<string, object> pair in ( Dictionary<string, object> )json[ "dataList" ] )
+			{
+				Dictionary<string, object> fields = ( Dictionary<string, object> )pair.Value;
+				LocalData_Event.localData unit = new LocalData_Event.localData( ( string )fields[ "kakaoID" ] );
+				unit.event_showDistance_1 = ( bool )fields[ "event_showDistance_1" ];
+				unit.event_showDistance_2 = ( bool )fields[ "event_showDistance_2" ];
+				unit.event_showDistance_3 = ( bool )fields[ "event_showDistance_3" ];
+				foreach ( object term in ( List<object> )fields[ "event_eventRechargeList" ] )
+					unit.event_eventRechargeList.Add( ( string )term );
+				parsed.dataList.Add( pair.Key, unit );
+			}
 			
 			return parsed;
 		}

@@ -382,6 +382,8 @@ public class MyApplication : MonoBehaviour
 
     private void DelReflashShieldPoint()
     {
+        Assets.Scripts.Notifications.NotificationController.Instance.UpdateShieldNotification(UserInfoManager.GetUserInfo().HasEnergy, DateTime.Now.AddSeconds(UserInfoManager.GetUserInfo().NextEnergySec));
+
         if (UserInfoManager.GetUserInfo().NextEnergySec > 0)
         {
             CheckShieldTimer();

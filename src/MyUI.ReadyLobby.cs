@@ -21,6 +21,9 @@ public class MyUIReadyLobby : MyUIRoot
 	private MyUIReadyLobbySelectedStatInfo _uiSelectedStatInfo;
 
 	[SerializeField]
+	private MyUIReadyLobbyHeroMissionInfo _uiHeroMissionInfo;
+
+	[SerializeField]
 	private BoxCollider _StartCollier;
 
 	private UserInfo userInfo;
@@ -329,6 +332,8 @@ public class MyUIReadyLobby : MyUIRoot
 	
 	public void SetCurrentHero()
 	{
+		_uiHeroMissionInfo.SetMissions(_CharacterType);
+
 		IEnumerator iter = userInfo.ItemListInfo.GetItemInfoDicEnumerator();
 
 		while(iter.MoveNext())

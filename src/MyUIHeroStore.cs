@@ -61,6 +61,9 @@ public class MyUIHeroStore : MyUIRoot
     private MyUIHeroStoreGatcha _uiGatcha;
 
     [SerializeField]
+    private MyUIHeroStoreMission _uiMission;
+
+    [SerializeField]
     private float ShowGatchaEndDelay;
 
     [SerializeField]
@@ -1154,6 +1157,7 @@ public class MyUIHeroStore : MyUIRoot
     void UpdateHeroInfo(CharacterType characterType)
     {
         _uiHeroInfo.SetInfo(characterType);
+        _uiMission.SetMissions(characterType);
     }
 
     void OnSelectBuyHero(CharacterType characterType)

@@ -44,6 +44,14 @@ public class MyUIInGamePopupManager : APopup
   private GameObject prefab_MyUIPopup_DAILYMISSION;
   [SerializeField]
   private GameObject prefab_MyUIPopup_OK;
+  [SerializeField]
+  private GameObject prefab_MyUIPopup_EVENT_REVIEW;
+  [SerializeField]
+  private GameObject prefab_MyUIPopup_EVENT_REVIEW_NODATE;
+  [SerializeField]
+  private GameObject prefab_MyUIPopup_EVENT_REVIEW_RESULT;
+  [SerializeField]
+  private GameObject prefab_MyUIPopup_EVENT_DISTANCE;
   /// <summary>
   /// Number of popups currently open; it pushes each new popup further toward the camera.
   /// </summary>
@@ -183,9 +191,36 @@ public class MyUIInGamePopupManager : APopup
         gameObject5.SetActive(true);
         component5.Show(popupInfo._param);
         break;
+      case INGAMEPOPUPTYPE.EVENT_REVIEW:
+        this.SpawnPopup(this.prefab_MyUIPopup_EVENT_REVIEW).GetComponent<Popup_Event_Review>().Show(popupInfo._param);
+        break;
+      case INGAMEPOPUPTYPE.EVENT_REVIEW_NODATE:
+        this.SpawnPopup(this.prefab_MyUIPopup_EVENT_REVIEW_NODATE).GetComponent<Popup_Event_Review_NoDateTime>().Show(popupInfo._param);
+        break;
+      case INGAMEPOPUPTYPE.EVENT_REVIEW_RESULT:
+        this.SpawnPopup(this.prefab_MyUIPopup_EVENT_REVIEW_RESULT).GetComponent<Popup_Event_Review_Result>().Show(popupInfo._param);
+        break;
+      case INGAMEPOPUPTYPE.EVENT_DISTANCE:
+        this.SpawnPopup(this.prefab_MyUIPopup_EVENT_DISTANCE).GetComponent<Popup_Event_PlayDistance>().Show(popupInfo._param);
+        break;
       default:
         // Any other type, BOAST included, throws here after the count has already been raised.
         throw new Exception("Not define Type : POPUPMANGER");
     }
+  }
+
+  /// <summary>
+  /// Spawns an event popup as the OK case does (on the Default layer, at the open count's depth)
+  /// and activates it, ready for its Show.
+  /// </summary>
+  private GameObject SpawnPopup(GameObject prefab)
+  {
+    GameObject popupObject = UnityEngine.Object.Instantiate((UnityEngine.Object) prefab) as GameObject;
+    Util_GameObject.recv_changeChildLayer(popupObject, "Default");
+    popupObject.transform.parent = this.parent;
+    popupObject.transform.localPosition = new Vector3(Vector3.zero.x, Vector3.zero.y, Vector3.zero.z + (float) this.m_ShowPopUpCount * -10f);
+    popupObject.transform.localScale = Vector3.one;
+    popupObject.SetActive(true);
+    return popupObject;
   }
 }

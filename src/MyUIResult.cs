@@ -531,11 +531,14 @@ public class MyUIResult : MyUI
 			break;
 		}
 		
-		// The popups are only queued here, in this order: high score, rank-up, then daily mission.
-		// ShowPopupNext below starts showing them, after achievements have been checked.
+		// The popups are only queued here, in this order: high score, rank-up, daily mission, then
+		// the review and distance events. ShowPopupNext below starts showing them, after
+		// achievements have been checked.
 		CheckPopUpHighScore();
 		CheckPopUpRankUp();
 		CheckPopUpDailyMission();
+		CheckPopUpEventReview();
+		CheckPopUpEventDistance();
 		
 		AchievementManager.Instance.CheckAchievements();
 		

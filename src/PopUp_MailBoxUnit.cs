@@ -110,6 +110,7 @@ public class PopUp_MailBoxUnit : MyUI
 		
 		iReciveName = info.SenderNick;
 		iProviderUid = info.SenderWid.ToString();
+		Sequence = info.Sequence;
 	}
 	
 	void OnBtnAcceptGift()
@@ -122,7 +123,6 @@ public class PopUp_MailBoxUnit : MyUI
 			string.Empty);
 
 
-        // Sequence is never set in Init, so it keeps its default of 0 unless a caller sets it.
         MyApplication.Instance.UserInfoManager.GetFriendsGift(
             Sequence,
             new DefaultDelegate(this.GetMailBoxSuccess),

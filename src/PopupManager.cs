@@ -446,13 +446,10 @@ public class PopupManager : MyUIRoot
 
 				//이벤트
 			case POPUPTYPE.EVENT_CHECKIN:
-				{
-				}
+				SpawnPopup(prefab_Popup_Event_CheckIn).GetComponent<Popup_Event_CheckIn>().Show(popupInfo._param);
 				break;
 			case POPUPTYPE.EVENT_CHECKIN_TODAY:
-				{
-
-				}
+				SpawnPopup(prefab_Popup_Event_CheckIn_Today).GetComponent<Popup_Event_CheckIn_Today>().Show(popupInfo._param);
 				break;
 			case POPUPTYPE.EVENT_NAMING:
 				{
@@ -624,6 +621,21 @@ public class PopupManager : MyUIRoot
 
 
     }
+
+	/// <summary>
+	/// Spawns a dialog as each case above does: under the parent at its depth, active, and the
+	/// current popup, ready for its Show.
+	/// </summary>
+	GameObject SpawnPopup(GameObject prefab)
+	{
+		GameObject popupObject = (GameObject)Instantiate(prefab);
+		popupObject.transform.parent = parent;
+		popupObject.transform.localPosition = new Vector3(Vector3.zero.x, Vector3.zero.y, Vector3.zero.z + CurrentDialogDepth());
+		popupObject.transform.localScale = Vector3.one;
+		popupObject.SetActive(true);
+		m_CurrentPopup = popupObject;
+		return popupObject;
+	}
 
 	public void DefaultBuyGoldPopUp()
 	{
