@@ -137,8 +137,8 @@ public class MyUIReadyLobby : MyUIRoot
 			Debug.Log ("CheckPopUpEventRechargeUpdate : Is_Show_EventRecharge_From_LocalData : false");
 			return;
 		}
-		// The popup is shown only when the event date check passes. The date is saved before the
-		// popup is queued, so it is shown at most once per saved day.
+		// The popup is shown only when the event date check passes. The term's end date is saved
+		// before the popup is queued, so it is shown at most once per term.
 		if ( MyApplication.Instance.UserInfoManager.GetGameEventInfo().CheckDate_eventrecharge() == false )
 		{
 			Debug.Log ("CheckPopUpEventRechargeUpdate : CheckDate_eventrecharge : false");
