@@ -158,13 +158,21 @@ public class JoinTests
 	}
 
 	[Fact]
-	public void TheLobbysEnergyInfoReachesTheEnergyFullNotice()
+	public void TheLobbysEnergyInfoSchedulesTheEnergyFullNoticeBelowFull()
 	{
 		using (HostSession game = new HostSession())
 		{
-			// The server stand-in's member is at full energy (5 of 5), so nothing is scheduled.
+			// Once the player is a member, and before the lobby asks for energy, a run started on the player's device spends one.
+			bool spent = false;
+			Program.Frame += delegate(string scene)
+			{
+				if (spent || game.Server.LastRequest("gameuserlogin") == null) return;
+				Post(game, "gamestart", "wid=" + Post(game, "getmember", "kid=" + game.Server.LastRequest("addmember")["kid"]).GetProperty("Wid").GetInt32());
+				spent = true;
+			};
 			game.ToLobby();
-			Assert.True(game.Logged("not scheduling a notification because the user currently has 5 shield credits"));
+			Assert.True(Until(game, () => game.Logged("NotificationController: \""), 2f));
+			Assert.Equal(4, User.HasEnergy);
 		}
 	}
 }
