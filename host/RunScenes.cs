@@ -61,22 +61,43 @@ public static class RunScenes
 		});
 		Engine.SceneLoaded += delegate(string name) { if (name == "Init") GuestData(UnityEngine.Object.FindObjectOfType<GuestPlayDataController>()); };
 		bool pressed = false;
-		string shown = null;
 		Program.Frame += delegate(string scene)
 		{
 			if (!Program.Guest) return;
 			if (!pressed && scene == "Init") pressed = SceneKit.Press("OnBtnGuestPlay");
 			if (MyUIInGameTutorial.Instance != null && MyUIInGameTutorial.Instance.GetIsShowTutorial()) SceneKit.Press("OnBtnContinue");
 		};
+		Dictionary<string, string> shown = new Dictionary<string, string>();
+		Play shownPlay = null;
+		System.Diagnostics.Stopwatch frameClock = System.Diagnostics.Stopwatch.StartNew();
 		Program.Frame += delegate(string scene)
 		{
 			Character character = Play.Instance == null ? null : Play.Instance.PlayCharacterManager.CurrCharacter;
 			if (character == null || !Program.Paced) return;
-			// A run goes at the player's pace, so that keys typed meet it; each change of character or state is shown.
-			Thread.Sleep((int)(Program.FrameTime * 1000f));
-			string now = character.InfoController.CharacterType + " " + character.StateController.GetCurrCharacterStateType();
-			if (now != shown) Console.WriteLine("== " + (shown = now) + " at " + character.transform.position);
+			// A run goes at the player's pace (a frame of game time takes as long on the clock), so that keys typed meet it; each change
+			// of character or state, score and combo, item condition, minion state and obstacle place is shown, as the game holds them.
+			Thread.Sleep(Math.Max(0, (int)(Program.FrameTime * 1000f - frameClock.ElapsedMilliseconds)));
+			frameClock.Restart();
+			if (shownPlay != Play.Instance) shown.Clear();
+			shownPlay = Play.Instance;
+			Show(shown, "", character.InfoController.CharacterType + " " + character.StateController.GetCurrCharacterStateType(), " at " + character.transform.position);
+			Show(shown, "score ", Play.Instance.PlayInfo.Score + " combo " + Play.Instance.PlayInfo.CoinGroupComboCount);
+			Show(shown, "invincible ", Play.Instance.ConditionController.IsInvincible());
+			Show(shown, "magnetic ", Play.Instance.ConditionController.IsMagnetic());
+			foreach (Minion minion in Play.Instance.TileRoot.GetComponentsInChildren<Minion>())
+				if (minion.IsEnabled) Show(shown, "minion " + minion.GetInstanceID() + " ", minion.StateController.GetCurrMinionStateType(), " at " + minion.transform.position);
+			foreach (Obstacle obstacle in Play.Instance.TileRoot.GetComponentsInChildren<Obstacle>())
+				if (obstacle.IsEnabled) Show(shown, "obstacle " + obstacle.GetInstanceID() + " at ", obstacle.transform.position);
 		};
+	}
+
+	/// <summary>Prints "== what value" when the value differs from the one last shown for what.</summary>
+	static void Show(Dictionary<string, string> shown, string what, object value, string where = "")
+	{
+		string now = value.ToString();
+		if (shown.TryGetValue(what, out string last) && last == now) return;
+		shown[what] = now;
+		Console.WriteLine("== " + what + now + where);
 	}
 
 	/// <summary>The Init scene's guest-play settings (inspector data): no upgrades or items, no hero gatcha.</summary>
@@ -98,7 +119,9 @@ public static class RunScenes
 		CharacterCameraLinker linker = cameras.gameObject.AddComponent<CharacterCameraLinker>();
 		SceneKit.New<Camera>(cameras, "MainCamera").tag = "MainCamera";
 		MyPoolManager pools = SceneKit.New<MyPoolManager>();
-		RunPrefabs.Set(pools, "_pathDatas", new[] { Path(RunPrefabs.PoolPath, 5) });
+		// Enough of each piece in its pool that one returned (a coin picked up) is not handed out again before TileRoot, which
+		// goes through the pieces in the order they were laid, has passed it.
+		RunPrefabs.Set(pools, "_pathDatas", new[] { Path(RunPrefabs.PoolPath, 30) });
 		TileRoot tiles = SceneKit.New<TileRoot>();
 		tiles.transform.position = new Vector3(0f, 240f, 0f);
 		RunPrefabs.Set(tiles, "_compareTransform", cameras, "_myPoolManager", pools);
@@ -115,9 +138,12 @@ public static class RunScenes
 		MapGeneratorByMap2 map = SceneKit.New<MapGeneratorByMap2>();
 		TileGenerator2 ground = SceneKit.New<TileGenerator2>(map, "Ground");
 		CoinTileGenerator2 items = SceneKit.New<CoinTileGenerator2>(map, "Items");
-		RunPrefabs.Set(map, "_patternDataPath", RunPrefabs.PatternPath, "_myPoolManager", pools, "_sectionNumbers", new[] { 4, 4, 4, 4, 4 }, "_tileGenerators", new[] { ground, items },
+		// The host's patterns are short (RunPrefabs.Columns), so the generator looks every half second for whether to load more.
+		RunPrefabs.Set(map, "_patternDataPath", RunPrefabs.PatternPath, "_loadMapTerm", 0.5f, "_myPoolManager", pools, "_sectionNumbers", new[] { 4, 4, 4, 4, 4 }, "_tileGenerators", new[] { ground, items },
 			"_mainCameraContainerTransform", cameras, "_tileRoot", tiles);
-		MapBackgroundManager backgrounds = RunPrefabs.Set(SceneKit.New<MapBackgroundManager>(), "_mainCameraContainerTransform", cameras, "_mapChangePosX", 400f,
+		// The background changes where the map generator lays a pattern's first column (1000 ahead of the camera, MapGeneratorByMap2._generateX),
+		// which is past the patterns it drops when it loads more.
+		MapBackgroundManager backgrounds = RunPrefabs.Set(SceneKit.New<MapBackgroundManager>(), "_mainCameraContainerTransform", cameras, "_mapChangePosX", 1040f,
 			"_mapBGResourcePath", RunPrefabs.BackgroundPath);
 		RunPrefabs.Set(play, "_playCharacterManager", SceneKit.New<PlayCharacterManager>(), "_mainCameraContainertransform", cameras, "_poolManager", pools, "_tileRoot", tiles,
 			"_playDataController", data, "_effectController", effects, "_mapGenerator", map, "_characterCameraLinker", linker, "_mapBackgroundManager", backgrounds);

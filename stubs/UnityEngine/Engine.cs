@@ -62,6 +62,7 @@ namespace UnityEngine
                 }
                 if (s_fixedTime > Time.fixedDeltaTime) s_fixedTime = 0f;
                 Broadcast("Update");
+                Collider.RaiseTriggers();
                 RunInvokes();
                 RunCoroutines(false);
                 Broadcast("LateUpdate");

@@ -1,58 +1,30 @@
 using System;
 using System.Collections.Generic;
-using GameServer;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// A run as the host plays it: the title's guest-play button, Loading, the RJSGame scene with its UI and tutorial scenes, the
-/// map, the characters. Where there is no physics, the tests call the trigger callbacks the game's colliders would receive.
+/// map, the characters. Keys are typed as a player types them; landing, pickups and hits are the engine stand-in's contacts.
 /// </summary>
 [Collection("Engine")]
 public class RunTests : IDisposable
 {
-	readonly List<string> _log = new List<string>();
-	readonly StandInServer _server;
+	readonly HostSession _game = new HostSession();
 	readonly List<string> _scenes = new List<string>();
 
-	public RunTests()
-	{
-		Engine.Reset();
-		Engine.Log = _log.Add;
-		_server = Program.Open();
-		Engine.SceneLoaded += _scenes.Add;
-	}
+	public RunTests() { Engine.SceneLoaded += _scenes.Add; }
 
-	public void Dispose()
-	{
-		_server.Dispose();
-		Engine.Reset();
-		Engine.Log = Console.WriteLine;
-	}
-
-	static void Frames(float seconds)
-	{
-		for (float t = 0f; t < seconds; t += Program.FrameTime) Engine.Step(Program.FrameTime);
-	}
-
-	static bool FramesUntil(Func<bool> done, float seconds)
-	{
-		for (float t = 0f; t < seconds; t += Program.FrameTime)
-		{
-			if (done()) return true;
-			Engine.Step(Program.FrameTime);
-		}
-		return done();
-	}
+	public void Dispose() { _game.Dispose(); }
 
 	/// <summary>Presses guest play on the title and runs frames until PlayGame plays; with the tutorials marked as seen, nothing pauses.</summary>
 	PlayGame StartRun(bool tutorialsSeen = true)
 	{
-		Engine.Step(Program.FrameTime);
+		HostSession.Step();
 		if (tutorialsSeen)
 			foreach (TutorialType type in Enum.GetValues(typeof(TutorialType))) SaveManager.SaveIsTutorialPlayed(type, true);
 		Assert.True(SceneKit.Press("OnBtnGuestPlay"));
-		Assert.True(FramesUntil(() => Play.Instance != null && Play.Instance.IsPlaying(), 30f), string.Join("\n", _log));
+		Assert.True(_game.Until(() => Play.Instance != null && Play.Instance.IsPlaying(), 30f), string.Join("\n", _game.Log));
 		return (PlayGame)Play.Instance;
 	}
 
@@ -65,16 +37,22 @@ public class RunTests : IDisposable
 		return list;
 	}
 
-	static Collider Hitter(string layer)
+	/// <summary>The nearest placed T ahead of the character, or null.</summary>
+	static T Ahead<T>() where T : MyPoolObject
 	{
-		GameObject go = new GameObject(layer);
-		go.layer = LayerMask.NameToLayer(layer);
-		return go.AddComponent<BoxCollider>();
+		List<T> ahead = Placed<T>().FindAll(o => o.transform.position.x > Current.transform.position.x);
+		ahead.Sort((a, b) => a.transform.position.x.CompareTo(b.transform.position.x));
+		return ahead.Count > 0 ? ahead[0] : null;
 	}
 
-	static void Touch(Component receiver, Collider other) { receiver.SendMessage("OnTriggerEnter", other); }
+	bool Running(Character character) { return character.StateController.GetCurrCharacterStateType() == CharacterStateType.Run && character.MoveController.IsLanded(); }
 
-	static CollisionDetector Detector(Character character) { return character.transform.Find("Collision").GetComponent<CollisionDetector>(); }
+	/// <summary>Types the line when the thing is within distance ahead of the character.</summary>
+	void TypeAt(string line, Component thing, float distance)
+	{
+		Assert.True(_game.Until(() => thing.transform.position.x - Current.transform.position.x <= distance, 20f));
+		_game.Type(line);
+	}
 
 	[Fact]
 	public void GuestPlayGoesFromTheTitleThroughTheRunToGameOverAndBackToTheTitle()
@@ -87,7 +65,7 @@ public class RunTests : IDisposable
 		Assert.Equal(0f, Time.timeScale);
 		for (int i = 0; i < 2; i++)
 		{
-			Frames(0.6f);
+			_game.Frames(0.6f);
 			Assert.True(SceneKit.Press("OnBtnContinue"));
 		}
 		Assert.False(MyUIInGameTutorial.Instance.GetIsShowTutorial());
@@ -96,25 +74,28 @@ public class RunTests : IDisposable
 		Character agent = Current;
 		Assert.Equal(play.PlayDataController.StartCharacterType, agent.InfoController.CharacterType);
 		Assert.Equal(CharacterStateType.TagIn, agent.StateController.GetCurrCharacterStateType());
-		float x = agent.transform.position.x, camera = play.MainCameraContainerTransform.position.x;
-		Frames(0.2f);
-		Assert.True(agent.transform.position.x > x && play.MainCameraContainerTransform.position.x > camera);
+		// The agent comes down on the generated ground and runs on it, level with the tops of the Land tiles.
+		Assert.True(_game.Until(() => Running(agent), 10f));
+		Vector3 root = play.TileRoot.transform.position;
+		Assert.Equal(root.y - RunPrefabs.GroundRow * RunPrefabs.TileSize.y + RunPrefabs.CharacterSize.y / 2f, agent.transform.position.y, 2);
+		float x = agent.transform.position.x;
+		_game.Frames(1f);
+		Assert.True(Running(agent) && agent.transform.position.x > x + 200f);
 
-		// The jump button reaches the state controller through the Input stand-in and the in-game controller.
-		Input.SetButton("Jump", true);
-		Frames(0.1f);
-		Input.SetButton("Jump", false);
-		Assert.Equal(CharacterStateType.Normal1, agent.StateController.GetCurrCharacterStateType());
-
-		// Ground is laid ahead of the camera, but nothing lands on it: the agent falls past CharacterFallDeathY.
-		float ahead = 0f;
-		foreach (MyPoolObject tile in Placed<MyPoolObject>()) ahead = Math.Max(ahead, tile.transform.position.x);
-		Assert.True(ahead > play.MainCameraContainerTransform.position.x + 800f);
-		Assert.True(FramesUntil(() => agent.StateController.GetCurrCharacterStateType() == CharacterStateType.DeathGameOver, 10f));
-		Assert.True(agent.transform.position.y <= play.PlayDataController.CharacterFallDeathY);
+		// Untouched, it runs on through the hero patterns (each one's invincible item comes before its obstacle and minion) into
+		// fever, whose item comes last: the fever obstacle ends the agent's life.
+		// The host presses the continue button of each tutorial the run shows.
+		Assert.True(_game.Until(delegate()
+		{
+			if (MyUIInGameTutorial.Instance.GetIsShowTutorial()) SceneKit.Press("OnBtnContinue");
+			return agent.StateController.GetCurrCharacterStateType() == CharacterStateType.DeathGameOver;
+		}, 60f));
+		Assert.True(_game.Logged("ChangeMapBackgroundFeverTime"));
+		Assert.Contains(Placed<Obstacle>(), o => Math.Abs(o.transform.position.x - agent.transform.position.x) < RunPrefabs.TileSize.x);
+		Assert.False(play.PlayInfo.IsBeAttackedByMinion);
 		// The game-over roll tween ends in DieCharacter; guest play then starts the title again.
-		Assert.True(FramesUntil(() => play.GetState() == PlayGame.State.gameover, 2f));
-		Assert.True(FramesUntil(() => _scenes[_scenes.Count - 1] == "Init", 5f));
+		Assert.True(_game.Until(() => play.GetState() == PlayGame.State.gameover, 2f));
+		Assert.True(_game.Until(() => _scenes[_scenes.Count - 1] == "Init", 5f));
 		Assert.True(PlayerPrefs.GetInt("IsTutorialPlayed_Intro") == 1);
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -144,104 +125,108 @@ public class RunTests : IDisposable
 	}
 
 	[Fact]
-	public void JumpAndAttackInputsChangeTheCharactersState()
+	public void JumpAndAttackKeysChangeTheCharactersStateAndItLandsAgain()
 	{
 		StartRun();
 		Character agent = Current;
-		// Well above CharacterFallDeathY: with no ground it falls all the while.
-		agent.transform.position = new Vector3(agent.transform.position.x, 300f, 0f);
-		agent.MoveController.Init();
-		agent.StateController.ReplaceState(CharacterStateType.Run);
-		Input.SetButton("AttackBasic", true);
-		Frames(0.05f);
-		Input.SetButton("AttackBasic", false);
+		Assert.True(_game.Until(() => Running(agent), 10f));
+		_game.Type("a");
 		Assert.True(agent.AttackController.IsAttacking);
 		Assert.Equal(StateInputType.Attack, agent.StateController.CurrentAttackInputType);
 		Assert.True(agent.AnimationController.AnimationObject.GetComponent<tk2dAnimatedSprite>().IsPlaying("attack"));
-		Assert.True(FramesUntil(() => !agent.AttackController.IsAttacking, 1f));
+		// The attack fires its projectile, a hit box on the Attack layer ahead of the agent, for as long as the attack lasts.
+		LinearMoveProjectile projectile = Assert.Single(agent.GetComponentsInChildren<LinearMoveProjectile>());
+		Assert.Equal(LayerMask.NameToLayer(Common.LayerNameAttack), projectile.gameObject.layer);
+		Assert.True(projectile.transform.position.x > agent.transform.position.x);
+		Assert.True(_game.Until(() => !agent.AttackController.IsAttacking && projectile == null, 1f));
 
-		Input.SetButton("Jump", true);
-		Frames(0.05f);
-		Input.SetButton("Jump", false);
+		_game.Type("j");
 		Assert.Equal(CharacterStateType.Normal1, agent.StateController.GetCurrCharacterStateType());
 		Assert.True(agent.MoveController.CurrSpeed > 0f);
-		// A second press in the air takes the next jump of the chain.
-		Frames(0.1f);
-		Input.SetButton("Jump", true);
-		Frames(0.05f);
-		Input.SetButton("Jump", false);
+		// A second press in the air takes the next jump of the chain; then it comes down and runs again.
+		_game.Frames(0.1f);
+		Assert.False(agent.MoveController.IsLanded());
+		_game.Type("j");
 		Assert.Equal(CharacterStateType.Normal2, agent.StateController.GetCurrCharacterStateType());
+		Assert.True(_game.Until(() => Running(agent), 3f));
 		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]
-	public void ACoinTriggerAddsScoreAndACompleteGroupCounts()
-	{
-		PlayGame play = StartRun();
-		List<CoinItem> coins = Placed<CoinItem>();
-		int group = coins[0].GroupId;
-		coins = coins.FindAll(c => c.GroupId == group);
-		Collider character = Detector(Current).collider;
-		foreach (CoinItem coin in coins) Touch(coin, character);
-		Assert.Equal(coins.Count, (int)play.PlayInfo.Score);
-		Assert.Equal(1, play.PlayInfo.CoinGroupObtainCount);
-		Assert.Equal(coins.Count, play.GetResultCoin());
-		Assert.True(coins.TrueForAll(c => !c.IsEnabled && !c.collider.enabled));
-		Assert.Empty(Engine.Exceptions);
-	}
-
-	[Fact]
-	public void AMinionHitByAnAttackDiesAndAMinionHittingTheAgentEndsTheRun()
+	public void CoinsRunThroughAddToTheScoreAndAGroupRaisesTheCombo()
 	{
 		PlayGame play = StartRun();
 		Character agent = Current;
-		Minion minion = play.PoolManager.GetObject("Minion").GetComponent<Minion>();
-		play.TileRoot.AddChild(minion);
-		minion.transform.position = agent.transform.position + new Vector3(100f, 0f, 0f);
-		minion.Enable();
-		Frames(0.05f);
-		Assert.Contains(minion.StateController.GetCurrMinionStateType(), new[] { MinionStateType.patrol, MinionStateType.detect });
-		Touch(minion.transform.Find("Body"), Hitter(Common.LayerNameAttack));
+		Assert.True(_game.Until(() => Running(agent), 10f));
+		// A coin group laid whole ahead on the agent's path.
+		CoinItem next = null;
+		Assert.True(_game.Until(() => (next = Ahead<CoinItem>()) != null && Placed<CoinItem>().FindAll(c => c.GroupId == next.GroupId).Count == 5, 10f));
+		List<CoinItem> group = Placed<CoinItem>().FindAll(c => c.GroupId == next.GroupId);
+		float score = play.PlayInfo.Score, end = 0f;
+		foreach (CoinItem coin in group) end = Math.Max(end, coin.transform.position.x);
+		int groups = play.PlayInfo.CoinGroupObtainCount;
+		Assert.True(_game.Until(() => agent.transform.position.x > end + RunPrefabs.TileSize.x, 5f));
+		Assert.True(group.TrueForAll(c => !c.IsEnabled && !c.collider.enabled));
+		Assert.Equal(score + group.Count, play.PlayInfo.Score);
+		Assert.True(play.PlayInfo.CoinGroupObtainCount > groups && play.PlayInfo.CoinGroupComboCount > 0);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void AMinionIsHitAndKilledByAttacksAndAnotherIsKilledByComingDownOnIt()
+	{
+		PlayGame play = StartRun();
+		Character agent = Current;
+		Minion minion = null;
+		Assert.True(_game.Until(() => (minion = Ahead<Minion>()) != null, 30f));
+		// Attacks typed while it comes near: the first one knocks it back, the next one kills it.
+		TypeAt("a", minion, 200f);
+		bool knockedBack = false;
+		for (int i = 1; i < 90 && minion.StateController.GetCurrMinionStateType() != MinionStateType.beAttackedDeath; i++)
+		{
+			if (i % 6 == 0) _game.Type("a");
+			else HostSession.Step();
+			knockedBack |= minion.StateController.GetCurrMinionStateType() == MinionStateType.knockback;
+		}
+		Assert.True(knockedBack);
 		Assert.Equal(MinionStateType.beAttackedDeath, minion.StateController.GetCurrMinionStateType());
 		Assert.Equal(1, play.PlayInfo.MinionDeathCount);
-		Assert.Equal(2, Placed<CoinItem>().FindAll(c => c.name == "CoinS(Clone)" && c.IsForceMagnetic).Count);
+		Assert.Equal(2, Placed<CoinItem>().FindAll(c => c.IsForceMagnetic).Count);
 
-		Minion other = play.PoolManager.GetObject("Minion").GetComponent<Minion>();
-		other.Enable();
-		agent.ConditionController.RemoveCondition(ConditionType.Invincible);
-		Touch(Detector(agent), other.transform.Find("Body").collider);
-		Assert.Equal(CharacterStateType.DeathGameOver, agent.StateController.GetCurrCharacterStateType());
-		Assert.True(play.PlayInfo.IsBeAttackedByMinion);
+		// A jump typed so that it comes down on the next minion meets its tread detector before its body: the minion dies.
+		Assert.True(_game.Until(() => (minion = Ahead<Minion>()) != null && minion.StateController.GetCurrMinionStateType() != MinionStateType.beAttackedDeath, 30f));
+		TypeAt("j", minion, RunPrefabs.TileSize.x * 5f);
+		Assert.True(_game.Until(() => minion.StateController.GetCurrMinionStateType() == MinionStateType.beAttackedDeath, 2f));
+		Assert.Equal(1, play.PlayInfo.MinionJumpDeathCount);
+		Assert.Equal(2, play.PlayInfo.MinionDeathCount);
+		Assert.NotEqual(CharacterStateType.DeathGameOver, agent.StateController.GetCurrCharacterStateType());
 		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]
-	public void AnInvincibleItemMakesTheCharacterIgnoreAnObstacle()
+	public void AnInvincibleItemLetsTheCharacterPassAnObstacleAndAfterItAMinionEndsTheRun()
 	{
 		PlayGame play = StartRun();
 		Character agent = Current;
-		// High up, so that it is still falling when the item's time is over.
-		agent.transform.position = new Vector3(agent.transform.position.x, 1000f, 0f);
-		agent.ConditionController.RemoveCondition(ConditionType.Invincible);
-		InvincibleItem item = play.PoolManager.GetObject("Invincible").GetComponent<InvincibleItem>();
-		RunPrefabs.Set(item, "_conditionDuration", 0.5f);
-		item.Enable();
-		Touch(Detector(agent), item.collider);
-		Touch(item, Detector(agent).collider);
-		Assert.True(play.ConditionController.IsInvincible());
-		Assert.Equal(1, play.PlayInfo.ContentsScoreInvincibleCount);
+		InvincibleItem item = null;
+		Obstacle obstacle = null;
+		Assert.True(_game.Until(() => (item = Ahead<InvincibleItem>()) != null && (obstacle = Ahead<Obstacle>()) != null, 30f));
+		Assert.True(obstacle.transform.position.x > item.transform.position.x);
+		// Running into the item starts its condition; running through the obstacle then leaves the agent running.
+		Assert.True(_game.Until(() => play.ConditionController.IsInvincible(), 10f));
 		Assert.False(item.IsEnabled);
-		CharacterStateType state = agent.StateController.GetCurrCharacterStateType();
-		Collider obstacle = Hitter(Common.LayerNameObs);
-		Touch(Detector(agent), obstacle);
-		Assert.Equal(state, agent.StateController.GetCurrCharacterStateType());
-		// After the item's duration the condition ends and an obstacle is deadly again.
-		Assert.True(FramesUntil(() => !play.ConditionController.IsInvincible(), 1f));
-		agent.ConditionController.RemoveCondition(ConditionType.Invincible);
-		agent.StateController.ReplaceState(CharacterStateType.Run);
-		Touch(Detector(agent), obstacle);
-		Assert.Equal(CharacterStateType.DeathGameOver, agent.StateController.GetCurrCharacterStateType());
-		Assert.False(play.PlayInfo.IsBeAttackedByMinion);
+		Assert.Equal(1, play.PlayInfo.ContentsScoreInvincibleCount);
+		Assert.True(_game.Until(() => agent.transform.position.x > obstacle.transform.position.x + RunPrefabs.TileSize.x, 3f));
+		Assert.Equal(CharacterStateType.Run, agent.StateController.GetCurrCharacterStateType());
+		// The condition ends after the item's time (and the character's short grace after it).
+		Assert.True(_game.Until(() => !play.ConditionController.IsInvincible() && !agent.ConditionController.IsInvincible(), 3f));
+
+		// In fever the item comes last: a jump typed before the obstacle clears it, and the minion after it ends the run.
+		Assert.True(_game.Until(() => (obstacle = Ahead<Obstacle>()) != null && play.MapGenerator.GetPatternAt(obstacle.transform.position.x) is MyPattern pattern && pattern.IsFeverTime, 60f));
+		TypeAt("j", obstacle, RunPrefabs.TileSize.x * 3f);
+		Assert.True(_game.Until(() => agent.StateController.GetCurrCharacterStateType() == CharacterStateType.DeathGameOver, 5f));
+		Assert.True(agent.transform.position.x > obstacle.transform.position.x);
+		Assert.True(play.PlayInfo.IsBeAttackedByMinion);
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -255,11 +240,11 @@ public class RunTests : IDisposable
 		play.ChangeCharacter(CharacterType.Hulk);
 		Assert.Same(hulk, Current);
 		Assert.Equal(CharacterStateType.TagIn, hulk.StateController.GetCurrCharacterStateType());
-		Assert.True(FramesUntil(() => hulk.StateController.GetCurrCharacterStateType() == CharacterStateType.TagOutTimeOut, 3f));
+		Assert.True(_game.Until(() => hulk.StateController.GetCurrCharacterStateType() == CharacterStateType.TagOutTimeOut, 3f));
 		Assert.Equal(agent, Current.InfoController.CharacterType);
 		Assert.Equal(CharacterStateType.TagIn, Current.StateController.GetCurrCharacterStateType());
 		// The hero leaves behind the camera and is disabled.
-		Assert.True(FramesUntil(() => !hulk.StateController.IsEnabled, 3f));
+		Assert.True(_game.Until(() => !hulk.StateController.IsEnabled, 3f));
 		Assert.Empty(Engine.Exceptions);
 	}
 }
