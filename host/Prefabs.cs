@@ -22,6 +22,8 @@ public static class Prefabs
 			SceneKit.Set(app, "_logLevelMask", -1);
 			app._hideDebug = false;
 			SceneKit.Set(net, "_serverUrl", server.BaseUrl);
+			SceneKit.Set(net, "_isEncryption", true);
+			SceneKit.Set(net, "_encryptKey", server.EncryptKey);
 			return app.gameObject;
 		});
 		SceneKit.Prefab(AudioControllerPath, () => SceneKit.New<AudioController>().gameObject);

@@ -8,6 +8,8 @@ using UnityEngine;
 public static class RunScenes
 {
 	public const string PauseEndKey = "InGamePausePopUpEndDel";
+	/// <summary>The pause popup's quit prompt (StringMap 6506, "Quit the game?").</summary>
+	public const int QuitStringId = 6506;
 	/// <summary>The relay deck the run's sections are drawn from; the other agent is in it, so either random start agent is built (PlayDataController.ApplyInfo).</summary>
 	public static readonly CharacterType[] RelayDeck = { CharacterType.Hulk, CharacterType.IronMan, CharacterType.CaptainAmerica, CharacterType.MariaHill };
 
@@ -19,7 +21,23 @@ public static class RunScenes
 			MyUILoading loading = SceneKit.Blanks(SceneKit.New<MyUILoading>(), 1);
 			RunPrefabs.Set(loading, "_progressTextFormat", "{0}");
 		});
-		SceneKit.Scene("RJSGame", Game);
+		SceneKit.Scene("RJSGame", () => Game<PlayGame, MapGeneratorByMap2>());
+		// The hero try-out (PopUp_ShopInfo): the game scene, whose objects go with PlayShopInfo when it ends, on the hero's shop pattern, and its info overlay.
+		SceneKit.Scene("ShopInfo", delegate()
+		{
+			PlayShopInfo play = RunPrefabs.Set(Game<PlayShopInfo, MapGeneratorBySelected2>(), "_characterTypeInfoKey", "ShopInfoCharacterType", "_onEndDelInfoKey", "ShopInfoOnEndDel",
+				"_isPurchaseInfoKey", "ShopBuyHero");
+			foreach (GameObject root in SceneKit.Roots()) if (root != play.gameObject) root.transform.parent = play.transform;
+		});
+		SceneKit.Scene("Character_info", delegate()
+		{
+			MyUIShopInfo info = SceneKit.New<MyUIShopInfo>();
+			MyUIRoot[] tabs = { SceneKit.New<MyUIRoot>(info, "ShowInfo"), SceneKit.New<MyUIRoot>(info, "HideInfo") };
+			foreach (MyUIRoot tab in tabs) SceneKit.Obj("SpriteSelector", tab);
+			RunPrefabs.Set(info, "_showInfoButtonUI", tabs[0], "_hideInfoButtonUI", tabs[1], "_gameObjectsForDestroy", new[] { info.gameObject });
+			SceneKit.Blanks(info, 2, ("_myUIRootsForHide", 1));
+			foreach (string handler in new[] { "OnBtnShowInfo", "OnBtnHideInfo", "OnBtnClose" }) SceneKit.Button(info, handler);
+		});
 		SceneKit.Scene("InGameUI", delegate()
 		{
 			MyUIInGame ui = SceneKit.New<MyUIInGame>();
@@ -31,6 +49,11 @@ public static class RunScenes
 			RunPrefabs.Set(score, "_Label_DistanceInfo", SceneKit.Blanks<UILabel>(score, "Distance", 6), "_GoldTextFormat", "{0}", "_bounsTextFormat", "+{0}%", "_DistanceTextFormat", "{0}");
 			RunPrefabs.Set(ui, "_pausePopupEndDelInfoKeyName", PauseEndKey, "m_InGameSAPInfo", SceneKit.Blanks(special), "m_InGameScoreInfo", SceneKit.Blanks(score));
 			SceneKit.Blanks(ui, 2);
+			// A slot for each shop item, and the objects the hero try-out's end takes away.
+			MyUIInGameShopItemSlot[] slots = SceneKit.Blanks<MyUIInGameShopItemSlot>(ui.ShopItemInfo, "ItemSlot", Enum.GetValues(typeof(ItemType)).Length - 1);
+			for (int i = 0; i < slots.Length; i++) SceneKit.Set(slots[i], "_itemType", (ItemType)(i + 1));
+			RunPrefabs.Set(ui.ShopItemInfo, "_itemSlots", slots);
+			RunPrefabs.Set(ui, "_gameObjectsForDestroy", new[] { ui.gameObject });
 			RunPrefabs.Set(ui.Controller, "_jumpButtonDownMessage", "OnBtnJumpDown", "_jumpButtonStayMessage", "OnBtnJumpStay", "_jumpButtonUpMessage", "OnBtnJumpUp",
 				"_attackButtonMessage", "OnBtnAttack", "_specialAttackButtonMessage", "OnBtnSpecialAttack");
 			ui.Controller.MessageTarget = ui.gameObject;
@@ -48,13 +71,15 @@ public static class RunScenes
 		SceneKit.Scene("InGamePausePopUp", delegate()
 		{
 			InGamePopUpPause pause = SceneKit.New<InGamePopUpPause>();
-			RunPrefabs.Set(pause, "_onEndDelInfoKey", PauseEndKey, "_popupOKCancelAsset", Scenes.Popup(typeof(Popup_OK_Cancel)).GetComponent<Popup_OK_Cancel>());
+			RunPrefabs.Set(pause, "_onEndDelInfoKey", PauseEndKey, "_popupOKCancelAsset", Scenes.Popup(typeof(Popup_OK_Cancel)).GetComponent<Popup_OK_Cancel>(), "_quitPopupStringMapId", QuitStringId);
 			SceneKit.Blanks(pause, 1);
 			SceneKit.Button(pause, "Resume");
 		});
 		SceneKit.Scene("Result", delegate()
 		{
-			SceneKit.Blanks(SceneKit.New<MyUIResult>(), 2);
+			RunPrefabs.Set(SceneKit.Blanks(SceneKit.New<MyUIResult>(), 2), "_totalScoreTextFormat", "{0}", "_myBestScoreTextFormat", "{0}", "_obtainedCoinTextFormat", "{0}",
+				"_obtainedGoldTextFormat", "{0}", "_distanceTextFormat", "{0} m", "_summonHeroScoreTextFormat", "{0}", "_summonHeroScoreFormulaTextFormat", "x{0}", "_passScoreTextFormat", "{0}",
+				"_passGetCoinPerTextFormat", "{0}%");
 			MyUIInGamePopupManager popups = SceneKit.New<MyUIInGamePopupManager>();
 			RunPrefabs.Set(popups, "prefab_MyUIPopup_OK", Scenes.Popup(typeof(Popup_Ok)));
 			SceneKit.Blanks(popups, 1);
@@ -90,10 +115,10 @@ public static class RunScenes
 		return RunPrefabs.Data<MyPoolManager.PathData>("_path", path, "_initCount", count, "_releaseMode", MyPoolManager.PathData.ObjReleaseMode.disable);
 	}
 
-	/// <summary>The game scene: PlayGame and what it is wired to, the camera container, the pools, the map generator and backgrounds.</summary>
-	static void Game()
+	/// <summary>A game scene: the Play and what it is wired to, the camera container, the pools, the map generator and backgrounds.</summary>
+	static TPlay Game<TPlay, TMap>() where TPlay : Play where TMap : MapGenerator
 	{
-		PlayGame play = SceneKit.New<PlayGame>();
+		TPlay play = SceneKit.New<TPlay>();
 		Transform cameras = SceneKit.New<Transform>(null, "MainCameraContainer");
 		CharacterCameraLinker linker = cameras.gameObject.AddComponent<CharacterCameraLinker>();
 		SceneKit.New<Camera>(cameras, "MainCamera").tag = "MainCamera";
@@ -109,10 +134,10 @@ public static class RunScenes
 		foreach (CharacterType type in RelayDeck) deck.Add(new RelayDeckUnit { _characterType = type });
 		PlayDataController data = RunPrefabs.Set(SceneKit.New<PlayDataController>(), "_playHeroDatas", heroes.ToArray(), "_relayDeck", deck, "_startCharacterType", CharacterType.NickFury,
 			"_characterStartPos", new Vector3(200f, 0f, 0f), "_characterFallDeathY", -400f, "_characterGetLeftBehindX", -300f, "_chaseCameraSpeed", new Vector3(300f, 0f, 0f),
-			"_pixelPerMeter", 100, "_SAGaugeHero", 0.5f, "_mostCoinDuration", 5f, "_inGameButtonShowDuration", 1f);
+			"_pixelPerMeter", 100, "_SAGaugeHero", 0.5f, "_mostCoinDuration", 5f, "_inGameButtonShowDuration", 1f, "_waspWingSpeedRate", 2f, "_runDeathSpeedRate", 2f);
 		CommonEffectController effects = SceneKit.New<CommonEffectController>();
 		RunPrefabs.Set(effects, "_effectDataController", RunPrefabs.Effects(effects.gameObject), "_gameObjectEffectUnits", new GameObjectEffectUnit[0]);
-		MapGeneratorByMap2 map = SceneKit.New<MapGeneratorByMap2>();
+		TMap map = SceneKit.New<TMap>();
 		TileGenerator2 ground = SceneKit.New<TileGenerator2>(map, "Ground");
 		CoinTileGenerator2 items = SceneKit.New<CoinTileGenerator2>(map, "Items");
 		RunPrefabs.Set(map, "_patternDataPath", RunPrefabs.PatternPath, "_myPoolManager", pools, "_sectionNumbers", new[] { 4, 4, 4, 4, 4 }, "_tileGenerators", new[] { ground, items },
@@ -121,5 +146,6 @@ public static class RunScenes
 			"_mapBGResourcePath", RunPrefabs.BackgroundPath);
 		RunPrefabs.Set(play, "_playCharacterManager", SceneKit.New<PlayCharacterManager>(), "_mainCameraContainertransform", cameras, "_poolManager", pools, "_tileRoot", tiles,
 			"_playDataController", data, "_effectController", effects, "_mapGenerator", map, "_characterCameraLinker", linker, "_mapBackgroundManager", backgrounds);
+		return play;
 	}
 }

@@ -23,6 +23,9 @@ public static class SceneKit
 		});
 	}
 
+	/// <summary>The root objects built so far for the scene being built.</summary>
+	public static GameObject[] Roots() { return s_roots.ToArray(); }
+
 	/// <summary>Registers what Resources.Load(path) gives when no file holds it.</summary>
 	public static void Prefab(string path, Func<GameObject> build)
 	{

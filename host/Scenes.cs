@@ -29,6 +29,7 @@ public static class Scenes
 			SceneKit.Set(logo, "m_TitleCard", SceneKit.Blanks<GameObject>(logo, "TitleCard", 4));
 			SceneKit.Set(logo, "m_LeavePopUp", Popup(typeof(Popup_OK_Cancel)));
 			SceneKit.Blanks(logo, 9);
+			SceneKit.Get<Popup_WebView>(logo, "m_Notification_WebPopup").gameObject.AddComponent<MyWebView>();
 			SceneKit.Button(logo, "ClickLeaveCancelBtn");
 		});
 		SceneKit.Scene("SelectAgent", delegate()
@@ -45,6 +46,7 @@ public static class Scenes
 			SceneKit.New<UISprite>(logOut.transform, "Background");
 			SceneKit.New<UILabel>(logOut.transform, "Label");
 			SceneKit.Blanks(SceneKit.Set(common, "_LogOutButton", logOut), 9);
+			LobbyObjects.Common(common);
 		});
 		SceneKit.Scene("MainLobby", delegate()
 		{
@@ -67,6 +69,7 @@ public static class Scenes
 				SceneKit.Set(unit, "_itemOrder", order);
 				SceneKit.Get<Animation>(unit, "anim").gameObject.AddComponent<UISprite>();
 			}
+			LobbyObjects.HeroStore(store);
 		});
 		SceneKit.Scene("ReadyLobby", delegate()
 		{
@@ -80,6 +83,7 @@ public static class Scenes
 			SceneKit.Set(first, "_characterStatType", CharacterStatType.Gain_crystal);
 			SceneKit.Set(SceneKit.Blanks(SceneKit.New<MyUIReadyLobbyStatListUnit>(stats), 9), "_characterStatType", CharacterStatType.Keep_activity);
 			SceneKit.Set(SceneKit.Blanks(SceneKit.New<MyUIReadyLobbyStatListUnit>(stats), 9), "_characterStatType", CharacterStatType.Keep_item);
+			LobbyObjects.ReadyLobby(lobby);
 		});
 		SceneKit.Scene("PopUp", delegate()
 		{
@@ -114,7 +118,8 @@ public static class Scenes
 		{
 			GameObject popup = SceneKit.Obj(type.Name);
 			SceneKit.Obj("Title", popup.transform);
-			SceneKit.Blanks(popup.AddComponent(type), 9, ("_minSizes", 3));
+			SceneKit.Blanks(popup.AddComponent(type), 9, LobbyObjects.PopupSizes);
+			LobbyObjects.Popup(popup);
 			return popup;
 		});
 	}

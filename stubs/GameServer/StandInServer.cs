@@ -39,7 +39,7 @@ namespace GameServer
 
         sealed class Member
         {
-            public int Wid, Agent, Gold = 1000, Cash = 10, Energy = 5, MaxEnergy = 5, GiftDeny, Otp, Score, Distance;
+            public int Wid, Agent, Gold = 1000, Cash = 30, Energy = 5, MaxEnergy = 5, GiftDeny, Otp, Score, Distance;
             public int PlayTimeLevel, ItemTimeLevel, OreRateLevel, InviteToday;
             public string Kid, Nick = string.Empty, Trial = new string('5', 40), RegDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             public bool GameUser, Left;
@@ -52,8 +52,8 @@ namespace GameServer
             public readonly List<string> Invited = new List<string>();
         }
 
-        /// <summary>AES key of the game's encryption setting; when set, the data/pdata fields are decrypted with it.</summary>
-        public string EncryptKey = string.Empty;
+        /// <summary>AES key of the game's encryption setting (the host gives the game this one); when set, the data/pdata fields are decrypted with it.</summary>
+        public string EncryptKey = "standin-aes-key-0123456789abcdef";
         /// <summary>Sent as RecommendVer and CorecionVer.</summary>
         public string Version = "1.0.0";
         /// <summary>Extra keys of the URL-info reply, e.g. the event terms "checkineventterm" = "from/to".</summary>

@@ -15,4 +15,7 @@ public class UICamera : MonoBehaviour
 	public static MouseOrTouch currentTouch = new MouseOrTouch();
 	public static int currentTouchID = -1;
 	public static Vector2 lastTouchPosition;
+
+	// Each frame this camera hands on the touches, so it is the one whose events are handled.
+	void Update() { currentCamera = camera; }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Prime31's Google in-app billing plug-in (GoogleIAB, GoogleIABManager, GooglePurchase, GoogleSkuInfo, GoogleIABEventListener): nothing is ever paid; a purchase fails as cancelled.
+// Stand-in for Prime31's Google in-app billing plug-in (GoogleIAB, GoogleIABManager, GooglePurchase, GoogleSkuInfo, GoogleIABEventListener): each code asked for is a product, but nothing is ever paid; a purchase fails as cancelled.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -10,8 +10,8 @@ public static class GoogleIAB
     public static void setAutoVerifySignatures(bool shouldVerify) { }
     public static void unbindService() { }
 
-    /// <summary>Nothing is owned and the store knows no products.</summary>
-    public static void queryInventory(string[] skus) { GoogleIABManager.QueryInventorySucceeded(); }
+    /// <summary>Nothing is owned; each code asked for is a product listed under its code, with no price (no store listing is at hand).</summary>
+    public static void queryInventory(string[] skus) { GoogleIABManager.QueryInventorySucceeded(skus); }
 
     /// <summary>Always fails as cancelled by the user.</summary>
     public static void purchaseProduct(string sku) { GoogleIABManager.PurchaseFailed("User canceled the purchase: " + sku); }
@@ -38,7 +38,12 @@ public static class GoogleIABManager
     public static event Action<string> consumePurchaseFailedEvent;
 
     internal static void BillingSupported() { if (billingSupportedEvent != null) billingSupportedEvent(); }
-    internal static void QueryInventorySucceeded() { if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(new List<GooglePurchase>(), new List<GoogleSkuInfo>()); }
+    internal static void QueryInventorySucceeded(string[] skus)
+    {
+        List<GoogleSkuInfo> products = new List<GoogleSkuInfo>();
+        foreach (string sku in skus) products.Add(new GoogleSkuInfo { productId = sku, title = sku, price = string.Empty });
+        if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(new List<GooglePurchase>(), products);
+    }
     internal static void PurchaseFailed(string error) { if (purchaseFailedEvent != null) purchaseFailedEvent(error); }
     internal static void ConsumeFailed(string error) { if (consumePurchaseFailedEvent != null) consumePurchaseFailedEvent(error); }
 
