@@ -203,7 +203,7 @@ public static class TestScenes
 	static void TestInputChangeCharacter()
 	{
 		Scenes.InitSingletons();
-		RunScenes.Game();
+		RunScenes.Game<PlayGame, MapGeneratorByMap2>();
 		SceneKit.New<TestInputChangeCharacter>();
 	}
 

@@ -67,7 +67,7 @@ namespace GameServer
 
         sealed class Member
         {
-            public int Wid, Agent, Gold = 1000, Cash = 10, Energy = 5, MaxEnergy = 5, GiftDeny, Otp, Score, Distance;
+            public int Wid, Agent, Gold = 1000, Cash = 30, Energy = 5, MaxEnergy = 5, GiftDeny, Otp, Score, Distance;
             public int PlayTimeLevel, ItemTimeLevel, OreRateLevel, InviteToday;
             // Set by an operator: WeeklyRankCheck 1 while a reward for LastWeekRank waits (rewardweekly pays it and clears it).
             public int WeeklyRankCheck, LastWeekRank = -1, DailyLoginCount;
@@ -109,8 +109,8 @@ namespace GameServer
 
         /// <summary>The store file's name, in the working folder of the host or of this server run alone.</summary>
         public const string StoreFile = "GameServer.json";
-        /// <summary>AES key of the game's encryption setting; when set, the data/pdata fields are decrypted with it.</summary>
-        public string EncryptKey = string.Empty;
+        /// <summary>AES key of the game's encryption setting (the host gives the game this one); when set, the data/pdata fields are decrypted with it.</summary>
+        public string EncryptKey = "standin-aes-key-0123456789abcdef";
         /// <summary>Sent as RecommendVer and CorecionVer.</summary>
         public string Version = "1.0.0";
         /// <summary>The store's JSON file: Start loads it if it is there, each change saves it. Null keeps the store in memory.</summary>

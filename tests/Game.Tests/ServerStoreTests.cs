@@ -127,7 +127,7 @@ public class ServerStoreTests : IDisposable
 			game.ToLobby();
 			// A second day of sign-in pays two crystals, rank 2 of last week 2000 gold.
 			Assert.Equal(2, User.DailyLoginCount);
-			Assert.Equal(10 + 2, User.Cash);
+			Assert.Equal(30 + 2, User.Cash);
 			Assert.Equal(1000 + 2000, User.GameMoney);
 			Assert.True(Until(game, () => Shown<Popup_RewardWeeklyRanking>() != null, 2f));
 			game.Type("Popup_RewardWeeklyRanking.Confirm");
@@ -144,7 +144,7 @@ public class ServerStoreTests : IDisposable
 			game.ToLobby();
 			// The same day: no daily bonus again, and the check-in today's popup is asked for with the package.
 			Assert.True(Until(game, () => game.Logged("ShowPopup_CheckInEvent day = 2"), 2f));
-			Assert.Equal(12 + 5, User.Cash);
+			Assert.Equal(32 + 5, User.Cash);
 			Assert.Equal(3, MyApplication.Instance.UserInfoManager.GetGameEventInfo().checkInEvent_GoodsPackageID);
 		}
 	}

@@ -21,7 +21,7 @@ public class TestSceneTests
 			// The panel reads the Wid the reply stored when it draws the next button.
 			game.Type("gui herolist");
 			Assert.True(Answered(game, "Protocol_herolist"));
-			Assert.Contains(game.Log, line => line.Contains("Field data wid : " + wid));
+			Assert.Equal(wid.ToString(), game.Server.LastRequest("herolist")["wid"]);
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
