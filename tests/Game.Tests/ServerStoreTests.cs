@@ -91,7 +91,14 @@ public class ServerStoreTests : IDisposable
 		using (HostSession game = new HostSession(_folder))
 		{
 			Assert.True(Until(game, () => Shown<Popup_WebView>() != null && Shown<Popup_WebView>().popup_param != null, 30f));
-			Assert.Equal("http://127.0.0.1/news.html", Shown<Popup_WebView>().popup_param._webURL);
+			WebViewObject page = Shown<WebViewObject>();
+			Assert.True(page.visibility);
+			Assert.Equal("http://127.0.0.1/news.html", page.url);
+			// Closed, the page is hidden and sign-in goes on to the lobby.
+			game.Type("Popup_WebView.OnBtn1");
+			Assert.False(page.visibility);
+			game.ToLobby();
+			Assert.Empty(Engine.Exceptions);
 		}
 		// An under-construction notice whose term is over is not sent.
 		Edit(store => store["Notices"] = new JsonArray(Notice(1, "Servers rest on Sunday.", past, tomorrow), Notice(2, "Closed for works.", past, yesterday)));
