@@ -213,12 +213,15 @@ public class ServerStoreTests : IDisposable
 	[Fact]
 	public void AGiftReachesTheMailboxWithTheDateInTheFormItCuts()
 	{
-		SignUpThenEdit((store, member) => member["Gifts"] = new JsonArray(new JsonObject { ["Seq"] = 1, ["SenderWid"] = 10001, ["RegDate"] = new DateTime(2024, 3, 5, 6, 7, 8) }));
+		SignUpThenEdit((store, member) => member["Gifts"] = new JsonArray(new JsonObject { ["Seq"] = 1, ["SenderWid"] = 20001, ["RegDate"] = new DateTime(2024, 3, 5, 6, 7, 8) }));
 		using (HostSession game = new HostSession(_folder))
 		{
 			game.ToLobby();
 			Assert.Equal(1, User.GiftCount);
-			Assert.Equal("20240305060708", MyApplication.Instance.UserInfoManager.GetMailInfo().GetMailUnitInfo(0).ReqDate);
+			game.Type("MyUICommon.OnBtnMail");
+			Assert.True(Until(game, () => Shown<PopUp_MailBoxUnit>() != null, 5f));
+			Assert.Equal("03/05/24", SceneKit.Get<UILabel>(Shown<PopUp_MailBoxUnit>(), "_dateTimeLabel").text);
+			Assert.Empty(Engine.Exceptions);
 		}
 	}
 
