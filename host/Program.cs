@@ -46,7 +46,7 @@ public static class Program
 
 	/// <summary>
 	/// Points Resources at the data, starts the server stand-in, registers the prefabs and scenes, and opens Init (or the scene
-	/// named). With a folder (the host's working folder), the server's store and PlayerPrefs.txt are loaded from it and saved to it.
+	/// named). With a folder (the host's working folder), the server's store, PlayerPrefs.txt and the sign-in setting are loaded from it and saved to it.
 	/// </summary>
 	public static StandInServer Open(string folder = null, string scene = "Init")
 	{
@@ -59,6 +59,7 @@ public static class Program
 			PlayerPrefs.FilePath = Path.Combine(folder, "PlayerPrefs.txt");
 			PlayerPrefs.Load();
 		}
+		Prime31.LocalAccount.Use(folder == null ? null : Path.Combine(folder, Prime31.LocalAccount.FileName));
 		server.Start();
 		Prefabs.Register(server);
 		Scenes.Register();

@@ -46,7 +46,7 @@ public static class Scenes
 		});
 		SceneKit.Scene("MainLobby", delegate()
 		{
-			MyUIMainLobby lobby = SceneKit.Blanks(SceneKit.New<MyUIMainLobby>(), 9, ("_MyuiSlots", Common.DeckSlotNumber));
+			MyUIMainLobby lobby = SceneKit.Blanks(SceneKit.New<MyUIMainLobby>(), 9, ("_MyuiSlots", Common.DeckSlotNumber), ("_cupSpriteNames", 3));
 			foreach (MyUIMainLobbyHeroDeckSlot slot in lobby.GetComponentsInChildren<MyUIMainLobbyHeroDeckSlot>(true)) slot.gameObject.AddComponent<UIButtonMessage>();
 		});
 		SceneKit.Scene("HeroStore", delegate()

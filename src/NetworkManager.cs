@@ -797,7 +797,11 @@ public class NetworkManager : MonoBehaviour
 			FriendsMemberInfo members = Users.GetFriendsMemberInfo();
 			members.ClearFriendsMemberInfo();
 			for (int i = 0; i < p.Count(); i++)
+			{
 				members.AddFriendsMemberInfo(p.GetFriendMemberInfoData(i));
+				// The social friend learns the member's ProviderUid and Wid, by which the lobby keeps friends and names them.
+				AndroidMng.Instance().AddSocialFriendMapping(p.GetFriendMemberInfoData(i));
+			}
 		}, ok, fail);
 	}
 

@@ -23,6 +23,8 @@ namespace GameServer
     {
         // gamestart's error code when the member has no energy.
         const int NoEnergy = 5503;
+        // Seconds a member waits to send energy to the same friend again (the game's own wait after a send).
+        const int EnergySendSeconds = 86400;
         // The game's GoodsType values.
         const int Gold = 1, ItemPowerUpKit = 2, ShieldPoint = 3, UpgradeOreRate = 4, UpgradePlayTime = 5, UpgradeItemTime = 6,
             HeroGold = 7, HeroCash = 8, Gatcha = 9, Deck = 10;
@@ -83,6 +85,8 @@ namespace GameServer
             public Dictionary<string, int> Mission = MissionKeys.ToDictionary(k => k, k => k == "DailyMissionCode" ? 1 : 0);
             public List<Gift> Gifts = new List<Gift>();
             public List<string> Invited = new List<string>();
+            // When energy was last sent to each friend, by Wid.
+            public Dictionary<int, DateTime> EnergySent = new Dictionary<int, DateTime>();
         }
 
         /// <summary>Everything the server keeps, saved as JSON to StorePath; the settings above Members are an operator's.</summary>
@@ -380,6 +384,13 @@ namespace GameServer
             m.Mission["DailyMissionCount"] = 0;
         }
 
+        /// <summary>Whole seconds until me may send energy to friend again, rounded up; 0 when it may now.</summary>
+        static int NextSendEnergy(Member me, Member friend)
+        {
+            if (!me.EnergySent.TryGetValue(friend.Wid, out DateTime sent)) return 0;
+            return (int)Math.Ceiling(Math.Max(0, EnergySendSeconds - (DateTime.Now - sent).TotalSeconds));
+        }
+
         List<Member> FriendsOf(Member m)
         {
             return new[] { m.Wid }.Concat(m.Friends).Select(Find).Where(f => f != null).ToList();
@@ -532,6 +543,7 @@ namespace GameServer
                     Member to = Find(I(f, "r"));
                     if (to == null || to.GiftDeny != 0) return R("ErrorCode", 5104);
                     to.Gifts.Add(new Gift { Seq = _store.NextSeq++, SenderWid = me.Wid });
+                    if (name == "sendenergy") me.EnergySent[to.Wid] = DateTime.Now;
                     return R();
                 }
                 case "setgiftdeny":
@@ -618,11 +630,11 @@ namespace GameServer
                     }
                     return R();
                 case "friendlist":
-                    return R("friends", FriendsOf(me).Select(m => (object)R("Wid", m.Wid, "ProviderUid", m.Kid, "NextSendEnergy", 0,
+                    return R("friends", FriendsOf(me).Select(m => (object)R("Wid", m.Wid, "ProviderUid", m.Kid, "NextSendEnergy", NextSendEnergy(me, m),
                         "GiftDeny", m.GiftDeny, "InviteDeny", 0)).ToList());
                 case "friendrank":
                     return R("friends", FriendsOf(me).Select(m => (object)R("Wid", m.Wid, "ProviderUid", m.Kid, "FriendRankPoint", m.Score,
-                        "FriendRankPointOld", m.Score, "NextSendEnergy", 0, "NextRequestGift", 0, "GiftDeny", m.GiftDeny, "InviteDeny", 0)).ToList());
+                        "FriendRankPointOld", m.Score, "NextSendEnergy", NextSendEnergy(me, m), "NextRequestGift", 0, "GiftDeny", m.GiftDeny, "InviteDeny", 0)).ToList());
                 case "getfriendsmember":
                 {
                     List<string> kids = S(f, "kids").Split(',').ToList();
@@ -633,6 +645,7 @@ namespace GameServer
                     if (me.Invited.Contains(S(f, "kid"))) return R("ErrorCode", 5320);
                     me.Invited.Add(S(f, "kid"));
                     me.InviteToday++;
+                    me.Mission["InviteFriends"]++;
                     return R("InviteCount", me.Invited.Count, "Balance", me.Cash, "GameBalance", me.Gold, "Hid", 0, "InviteTodayCount", me.InviteToday);
                 case "invitelist":
                     return R("InviteCount", me.Invited.Count, "InviteTodayCount", me.InviteToday,
@@ -767,7 +780,7 @@ namespace GameServer
                         writer.Write(kid);
                         writer.Write((byte)friend.GiftDeny);
                         writer.Write((byte)0);
-                        writer.Write(0);
+                        writer.Write(NextSendEnergy(m, friend));
                         writer.Write(0);
                     }
                 }

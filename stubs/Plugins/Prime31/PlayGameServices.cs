@@ -1,21 +1,72 @@
-// Stand-in for Prime31's Play Game Services plug-in (PlayGameServices, GPGManager, GPGAchievementMetadata, GPGScore): the player is never signed in.
+// Stand-in for Prime31's Play Game Services plug-in (PlayGameServices, GPGManager, GPGAchievementMetadata, GPGScore): sign-in succeeds as the local account of the sign-in setting (Prime31.LocalAccount), which keeps the achievements the game unlocks; the achievement and leaderboard screens are printed to the log.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Prime31;
+using UnityEngine;
 
 public static class PlayGameServices
 {
-    /// <summary>Sign-in fails at once through authenticationFailedEvent.</summary>
-    public static void authenticate() { GPGManager.AuthenticationFailed("Not signed in: no Play Games service here."); }
-    public static void signOut() { }
-    public static bool isSignedIn() { return false; }
-    public static void showAchievements() { }
-    public static void showLeaderboards() { }
-    public static void reloadAchievementAndLeaderboardData() { }
-    public static List<GPGAchievementMetadata> getAllAchievementMetadata() { return new List<GPGAchievementMetadata>(); }
+    /// <summary>The signed-in player's account, null when signed out.</summary>
+    internal static LocalAccount Player;
 
+    /// <summary>Signs the local account in at once, through authenticationSucceededEvent with its name.</summary>
+    public static void authenticate()
+    {
+        Player = LocalAccount.Load();
+        GPGManager.AuthenticationSucceeded(Player.Name);
+    }
+
+    public static void signOut()
+    {
+        if (Player == null) return;
+        Player = null;
+        GPGManager.UserSignedOut();
+    }
+
+    public static bool isSignedIn() { return Player != null; }
+
+    /// <summary>Prints the achievements screen: each of the game's achievements, unlocked or not.</summary>
+    public static void showAchievements()
+    {
+        if (Player == null) { Debug.Log("Play Games: sign in to see achievements."); return; }
+        Debug.Log("Play Games achievements of " + Player.Name + ":" + string.Concat(Player.Achievements.Select(a =>
+            "\n  [" + (a.Unlocked ? "x" : " ") + "] " + a.Name + " - " + a.Description)));
+    }
+
+    /// <summary>Prints the leaderboards screen: no score has been submitted, so every leaderboard is empty.</summary>
+    public static void showLeaderboards()
+    {
+        if (Player == null) { Debug.Log("Play Games: sign in to see leaderboards."); return; }
+        Debug.Log("Play Games leaderboards of " + Player.Name + ": no scores submitted.");
+    }
+
+    /// <summary>Reloads the signed-in player's data at once, through reloadDataForKeySucceededEvent.</summary>
+    public static void reloadAchievementAndLeaderboardData()
+    {
+        if (Player == null) { GPGManager.ReloadDataFailed("Not signed in."); return; }
+        Player = LocalAccount.Load();
+        GPGManager.ReloadDataSucceeded(string.Empty);
+    }
+
+    /// <summary>The game's achievements: state 0 when unlocked, 1 when revealed and still locked.</summary>
+    public static List<GPGAchievementMetadata> getAllAchievementMetadata()
+    {
+        if (Player == null) return new List<GPGAchievementMetadata>();
+        return Player.Achievements.Select(a => new GPGAchievementMetadata { achievementId = a.Id, name = a.Name, achievementDescription = a.Description,
+            state = a.Unlocked ? 0 : 1, numberOfSteps = 1, completedSteps = a.Unlocked ? 1 : 0, progress = a.Unlocked ? 1f : 0f }).ToList();
+    }
+
+    /// <summary>Unlocks and keeps one of the game's achievements; the event tells whether it was newly unlocked.</summary>
     public static void unlockAchievement(string achievementId, bool showsCompletionNotification)
     {
-        GPGManager.UnlockAchievementFailed(achievementId, "Not signed in.");
+        LocalAccount.Achievement achievement = Player == null ? null : Player.Achievements.FirstOrDefault(a => a.Id == achievementId);
+        if (achievement == null) { GPGManager.UnlockAchievementFailed(achievementId, Player == null ? "Not signed in." : "No such achievement."); return; }
+        bool newly = !achievement.Unlocked;
+        achievement.Unlocked = true;
+        Player.Save();
+        if (newly && showsCompletionNotification) Debug.Log("Play Games: achievement unlocked: " + achievement.Name);
+        GPGManager.UnlockAchievementSucceeded(achievementId, newly);
     }
 }
 
@@ -47,7 +98,11 @@ public static class GPGManager
     public static event Action<string, string> loadScoresFailedEvent;
     public static event Action<List<GPGScore>> loadScoresSucceededEvent;
 
-    internal static void AuthenticationFailed(string error) { if (authenticationFailedEvent != null) authenticationFailedEvent(error); }
+    internal static void AuthenticationSucceeded(string player) { if (authenticationSucceededEvent != null) authenticationSucceededEvent(player); }
+    internal static void UserSignedOut() { if (userSignedOutEvent != null) userSignedOutEvent(); }
+    internal static void ReloadDataSucceeded(string param) { if (reloadDataForKeySucceededEvent != null) reloadDataForKeySucceededEvent(param); }
+    internal static void ReloadDataFailed(string error) { if (reloadDataForKeyFailedEvent != null) reloadDataForKeyFailedEvent(error); }
+    internal static void UnlockAchievementSucceeded(string id, bool newlyUnlocked) { if (unlockAchievementSucceededEvent != null) unlockAchievementSucceededEvent(id, newlyUnlocked); }
     internal static void UnlockAchievementFailed(string id, string error) { if (unlockAchievementFailedEvent != null) unlockAchievementFailedEvent(id, error); }
 }
 
