@@ -190,6 +190,28 @@ public class SocialTests : IClassFixture<SignedInDevice>, IDisposable
 	}
 
 	[Fact]
+	public void LoggingOutOfFacebookFromTheOptionsEndsTheSession()
+	{
+		using (HostSession game = new HostSession(_folder))
+		{
+			game.ToLobby();
+			game.Type("MyUICommon.OnBtnOption");
+			Assert.True(Until(game, Shown<Popup_Option>, 2f));
+			game.Type("Popup_Option.OnBtn9");
+			Assert.True(Until(game, Shown<Popup_OK_Cancel>, 2f));
+			game.Type("Popup_OK_Cancel.OnBtn1");
+			Assert.True(game.Logged("Facebook logged out."));
+		}
+		// The next start has no session to go on with.
+		using (HostSession game = new HostSession(_folder))
+		{
+			game.ToLobby();
+			Assert.True(game.Logged("No stored Facebook token, proceeding to guest login."));
+			Assert.True(game.Logged("Skipping lobby friend refresh. No social login."));
+		}
+	}
+
+	[Fact]
 	public void PlayGamesKeepsTheAchievementARunUnlocksAndShowsIt()
 	{
 		using (HostSession game = new HostSession(_folder))
