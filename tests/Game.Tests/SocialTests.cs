@@ -71,9 +71,9 @@ public class SocialTests : IClassFixture<SignedInDevice>, IDisposable
 
 	public void Dispose() { Directory.Delete(_folder, true); }
 
-	static bool Shown<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>() != null; }
-
 	static T Get<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+
+	static bool Shown<T>() where T : UnityEngine.Object { return Get<T>() != null; }
 
 	/// <summary>Frames at the host's pace, since the server's replies take real time, until done holds.</summary>
 	static bool Until(HostSession game, Func<bool> done, float seconds)

@@ -50,7 +50,8 @@ namespace Prime31
 
     public static class FacebookCombo
     {
-        static int s_lastRequest;
+        /// <summary>The last app request's id.</summary>
+        internal static int LastRequest;
 
         public static void init() { }
 
@@ -76,7 +77,7 @@ namespace Prime31
             List<LocalAccount.Friend> friends = LocalAccount.Load().Friends;
             string stranger = invitees.FirstOrDefault(id => friends.All(f => f.Id != id));
             if (invitees.Length == 0 || stranger != null) { FacebookManager.DialogFailed(new P31Error { message = "Not a friend: " + stranger }); return; }
-            string url = "fbconnect://success?request=" + ++s_lastRequest;
+            string url = "fbconnect://success?request=" + ++LastRequest;
             for (int i = 0; i < invitees.Length; i++) url += "&to%5B" + i + "%5D=" + Uri.EscapeDataString(invitees[i]);
             FacebookManager.DialogCompletedWithUrl(url);
         }

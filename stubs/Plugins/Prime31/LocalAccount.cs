@@ -47,6 +47,7 @@ namespace Prime31
             s_path = path;
             s_inMemory = null;
             Facebook.instance.accessToken = null;
+            FacebookCombo.LastRequest = 0;
             PlayGameServices.Player = null;
         }
 
