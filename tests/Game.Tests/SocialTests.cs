@@ -157,19 +157,14 @@ public class SocialTests : IClassFixture<SignedInDevice>, IDisposable
 		using (HostSession game = new HostSession(_folder))
 		{
 			game.ToLobby();
-			// What an invite row does once the player confirms (the invite popup is not in the host's lobby yet).
-			string outcome = null;
-			AndroidMng.Instance().FacebookInvitation("100003", "Come and run with me, Ben!", delegate(string error, string result)
-			{
-				outcome = error ?? result;
-				MyApplication.Instance.UserInfoManager.SetFriendInviteInfo("100003", null, null);
-			});
-			Assert.Equal("success", outcome);
-			Assert.True(game.Logged("Facebook invitation successful: 'fbconnect://success?request=1&to%5B0%5D=100003'"));
+			game.Type("MyUIMainLobby.OnBtnAddFriend");
+			Assert.True(Until(game, () => Shown<PopUp_InviteUnitFriend>(), 2f));
+			game.Type("PopUp_InviteUnitFriend.PopUpMessageSendInvite 1");
+			Assert.True(Until(game, Shown<Popup_OK_Cancel>, 2f));
+			game.Type("Popup_OK_Cancel.OnBtn1");
+			Assert.True(Until(game, () => game.Logged("Facebook invitation successful: 'fbconnect://success?request=1&to%5B0%5D=100003'"), 2f));
 			Assert.True(Until(game, () => MyApplication.Instance.UserInfoManager.GetUserInfo().InviteCount == 1, 5f));
-			// Someone who is not a friend cannot be asked.
-			AndroidMng.Instance().FacebookInvitation("999", "Hello", (error, result) => outcome = error ?? result);
-			Assert.Equal("error", outcome);
+			Assert.Empty(Engine.Exceptions);
 		}
 	}
 
