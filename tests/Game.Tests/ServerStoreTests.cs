@@ -207,6 +207,7 @@ public class ServerStoreTests : IDisposable
 			Assert.True(Until(game, () => Abilities() == first, 5f));
 			// Two rolls at 1000 gold and keeping the old abilities at 500.
 			Assert.Equal(2500, User.GameMoney);
+			Assert.Empty(Engine.Exceptions);
 		}
 	}
 
