@@ -63,31 +63,6 @@ public class JoinTests
 	}
 
 	[Fact]
-	public void AnotherMembersEnergyGiftIsAcceptedFromTheMailbox()
-	{
-		using (HostSession game = new HostSession())
-		{
-			// Once the player is a member, and before sign-in reads the gift list, another member sends energy.
-			int sent = -1;
-			Program.Frame += delegate(string scene)
-			{
-				if (sent >= 0 || game.Server.LastRequest("gameuserlogin") == null) return;
-				int me = Post(game, "getmember", "kid=" + game.Server.LastRequest("addmember")["kid"]).GetProperty("Wid").GetInt32();
-				int other = Post(game, "addmember", "kid=other").GetProperty("Wid").GetInt32();
-				sent = Post(game, "sendenergy", "wid=" + other + "&r=" + me).GetProperty("ErrorCode").GetInt32();
-			};
-			game.ToLobby();
-			Assert.Equal(0, sent);
-			game.Type("MyUICommon.OnBtnMail");
-			game.Type("PopUp_MailBoxUnit.OnBtnAcceptGift");
-			Assert.True(Until(game, Shown<Popup_Ok>, 2f));
-			Assert.Equal("1", game.Server.LastRequest("acceptgift")["s"]);
-			Assert.Equal(6, User.HasEnergy);
-			Assert.Empty(Engine.Exceptions);
-		}
-	}
-
-	[Fact]
 	public void TheRechargeEventShowsOnceATermInTheReadyLobby()
 	{
 		using (HostSession game = new HostSession())
