@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net.Http;
+using System.Text;
+using System.Text.Json;
+using System.Threading;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -71,6 +75,22 @@ public sealed class HostSession : IDisposable
 			Step();
 		}
 		return done();
+	}
+
+	/// <summary>As Until, a millisecond of real time a frame as the host runs them, since the server's replies take real time.</summary>
+	public bool PacedUntil(Func<bool> done, float seconds)
+	{
+		return Until(delegate() { Thread.Sleep(1); return done(); }, seconds);
+	}
+
+	/// <summary>Another member's device sends a request to the server stand-in; the reply.</summary>
+	public JsonElement Post(string protocol, string fields)
+	{
+		using (HttpClient client = new HttpClient())
+		{
+			HttpResponseMessage reply = client.PostAsync(Server.BaseUrl + protocol, new StringContent(fields, Encoding.UTF8, "application/x-www-form-urlencoded")).Result;
+			return JsonDocument.Parse(reply.Content.ReadAsStringAsync().Result).RootElement;
+		}
 	}
 
 	/// <summary>Whether a logged line contains text.</summary>

@@ -1,7 +1,4 @@
 using System;
-using System.Net.Http;
-using System.Text.Json;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -17,29 +14,13 @@ public class JoinTests
 
 	static bool Shown<T>() where T : Component { return UnityEngine.Object.FindObjectOfType(typeof(T)) != null; }
 
-	/// <summary>Frames at the host's pace, since the server's replies take real time, until done holds.</summary>
-	static bool Until(HostSession game, Func<bool> done, float seconds)
-	{
-		return game.Until(delegate() { Thread.Sleep(1); return done(); }, seconds);
-	}
-
 	static UserInfo User { get { return MyApplication.Instance.UserInfoManager.GetUserInfo(); } }
-
-	/// <summary>Another client's request to the server stand-in (another member's device); its reply.</summary>
-	static JsonElement Post(HostSession game, string protocol, string fields)
-	{
-		using (HttpClient client = new HttpClient())
-		{
-			HttpResponseMessage reply = client.PostAsync(game.Server.BaseUrl + protocol, new StringContent(fields, System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result;
-			return JsonDocument.Parse(reply.Content.ReadAsStringAsync().Result).RootElement;
-		}
-	}
 
 	/// <summary>A run started in the ready lobby, to the result screen's popups (queued when its gift list, after sign-in's, comes in).</summary>
 	static void Run(HostSession game, int runs)
 	{
 		game.Type("MyUIReadyLobby.OnBtnStartGame");
-		Assert.True(Until(game, () => game.Log.FindAll(line => line.StartsWith("Received ProtocolType : giftlist")).Count == runs + 1, 60f));
+		Assert.True(game.PacedUntil(() => game.Log.FindAll(line => line.StartsWith("Received ProtocolType : giftlist")).Count == runs + 1, 60f));
 	}
 
 	[Fact]
@@ -50,13 +31,13 @@ public class JoinTests
 			game.Server.UrlInfo["checkineventterm"] = Running();
 			game.ToLobby();
 			// The server's check-in reward names the operator's day; each popup shows it until it is closed.
-			Assert.True(Until(game, Shown<Popup_Event_CheckIn_Today>, 2f));
+			Assert.True(game.PacedUntil(Shown<Popup_Event_CheckIn_Today>, 2f));
 			game.Type("Popup_Event_CheckIn_Today.CancelBtn");
-			Assert.True(Until(game, Shown<Popup_Event_CheckIn>, 1f));
+			Assert.True(game.PacedUntil(Shown<Popup_Event_CheckIn>, 1f));
 			game.Type("Popup_Event_CheckIn.CancelBtn");
-			Assert.True(Until(game, () => !Shown<Popup_Event_CheckIn>(), 1f));
+			Assert.True(game.PacedUntil(() => !Shown<Popup_Event_CheckIn>(), 1f));
 			game.Type("MyUIMainLobby.OnBtnEventDistance");
-			Assert.True(Until(game, Shown<Popup_Event_PlayDistance>, 1f));
+			Assert.True(game.PacedUntil(Shown<Popup_Event_PlayDistance>, 1f));
 			Assert.Equal(1, PopupManager.Instance.PopUpCount);
 			Assert.Empty(Engine.Exceptions);
 		}
@@ -71,12 +52,12 @@ public class JoinTests
 			game.ToLobby();
 			game.Type("MyUIMainLobby.OnBtnHeroStore");
 			game.Type("MyUIHeroStore.OnBtnStartGame");
-			Assert.True(Until(game, Shown<Popup_Event_EventRecharge>, 1f));
+			Assert.True(game.PacedUntil(Shown<Popup_Event_EventRecharge>, 1f));
 			game.Type("Popup_Event_EventRecharge.CancelBtn");
 			game.Type("MyUIReadyLobby.OnBtnBack");
 			game.Type("MyUIMainLobby.OnBtnHeroStore");
 			game.Type("MyUIHeroStore.OnBtnStartGame");
-			Assert.False(Until(game, Shown<Popup_Event_EventRecharge>, 1f));
+			Assert.False(game.PacedUntil(Shown<Popup_Event_EventRecharge>, 1f));
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
@@ -113,21 +94,21 @@ public class JoinTests
 			game.ToLobby();
 			// The member has run 20000 m in all before (a run and its end, as the player's own device sent them).
 			string wid = "wid=" + User.Wid;
-			string otp = Post(game, "gamestart", wid).GetProperty("OTP").ToString();
-			Post(game, "gameend", wid + "&o=" + otp + "&d=20000");
+			string otp = game.Post("gamestart", wid).GetProperty("OTP").ToString();
+			game.Post("gameend", wid + "&o=" + otp + "&d=20000");
 			foreach (TutorialType type in Enum.GetValues(typeof(TutorialType))) SaveManager.SaveIsTutorialPlayed(type, true);
 			game.Type("MyUIMainLobby.OnBtnHeroStore");
 			game.Type("MyUIHeroStore.OnBtnStartGame");
 			Run(game, 1);
-			Assert.True(Until(game, Shown<Popup_Event_Review>, 1f));
+			Assert.True(game.PacedUntil(Shown<Popup_Event_Review>, 1f));
 			game.Type("Popup_Event_Review.CancelBtn");
-			Assert.True(Until(game, Shown<Popup_Event_PlayDistance>, 1f));
+			Assert.True(game.PacedUntil(Shown<Popup_Event_PlayDistance>, 1f));
 			game.Type("Popup_Event_PlayDistance.CancelBtn");
 			// The second play is not a review turn (every third), and the 10000 m tier is kept as shown.
 			game.Type("MyUIResult.OnBtnReadyGame");
-			Assert.True(Until(game, () => MyUIReadyLobby.Instance != null && MyUIReadyLobby.Instance.gameObject.activeInHierarchy, 5f));
+			Assert.True(game.PacedUntil(() => MyUIReadyLobby.Instance != null && MyUIReadyLobby.Instance.gameObject.activeInHierarchy, 5f));
 			Run(game, 2);
-			Assert.False(Until(game, () => Shown<Popup_Event_Review>() || Shown<Popup_Event_PlayDistance>(), 1f));
+			Assert.False(game.PacedUntil(() => Shown<Popup_Event_Review>() || Shown<Popup_Event_PlayDistance>(), 1f));
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
@@ -142,11 +123,11 @@ public class JoinTests
 			Program.Frame += delegate(string scene)
 			{
 				if (spent || game.Server.LastRequest("gameuserlogin") == null) return;
-				Post(game, "gamestart", "wid=" + Post(game, "getmember", "kid=" + game.Server.LastRequest("addmember")["kid"]).GetProperty("Wid").GetInt32());
+				game.Post("gamestart", "wid=" + game.Post("getmember", "kid=" + game.Server.LastRequest("addmember")["kid"]).GetProperty("Wid").GetInt32());
 				spent = true;
 			};
 			game.ToLobby();
-			Assert.True(Until(game, () => game.Logged("NotificationController: \""), 2f));
+			Assert.True(game.PacedUntil(() => game.Logged("NotificationController: \""), 2f));
 			Assert.Equal(4, User.HasEnergy);
 		}
 	}

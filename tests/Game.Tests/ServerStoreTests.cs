@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Text.Json.Nodes;
-using System.Threading;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -37,12 +36,6 @@ public class ServerStoreTests : IDisposable
 		File.WriteAllText(path, store.ToJsonString());
 	}
 
-	/// <summary>Runs frames, a millisecond apart as the host runs them, until done holds; at most seconds of game time.</summary>
-	static bool Until(HostSession game, Func<bool> done, float seconds)
-	{
-		return game.Until(delegate() { Thread.Sleep(1); return done(); }, seconds);
-	}
-
 	static JsonObject Notice(int type, string content, DateTime from, DateTime to)
 	{
 		return new JsonObject { ["NoticeType"] = type, ["Content"] = content, ["From"] = from, ["To"] = to };
@@ -52,7 +45,7 @@ public class ServerStoreTests : IDisposable
 	static bool Run(HostSession game, Func<bool> done)
 	{
 		game.Type("MyUIReadyLobby.OnBtnStartGame");
-		return Until(game, delegate()
+		return game.PacedUntil(delegate()
 		{
 			if (MyUIInGameTutorial.Instance != null && MyUIInGameTutorial.Instance.GetIsShowTutorial()) game.Type("MyUIInGameTutorial.OnBtnContinue");
 			return done();
@@ -72,11 +65,11 @@ public class ServerStoreTests : IDisposable
 		{
 			game.ToLobby();
 			game.Type("MyUIReadyLobby.OnBtnStartGame");
-			Assert.True(Until(game, () => Shown<Popup_Ok>() != null, 5f));
+			Assert.True(game.PacedUntil(() => Shown<Popup_Ok>() != null, 5f));
 			Assert.Equal("Connect Failed \nCode : 5503", Shown<Popup_Ok>().popup_param._contents);
 			game.Type("Popup_Ok.OnBtn1");
 			// The lobby's timer counts NextEnergySec down in real seconds, then asks again.
-			Assert.True(Until(game, () => User.HasEnergy == 1, 300f));
+			Assert.True(game.PacedUntil(() => User.HasEnergy == 1, 300f));
 			NetGameEndInfo run = MyApplication.Instance.NetworkManager.NetInOutData.GameEndInfo();
 			Assert.True(Run(game, () => run.OTP != 0 && Play.Instance != null));
 			Assert.Equal(0, User.HasEnergy);
@@ -90,7 +83,7 @@ public class ServerStoreTests : IDisposable
 		Edit(store => store["Notices"] = new JsonArray(Notice(0, "http://127.0.0.1/news.html", past, tomorrow)));
 		using (HostSession game = new HostSession(_folder))
 		{
-			Assert.True(Until(game, () => Shown<Popup_WebView>() != null && Shown<Popup_WebView>().popup_param != null, 30f));
+			Assert.True(game.PacedUntil(() => Shown<Popup_WebView>() != null && Shown<Popup_WebView>().popup_param != null, 30f));
 			WebViewObject page = Shown<WebViewObject>();
 			Assert.True(page.visibility);
 			Assert.Equal("http://127.0.0.1/news.html", page.url);
@@ -104,7 +97,7 @@ public class ServerStoreTests : IDisposable
 		Edit(store => store["Notices"] = new JsonArray(Notice(1, "Servers rest on Sunday.", past, tomorrow), Notice(2, "Closed for works.", past, yesterday)));
 		using (HostSession game = new HostSession(_folder))
 		{
-			Assert.True(Until(game, () => Shown<Popup_NotificationAlert>() != null && Shown<Popup_NotificationAlert>().popup_param != null, 30f));
+			Assert.True(game.PacedUntil(() => Shown<Popup_NotificationAlert>() != null && Shown<Popup_NotificationAlert>().popup_param != null, 30f));
 			Assert.Equal("Servers rest on Sunday.", Shown<Popup_NotificationAlert>().popup_param._contents);
 			game.Type("Popup_NotificationAlert.OnBtn1");
 			game.ToLobby();
@@ -112,7 +105,7 @@ public class ServerStoreTests : IDisposable
 		Edit(store => store["Notices"] = new JsonArray(Notice(2, "Closed for works.", past, tomorrow)));
 		using (HostSession game = new HostSession(_folder))
 		{
-			Assert.True(Until(game, () => Shown<Popup_Ok>() != null, 30f));
+			Assert.True(game.PacedUntil(() => Shown<Popup_Ok>() != null, 30f));
 			Assert.Equal("Closed for works.", Shown<Popup_Ok>().popup_param._contents);
 			game.Type("Popup_Ok.OnBtn1");
 			Assert.True(Engine.QuitRequested);
@@ -136,9 +129,9 @@ public class ServerStoreTests : IDisposable
 			Assert.Equal(2, User.DailyLoginCount);
 			Assert.Equal(30 + 2, User.Cash);
 			Assert.Equal(1000 + 2000, User.GameMoney);
-			Assert.True(Until(game, () => Shown<Popup_RewardWeeklyRanking>() != null, 2f));
+			Assert.True(game.PacedUntil(() => Shown<Popup_RewardWeeklyRanking>() != null, 2f));
 			game.Type("Popup_RewardWeeklyRanking.Confirm");
-			Assert.True(Until(game, () => Shown<Popup_Event_DailyBonus>() != null, 2f));
+			Assert.True(game.PacedUntil(() => Shown<Popup_Event_DailyBonus>() != null, 2f));
 		}
 		Edit(delegate(JsonObject store)
 		{
@@ -150,7 +143,7 @@ public class ServerStoreTests : IDisposable
 		{
 			game.ToLobby();
 			// The same day: no daily bonus again, and the check-in today's popup is asked for with the package.
-			Assert.True(Until(game, () => game.Logged("ShowPopup_CheckInEvent day = 2"), 2f));
+			Assert.True(game.PacedUntil(() => game.Logged("ShowPopup_CheckInEvent day = 2"), 2f));
 			Assert.Equal(32 + 5, User.Cash);
 			Assert.Equal(3, MyApplication.Instance.UserInfoManager.GetGameEventInfo().checkInEvent_GoodsPackageID);
 		}
@@ -198,13 +191,13 @@ public class ServerStoreTests : IDisposable
 			string none = Abilities();
 			game.Type("MyUIMainLobby.OnBtnHeroStore");
 			game.Type("MyUIHeroStore.OnBtnBuyCheapGatcha");
-			Assert.True(Until(game, () => Abilities() != none, 5f));
+			Assert.True(game.PacedUntil(() => Abilities() != none, 5f));
 			string first = Abilities();
 			game.Frames(1f);
 			game.Type("MyUIHeroStore.OnBtnBuyCheapGatcha");
-			Assert.True(Until(game, () => Shown<Popup_GatchaSelect>() != null, 10f));
+			Assert.True(game.PacedUntil(() => Shown<Popup_GatchaSelect>() != null, 10f));
 			game.Type("Popup_GatchaSelect.OldSelectCheck");
-			Assert.True(Until(game, () => Abilities() == first, 5f));
+			Assert.True(game.PacedUntil(() => Abilities() == first, 5f));
 			// Two rolls at 1000 gold and keeping the old abilities at 500.
 			Assert.Equal(2500, User.GameMoney);
 			Assert.Empty(Engine.Exceptions);
@@ -220,7 +213,7 @@ public class ServerStoreTests : IDisposable
 			game.ToLobby();
 			Assert.Equal(1, User.GiftCount);
 			game.Type("MyUICommon.OnBtnMail");
-			Assert.True(Until(game, () => Shown<PopUp_MailBoxUnit>() != null, 5f));
+			Assert.True(game.PacedUntil(() => Shown<PopUp_MailBoxUnit>() != null, 5f));
 			Assert.Equal("03/05/24", SceneKit.Get<UILabel>(Shown<PopUp_MailBoxUnit>(), "_dateTimeLabel").text);
 			Assert.Empty(Engine.Exceptions);
 		}
@@ -235,7 +228,7 @@ public class ServerStoreTests : IDisposable
 			game.ToLobby();
 			wid = User.Wid;
 			game.Type("MyUICommon.OnBtnOption");
-			Assert.True(Until(game, () => Shown<Popup_Option>() != null, 2f));
+			Assert.True(game.PacedUntil(() => Shown<Popup_Option>() != null, 2f));
 			game.Type("Popup_Option.OnBtn2");
 			Assert.True(Run(game, () => Application.loadedLevelName == "Result"));
 		}

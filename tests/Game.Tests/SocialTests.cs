@@ -1,9 +1,5 @@
 using System;
 using System.IO;
-using System.Net.Http;
-using System.Text;
-using System.Text.Json;
-using System.Threading;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -75,31 +71,15 @@ public class SocialTests : IClassFixture<SignedInDevice>, IDisposable
 
 	static bool Shown<T>() where T : UnityEngine.Object { return Get<T>() != null; }
 
-	/// <summary>Frames at the host's pace, since the server's replies take real time, until done holds.</summary>
-	static bool Until(HostSession game, Func<bool> done, float seconds)
-	{
-		return game.Until(delegate() { Thread.Sleep(1); return done(); }, seconds);
-	}
-
-	/// <summary>Another member's device sends a request to the server stand-in; the reply.</summary>
-	static JsonElement Post(HostSession game, string protocol, string fields)
-	{
-		using (HttpClient client = new HttpClient())
-		{
-			HttpResponseMessage reply = client.PostAsync(game.Server.BaseUrl + protocol, new StringContent(fields, Encoding.UTF8, "application/x-www-form-urlencoded")).Result;
-			return JsonDocument.Parse(reply.Content.ReadAsStringAsync().Result).RootElement;
-		}
-	}
-
 	static int AnnsGifts(HostSession game)
 	{
-		return Post(game, "giftlist", "wid=" + SignedInDevice.AnnWid).GetProperty("gifts").GetArrayLength();
+		return game.Post("giftlist", "wid=" + SignedInDevice.AnnWid).GetProperty("gifts").GetArrayLength();
 	}
 
 	/// <summary>Waits for the lobby's ranking rows; the first is Ann's (her score is the highest).</summary>
 	static void RankingRows(HostSession game)
 	{
-		Assert.True(Until(game, () => game.Logged("UpdateRankingInfo Add Ranking Unit Local Player"), 5f));
+		Assert.True(game.PacedUntil(() => game.Logged("UpdateRankingInfo Add Ranking Unit Local Player"), 5f));
 	}
 
 	[Fact]
@@ -129,17 +109,17 @@ public class SocialTests : IClassFixture<SignedInDevice>, IDisposable
 			game.ToLobby();
 			RankingRows(game);
 			// Ann turns gifts off on her device: the send is refused and the player is told so.
-			Post(game, "setgiftdeny", "wid=" + SignedInDevice.AnnWid + "&d=1");
+			game.Post("setgiftdeny", "wid=" + SignedInDevice.AnnWid + "&d=1");
 			game.Type("MyUIMainLobbyRankingUnitFriend.OnBtnSendGift");
 			game.Type("Popup_OK_Cancel.OnBtn1");
-			Assert.True(Until(game, () => Shown<Popup_Ok>() && Get<Popup_Ok>().popup_param._contents == "Ann is not accepting gifts.", 5f));
+			Assert.True(game.PacedUntil(() => Shown<Popup_Ok>() && Get<Popup_Ok>().popup_param._contents == "Ann is not accepting gifts.", 5f));
 			game.Type("Popup_Ok.OnBtn1");
 			Assert.Equal(0, AnnsGifts(game));
 			// She turns them on again, and the energy reaches her.
-			Post(game, "setgiftdeny", "wid=" + SignedInDevice.AnnWid + "&d=0");
+			game.Post("setgiftdeny", "wid=" + SignedInDevice.AnnWid + "&d=0");
 			game.Type("MyUIMainLobbyRankingUnitFriend.OnBtnSendGift");
 			game.Type("Popup_OK_Cancel.OnBtn1");
-			Assert.True(Until(game, () => Get<MyUIMainLobbyRankingUnitFriend>().SendEnergyState == MyUIMainLobbyRankingUnitFriend.State.sent, 5f));
+			Assert.True(game.PacedUntil(() => Get<MyUIMainLobbyRankingUnitFriend>().SendEnergyState == MyUIMainLobbyRankingUnitFriend.State.sent, 5f));
 			Assert.Equal(1, AnnsGifts(game));
 		}
 		// At the next start the row still waits a day to send again.
@@ -158,12 +138,12 @@ public class SocialTests : IClassFixture<SignedInDevice>, IDisposable
 		{
 			game.ToLobby();
 			game.Type("MyUIMainLobby.OnBtnAddFriend");
-			Assert.True(Until(game, () => Shown<PopUp_InviteUnitFriend>(), 2f));
+			Assert.True(game.PacedUntil(() => Shown<PopUp_InviteUnitFriend>(), 2f));
 			game.Type("PopUp_InviteUnitFriend.PopUpMessageSendInvite 1");
-			Assert.True(Until(game, Shown<Popup_OK_Cancel>, 2f));
+			Assert.True(game.PacedUntil(Shown<Popup_OK_Cancel>, 2f));
 			game.Type("Popup_OK_Cancel.OnBtn1");
-			Assert.True(Until(game, () => game.Logged("Facebook invitation successful: 'fbconnect://success?request=1&to%5B0%5D=100003'"), 2f));
-			Assert.True(Until(game, () => MyApplication.Instance.UserInfoManager.GetUserInfo().InviteCount == 1, 5f));
+			Assert.True(game.PacedUntil(() => game.Logged("Facebook invitation successful: 'fbconnect://success?request=1&to%5B0%5D=100003'"), 2f));
+			Assert.True(game.PacedUntil(() => MyApplication.Instance.UserInfoManager.GetUserInfo().InviteCount == 1, 5f));
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
@@ -174,12 +154,12 @@ public class SocialTests : IClassFixture<SignedInDevice>, IDisposable
 		using (HostSession game = new HostSession(_folder))
 		{
 			// Ann's device sends energy before the player signs in.
-			Assert.Equal(0, Post(game, "sendenergy", "wid=" + SignedInDevice.AnnWid + "&r=" + _device.Wid).GetProperty("ErrorCode").GetInt32());
+			Assert.Equal(0, game.Post("sendenergy", "wid=" + SignedInDevice.AnnWid + "&r=" + _device.Wid).GetProperty("ErrorCode").GetInt32());
 			game.ToLobby();
 			game.Type("MyUICommon.OnBtnMail");
 			Assert.Equal("Ann", SceneKit.Get<UILabel>(Get<PopUp_MailBoxUnit>(), "_nameLabel").text);
 			game.Type("PopUp_MailBoxUnit.OnBtnAcceptGift");
-			Assert.True(Until(game, Shown<Popup_Ok>, 2f));
+			Assert.True(game.PacedUntil(Shown<Popup_Ok>, 2f));
 			Assert.Equal(6, MyApplication.Instance.UserInfoManager.GetUserInfo().HasEnergy);
 		}
 	}
@@ -191,9 +171,9 @@ public class SocialTests : IClassFixture<SignedInDevice>, IDisposable
 		{
 			game.ToLobby();
 			game.Type("MyUICommon.OnBtnOption");
-			Assert.True(Until(game, Shown<Popup_Option>, 2f));
+			Assert.True(game.PacedUntil(Shown<Popup_Option>, 2f));
 			game.Type("Popup_Option.OnBtn9");
-			Assert.True(Until(game, Shown<Popup_OK_Cancel>, 2f));
+			Assert.True(game.PacedUntil(Shown<Popup_OK_Cancel>, 2f));
 			game.Type("Popup_OK_Cancel.OnBtn1");
 			Assert.True(game.Logged("Facebook logged out."));
 		}
@@ -215,7 +195,7 @@ public class SocialTests : IClassFixture<SignedInDevice>, IDisposable
 			game.Type("MyUICommon.OnBtnLogOut");
 			Assert.True(PlayGameServices.isSignedIn());
 			game.Type("MyUIReadyLobby.OnBtnStartGame");
-			Assert.True(Until(game, delegate()
+			Assert.True(game.PacedUntil(delegate()
 			{
 				if (MyUIInGameTutorial.Instance != null && MyUIInGameTutorial.Instance.GetIsShowTutorial()) game.Type("MyUIInGameTutorial.OnBtnContinue");
 				return game.Logged("Play Games: achievement unlocked: First Run");
