@@ -46,14 +46,14 @@ public static class LobbyObjects
 			SceneKit.Set(list, "_cursor", SceneKit.Blanks(SceneKit.New<MyUICursor>(list)));
 	}
 
-	/// <summary>Array lengths of the popup prefabs: five goods slots and gacha abilities, a week of check-in days and their bonuses, the distance event's two track ends and three marks, the deck's slots, ten list cells of four state panels.</summary>
+	/// <summary>Array lengths of the popup prefabs: five goods slots and gacha abilities, a week of check-in days and their bonuses, the distance event's two track ends and three marks, the deck's slots, the weekly reward's rows (one a rank the server rewards), ten list cells of four state panels.</summary>
 	public static readonly (string, int)[] PopupSizes =
 	{
 		("_minSizes", 3), ("_Btn_Label", 5), ("_Contents_Label", 5), ("_Btn_Buy", 5),
 		("_gatchaSprite", 5), ("_gatchaGradeSprite", 5), ("_gatchaPurpleSprite", 5), ("_gatchaSpriteNew", 5), ("_gatchaGradeSpriteNew", 5),
 		("_gatchaPurpleSpriteNew", 5), ("_gatchaSpriteOld", 5), ("_gatchaGradeSpriteOld", 5), ("_gatchaPurpleSpriteOld", 5),
 		("m_DayUnitList", 7), ("m_BonusList", 7), ("m_Progress_Point_Pos", 2), ("m_CompleteList", 3), ("m_CompleteScaleTweenList", 3), ("m_EventPointList", 3),
-		("_DeckUnits", global::Common.DeckSlotNumber), ("m_Transform", 10), ("_Panel", 4),
+		("_DeckUnits", global::Common.DeckSlotNumber), ("rewardList", 3), ("m_Transform", 10), ("_Panel", 4),
 	};
 
 	/// <summary>A popup prefab's settings past its blanks: the gacha abilities' sprites, the deck editor's page dots, text formats.</summary>

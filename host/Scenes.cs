@@ -8,9 +8,6 @@ public static class Scenes
 	{
 		// Built first, so that a blank prefab field of these types gets the full popup.
 		foreach ((string field, Type type) popup in PopupPrefabs) Popup(popup.type);
-		// The weekly reward shows the row of last week's rank (one a rank the server rewards).
-		Popup_RewardWeeklyRanking weekly = Popup<Popup_RewardWeeklyRanking>().GetComponent<Popup_RewardWeeklyRanking>();
-		SceneKit.Set(weekly, "rewardList", SceneKit.Blanks<GameObject>(weekly, "Rank", 3));
 		SceneKit.Scene("Init", delegate()
 		{
 			MyUIInit init = SceneKit.New<MyUIInit>();
