@@ -1,5 +1,6 @@
 // The start: plays the engine player's part for the game's code. dotnet run --project host -- [scene to stop at] [--guest] [--test script]; lines typed on stdin are the player's touches and keys (PlayerInput).
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using GameServer;
@@ -18,6 +19,9 @@ public static class Program
 
 	/// <summary>Set when the host is run from the command line: a run goes at the player's pace.</summary>
 	public static bool Paced;
+
+	/// <summary>Set by a frame's handlers (Frame) when that frame goes at the player's pace: Run lets it take a frame's time on the clock.</summary>
+	public static bool AtPlayersPace;
 
 	/// <summary>Raised after each frame with the name of the last scene loaded.</summary>
 	public static event Action<string> Frame;
@@ -87,6 +91,7 @@ public static class Program
 		};
 		Engine.SceneLoaded += loaded;
 		DateTime until = limit == TimeSpan.MaxValue ? DateTime.MaxValue : DateTime.Now + limit;
+		Stopwatch frameClock = Stopwatch.StartNew();
 		try
 		{
 			while (!Engine.QuitRequested && DateTime.Now < until && stopTime < 1f)
@@ -99,7 +104,9 @@ public static class Program
 				if (scene == "SelectAgent" && stopAt != scene && sceneTime >= 1f && !agentChosen)
 					agentChosen = SceneKit.Press("OnBtnOk");
 				if (Frame != null) Frame(scene);
-				Thread.Sleep(1);
+				Thread.Sleep(AtPlayersPace ? Math.Max(1, (int)(FrameTime * 1000f - frameClock.ElapsedMilliseconds)) : 1);
+				AtPlayersPace = false;
+				frameClock.Restart();
 			}
 		}
 		finally { Engine.SceneLoaded -= loaded; }

@@ -2,7 +2,6 @@
 // With --guest the host presses the title's guest-play button and the tutorials' continue button as a player would, and lines typed on stdin press the in-game buttons (PlayerInput).
 using System;
 using System.Collections.Generic;
-using System.Threading;
 using UnityEngine;
 
 public static class RunScenes
@@ -96,15 +95,13 @@ public static class RunScenes
 		};
 		Dictionary<string, string> shown = new Dictionary<string, string>();
 		Play shownPlay = null;
-		System.Diagnostics.Stopwatch frameClock = System.Diagnostics.Stopwatch.StartNew();
 		Program.Frame += delegate(string scene)
 		{
 			Character character = Play.Instance == null ? null : Play.Instance.PlayCharacterManager.CurrCharacter;
 			if (character == null || !Program.Paced) return;
 			// A run goes at the player's pace (a frame of game time takes as long on the clock), so that keys typed meet it; each change
 			// of character or state, score and combo, item condition, minion state and obstacle place is shown, as the game holds them.
-			Thread.Sleep(Math.Max(0, (int)(Program.FrameTime * 1000f - frameClock.ElapsedMilliseconds)));
-			frameClock.Restart();
+			Program.AtPlayersPace = true;
 			if (shownPlay != Play.Instance) shown.Clear();
 			shownPlay = Play.Instance;
 			Show(shown, "", character.InfoController.CharacterType + " " + character.StateController.GetCurrCharacterStateType(), " at " + character.transform.position);

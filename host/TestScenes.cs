@@ -3,9 +3,7 @@
 // the player's pace; a few times a second the host prints what the scene shows (as a screen would) when it has changed, and it quits
 // a second after stdin ends.
 using System;
-using System.Diagnostics;
 using System.Linq;
-using System.Threading;
 using Holoville.HOTween;
 using Rotorz.Tile;
 using SmoothMoves;
@@ -49,13 +47,10 @@ public static class TestScenes
 		foreach ((string name, Action build, Func<string> shown) scene in s_scenes) SceneKit.Scene(scene.name, scene.build);
 		string last = null;
 		float sinceShown = ShowEvery, sinceEnd = 0f;
-		Stopwatch frame = Stopwatch.StartNew();
 		Program.Frame += delegate(string scene)
 		{
 			if (Program.Test == null) return;
-			// A frame at the player's pace (a run's frames may have waited already).
-			Thread.Sleep(Math.Max(0, (int)(Program.FrameTime * 1000f - frame.ElapsedMilliseconds)));
-			frame.Restart();
+			Program.AtPlayersPace = true;
 			Func<string> shown = s_scenes.First(s => s.name == Program.Test).shown;
 			if (shown != null && (sinceShown += Program.FrameTime) >= ShowEvery)
 			{
