@@ -32,6 +32,7 @@ public static class PlayerInput
 	{
 		foreach (KeyCode key in s_keys) Input.SetKey(key, false);
 		foreach (string button in s_buttons) Input.SetButton(button, false);
+		Input.SetMouseButton(0, false);
 		s_keys.Clear();
 		s_buttons.Clear();
 		s_frames++;
@@ -57,7 +58,7 @@ public static class PlayerInput
 	/// One typed line: Type.Handler [n] clicks the handler on the n-th (from 0) active object of that type, as its
 	/// UIButtonMessage would; esc presses Escape; pause and resume send the app to the background and back;
 	/// j, a and s press Jump, AttackBasic and AttackSpecial, h holds Jump down until it is typed again, p pauses
-	/// and resumes a run; gui &lt;label&gt; presses the OnGUI button of that label. False when nothing took the line.
+	/// and resumes a run; gui &lt;label&gt; presses the OnGUI button of that label; click x y presses the mouse at that screen point. False when nothing took the line.
 	/// </summary>
 	public static bool Type(string line)
 	{
@@ -83,6 +84,14 @@ public static class PlayerInput
 			case "p": return SceneKit.Press(InGamePopUpPause.instance != null ? "Resume" : "OnBtnPause");
 		}
 		string[] words = line.Split(' ');
+		if (words[0] == "click" && words.Length == 3)
+		{
+			// The mouse button goes down at that screen point for one frame.
+			Input.mousePosition = new Vector3(float.Parse(words[1]), float.Parse(words[2]), 0f);
+			Input.SetMouseButton(0, true);
+			Console.WriteLine("== " + line);
+			return true;
+		}
 		int dot = words[0].LastIndexOf('.');
 		if (dot <= 0) return false;
 		return Click(words[0].Substring(0, dot), words[0].Substring(dot + 1), words.Length > 1 ? int.Parse(words[1]) : 0);
