@@ -18,7 +18,10 @@ public static class LobbyObjects
 		HelpPopup help = SceneKit.New<HelpPopup>();
 		SceneKit.Blanks(help.gameObject.AddComponent<GMPageControll>());
 		SceneKit.Set(SceneKit.Blanks(help, 9), "pageCount", HelpPages);
-		SceneKit.Get<UIMyDraggablePanelForHelp>(help, "m_UIdraggablePanel").gameObject.AddComponent<MySpringPanel>();
+		UIMyDraggablePanelForHelp helpPanel = SceneKit.Get<UIMyDraggablePanelForHelp>(help, "m_UIdraggablePanel");
+		helpPanel.gameObject.AddComponent<MySpringPanel>();
+		// The shown help's pages, which a touch that moves drags.
+		SceneKit.Set(SceneKit.New<UIMyDragPanelContents>(SceneKit.Get<GameObject>(help, "_PopHelp").transform), "draggablePanel", helpPanel);
 		GameObject pages = SceneKit.Get<GameObject>(help, "_PagePanel");
 		for (int page = 1; page <= HelpPages; page++) SceneKit.Obj("page" + page, pages.transform).SetActive(page == 1);
 		SceneKit.Blanks(SceneKit.New<MailBox>(), 9);

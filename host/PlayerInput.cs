@@ -11,6 +11,11 @@ public static class PlayerInput
 	static readonly List<string> s_buttons = new List<string>();
 	static bool s_jumpHeld;
 	static int s_frames;
+	// A touch that moves: the object pressed, the move each frame, and the frames it has moved.
+	const int DragFrames = 5;
+	static GameObject s_dragged;
+	static Vector2 s_dragStep;
+	static int s_dragFrame;
 
 	/// <summary>Set when stdin has ended (its lines may still wait to be typed).</summary>
 	public static bool Ended { get; private set; }
@@ -33,6 +38,7 @@ public static class PlayerInput
 		foreach (KeyCode key in s_keys) Input.SetKey(key, false);
 		foreach (string button in s_buttons) Input.SetButton(button, false);
 		Input.SetMouseButton(0, false);
+		if (s_dragged != null) Drag();
 		s_keys.Clear();
 		s_buttons.Clear();
 		s_frames++;
@@ -58,7 +64,8 @@ public static class PlayerInput
 	/// One typed line: Type.Handler [n] clicks the handler on the n-th (from 0) active object of that type, as its
 	/// UIButtonMessage would; esc presses Escape; pause and resume send the app to the background and back;
 	/// j, a and s press Jump, AttackBasic and AttackSpecial, h holds Jump down until it is typed again, p pauses
-	/// and resumes a run; gui &lt;label&gt; presses the OnGUI button of that label; click x y presses the mouse at that screen point. False when nothing took the line.
+	/// and resumes a run; gui &lt;label&gt; presses the OnGUI button of that label; click x y presses the mouse at that screen point;
+	/// drag Type [n] dx dy presses the n-th object of that type and moves the touch by dx, dy over a few frames before it lets go. False when nothing took the line.
 	/// </summary>
 	public static bool Type(string line)
 	{
@@ -92,6 +99,18 @@ public static class PlayerInput
 			Console.WriteLine("== " + line);
 			return true;
 		}
+		if (words[0] == "drag" && (words.Length == 4 || words.Length == 5))
+		{
+			MonoBehaviour pressed = Find(words[1], words.Length == 5 ? int.Parse(words[2]) : 0);
+			if (pressed == null) return false;
+			// As NGUI's UICamera sends a moving touch to the object under it: OnPress(true), OnDrag each frame it moves, OnPress(false).
+			s_dragged = pressed.gameObject;
+			s_dragStep = new Vector2(float.Parse(words[words.Length - 2]), float.Parse(words[words.Length - 1])) / DragFrames;
+			s_dragFrame = 0;
+			Console.WriteLine("== " + line);
+			s_dragged.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+			return true;
+		}
 		int dot = words[0].LastIndexOf('.');
 		if (dot <= 0) return false;
 		return Click(words[0].Substring(0, dot), words[0].Substring(dot + 1), words.Length > 1 ? int.Parse(words[1]) : 0);
@@ -103,16 +122,36 @@ public static class PlayerInput
 	/// </summary>
 	public static bool Click(string typeName, string handler, int index = 0)
 	{
-		List<MonoBehaviour> found = new List<MonoBehaviour>();
-		foreach (MonoBehaviour b in UnityEngine.Object.FindObjectsOfType(typeof(MonoBehaviour)))
-			if (b.GetType().Name == typeName && b.gameObject.activeInHierarchy) found.Add(b);
-		if (index >= found.Count) return false;
-		GameObject target = found[index].gameObject, argument = target;
+		MonoBehaviour found = Find(typeName, index);
+		if (found == null) return false;
+		GameObject target = found.gameObject, argument = target;
 		foreach (UIButtonMessage button in UnityEngine.Object.FindObjectsOfType(typeof(UIButtonMessage)))
 			if (button.functionName == handler && (button.target ?? button.gameObject) == target) { argument = button.gameObject; break; }
 		Console.WriteLine("== touch " + typeName + "." + handler + (index > 0 ? " " + index : ""));
 		target.SendMessage(handler, argument, SendMessageOptions.RequireReceiver);
 		return true;
+	}
+
+	/// <summary>The index-th active object whose type is named typeName, or null.</summary>
+	static MonoBehaviour Find(string typeName, int index)
+	{
+		List<MonoBehaviour> found = new List<MonoBehaviour>();
+		foreach (MonoBehaviour b in UnityEngine.Object.FindObjectsOfType(typeof(MonoBehaviour)))
+			if (b.GetType().Name == typeName && b.gameObject.activeInHierarchy) found.Add(b);
+		return index < found.Count ? found[index] : null;
+	}
+
+	/// <summary>A frame of the touch that moves: it moves by a step, and after the last step it lets go.</summary>
+	static void Drag()
+	{
+		bool moving = ++s_dragFrame <= DragFrames;
+		UICamera.currentTouch.delta = moving ? s_dragStep : Vector2.zero;
+		if (moving) s_dragged.SendMessage("OnDrag", s_dragStep, SendMessageOptions.DontRequireReceiver);
+		else
+		{
+			s_dragged.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+			s_dragged = null;
+		}
 	}
 
 	static bool Button(string button)

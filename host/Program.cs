@@ -69,20 +69,22 @@ public static class Program
 		Scenes.Register();
 		RunScenes.Register();
 		TestScenes.Register();
+		Frame += SceneKit.ShowLabels;
 		Application.LoadLevel(scene);
 		return server;
 	}
 
 	/// <summary>
 	/// Runs frames until the game quits, or stopAt has been loaded and has run a second (its Start and
-	/// additive scenes), or the wall-clock limit passes. Past SelectAgent it presses OK for the agent
-	/// shown. Gives the last scene loaded.
+	/// additive scenes), or the wall-clock limit passes. On the way to stopAt it presses OK on SelectAgent
+	/// for the agent shown; a typed session (from the command line, no stopAt) goes at the player's pace,
+	/// and there the player picks the agent. Gives the last scene loaded.
 	/// </summary>
 	public static string Run(string stopAt, TimeSpan limit)
 	{
 		string scene = Application.loadedLevelName;
 		float sceneTime = 0f, stopTime = -1f;
-		bool agentChosen = false;
+		bool agentChosen = stopAt == null, typed = Paced && stopAt == null;
 		Action<string> loaded = delegate(string name)
 		{
 			scene = name;
@@ -104,7 +106,7 @@ public static class Program
 				if (scene == "SelectAgent" && stopAt != scene && sceneTime >= 1f && !agentChosen)
 					agentChosen = SceneKit.Press("OnBtnOk");
 				if (Frame != null) Frame(scene);
-				Thread.Sleep(AtPlayersPace ? Math.Max(1, (int)(FrameTime * 1000f - frameClock.ElapsedMilliseconds)) : 1);
+				Thread.Sleep(AtPlayersPace || typed ? Math.Max(1, (int)(FrameTime * 1000f - frameClock.ElapsedMilliseconds)) : 1);
 				AtPlayersPace = false;
 				frameClock.Restart();
 			}

@@ -8,6 +8,27 @@ public static class SceneKit
 {
 	const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
+	// The text last shown of each label.
+	static readonly Dictionary<UILabel, string> s_shownLabels = new Dictionary<UILabel, string>();
+
+	/// <summary>
+	/// In a game scene outside a run (which prints its own lines), each frame: prints the text of each visible label that has
+	/// changed since it was last shown, with its path, as a screen would show it.
+	/// </summary>
+	public static void ShowLabels(string scene)
+	{
+		if (!Program.Paced || Program.Test != null || Play.Instance != null) return;
+		foreach (UILabel label in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)))
+		{
+			string text = label.enabled ? label.text ?? string.Empty : string.Empty;
+			if (text == (s_shownLabels.TryGetValue(label, out string shown) ? shown : string.Empty)) continue;
+			s_shownLabels[label] = text;
+			string path = label.name;
+			for (Transform t = label.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
+			Console.WriteLine("~ " + path + " = '" + text + "'");
+		}
+	}
+
 	// Root objects of the scene being built; they are activated together when it is complete.
 	static List<GameObject> s_roots;
 

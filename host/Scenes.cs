@@ -52,6 +52,8 @@ public static class Scenes
 			SceneKit.Asset("MyUIHeroStoreHeroListUnit", delegate()
 			{
 				MyUIHeroStoreHeroListUnit unit = SceneKit.New<MyUIHeroStoreHeroListUnit>();
+				// A touch that moves on the unit drags the list.
+				SceneKit.Set(unit, "_dragCamera", unit.gameObject.AddComponent<MyNGUIDragCamera>());
 				SceneKit.Obj("SpriteAgentLocked", unit).SetActive(false);
 				SceneKit.Obj("SpriteComingSoon", unit).SetActive(false);
 				return SceneKit.Blanks(unit, 9).gameObject;

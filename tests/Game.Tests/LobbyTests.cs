@@ -41,6 +41,28 @@ public class LobbyTests
 	}
 
 	[Fact]
+	public void PlayerPicksTheAgentAndTheServerKeepsIt()
+	{
+		using (HostSession game = new HostSession())
+		{
+			Assert.Equal("SelectAgent", Program.Run("SelectAgent", TimeSpan.FromSeconds(60)));
+			Tap(game, "SelectAgent.OnBtnMaria", "SelectAgent.OnBtnOk");
+			Assert.True(game.PacedUntil(() => MyUICommon.Instance != null, 20f), "lobby");
+			Assert.Equal((int)CharacterType.MariaHill, game.Post("gameuserlogin", "wid=" + User.Wid).GetProperty("CurrentAgent").GetInt32());
+		}
+	}
+
+	[Fact]
+	public void HeroStoreListIsDraggedToTheNextHero()
+	{
+		InLobby(delegate(HostSession game)
+		{
+			Tap(game, "MyUIMainLobby.OnBtnHeroStore", "drag MyUIHeroStoreHeroListUnit 200 0");
+			Assert.True(game.Until(() => MyUIHeroStore.Instance.CurrentCharacterType == CharacterType.Falcon, 1f));
+		});
+	}
+
+	[Fact]
 	public void HeroStoreOpensFromTheLobbyAndEscapeGoesBack()
 	{
 		InLobby(delegate(HostSession game)
