@@ -203,10 +203,14 @@ public static class TestScenes
 	}
 
 	/// <summary>The object to click, with its collider, in front of the main camera.</summary>
+	/// <summary>The object's 1 x 1 box is in the middle of the main camera's view (click 640 360); a click on it shows the achievements.</summary>
 	static void AchievementTestObject()
 	{
 		SceneKit.New<Camera>(null, "MainCamera").tag = "MainCamera";
-		SceneKit.New<AchievementTestObject>().gameObject.AddComponent<BoxCollider>();
+		SceneKit.Blanks(SceneKit.New<AchievementManager>());
+		AchievementTestObject button = SceneKit.New<AchievementTestObject>();
+		button.gameObject.AddComponent<BoxCollider>();
+		button.eClickCommand = global::AchievementTestObject.EClickCommand.kShowAchievements;
 	}
 
 	static void DataManagerTest()

@@ -1,17 +1,17 @@
-// Stand-in for Unity's Physics queries: there is no physics world, so no ray hits anything.
+// Stand-in for Unity's Physics queries: a ray meets the box colliders of the contacts (Collider.Raycast), in x and y.
 namespace UnityEngine
 {
     public static class Physics
     {
         public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = -1)
         {
-            return false;
+            RaycastHit hitInfo;
+            return Collider.Raycast(ray, out hitInfo, maxDistance, layerMask);
         }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = -1)
         {
-            hitInfo = new RaycastHit();
-            return false;
+            return Collider.Raycast(ray, out hitInfo, maxDistance, layerMask);
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for Unity's colliders, character controller and collision data. Contacts are plain boxes in x and y (the game is 2D):
 // CharacterController.Move stops on solid (non-trigger) box colliders, and after Update each frame (Engine.Step) overlapping pairs
-// where one side is a trigger get OnTriggerEnter when they begin to touch and OnTriggerExit when they part. No rigid bodies.
+// where one side is a trigger get OnTriggerEnter when they begin to touch and OnTriggerExit when they part; Physics.Raycast hits the same
+// boxes. No rigid bodies.
 using System;
 using System.Collections.Generic;
 
@@ -76,6 +77,40 @@ namespace UnityEngine
         {
             a.gameObject.SendMessage(message, b, SendMessageOptions.DontRequireReceiver);
             if (!b._destroyed) b.gameObject.SendMessage(message, a, SendMessageOptions.DontRequireReceiver);
+        }
+
+        /// <summary>
+        /// The nearest live collider on a layer of the mask whose x-y box the ray meets within maxDistance (the boxes reach along z
+        /// without end, so a ray along z meets a box whose x-y bounds hold its origin, at distance 0). A ray that starts in a box
+        /// meets it at its origin.
+        /// </summary>
+        internal static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask)
+        {
+            hit = new RaycastHit();
+            foreach (Collider c in LiveColliders())
+            {
+                if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
+                Bounds box = c.bounds;
+                float enter = 0f, exit = maxDistance;
+                Vector3 normal = -ray.direction;
+                for (int axis = 0; axis < 2; axis++)
+                {
+                    float from = On(ray.origin, axis), way = On(ray.direction, axis);
+                    if (way == 0f)
+                    {
+                        if (from < On(box.min, axis) || from > On(box.max, axis)) exit = -1f;
+                        continue;
+                    }
+                    float t0 = (On(box.min, axis) - from) / way, t1 = (On(box.max, axis) - from) / way;
+                    exit = Math.Min(exit, Math.Max(t0, t1));
+                    if (Math.Min(t0, t1) <= enter) continue;
+                    enter = Math.Min(t0, t1);
+                    normal = axis == 0 ? new Vector3(-Math.Sign(way), 0f, 0f) : new Vector3(0f, -Math.Sign(way), 0f);
+                }
+                if (enter > exit || (hit.collider != null && enter >= hit.distance)) continue;
+                hit = new RaycastHit { point = ray.GetPoint(enter), normal = normal, distance = enter, collider = c };
+            }
+            return hit.collider != null;
         }
 
         // Moves the box along one axis (0 x, 1 y) by distance, stopping at the nearest face of a solid box of another body in the way;

@@ -1,5 +1,4 @@
-// Stand-in for Unity's RaycastHit: what a ray struck. Physics finds nothing here, so a hit is only
-// ever the empty default.
+// Stand-in for Unity's RaycastHit: what a ray struck (Physics.Raycast fills it).
 namespace UnityEngine
 {
     public struct RaycastHit

@@ -26,6 +26,20 @@ public class TestSceneTests
 		}
 	}
 
+	[Fact]
+	public void AClickOnTheAchievementTestObjectsBoxRunsItsCommandAndAClickBesideItDoesNot()
+	{
+		using (HostSession game = new HostSession(scene: "AchievementTestObject"))
+		{
+			game.Type("click 100 100");
+			game.Frames(0.1f);
+			Assert.False(game.Logged("there you go."));
+			game.Type("click 640 360");
+			Assert.True(game.Logged("Play Games: sign in to see achievements."));
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
 	/// <summary>Runs frames at about the player's pace until the log holds text (the server stand-in answers over HTTP).</summary>
 	static bool Answered(HostSession game, string text)
 	{
