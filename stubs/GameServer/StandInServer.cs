@@ -103,6 +103,8 @@ namespace GameServer
             public int[] WeeklyRankGold = { 3000, 2000, 1000 };
             // The daily mission's rewards: the first clear of a day pays items (ItemType 1..5), the second gold.
             public int DailyMissionItem = 1, DailyMissionItemCount = 1, DailyMissionGold = 500;
+            // The versions each reply sends: an app older than RecommendVer is offered the store's update; unset, the app's Version.
+            public string RecommendVer, CorecionVer;
             // Extra keys of the URL-info reply, e.g. the event terms "checkineventterm" = "from/to".
             public Dictionary<string, string> UrlInfo = new Dictionary<string, string>();
             public List<Notice> Notices = new List<Notice>();
@@ -115,7 +117,7 @@ namespace GameServer
         public const string StoreFile = "GameServer.json";
         /// <summary>AES key of the game's encryption setting (the host gives the game this one); when set, the data/pdata fields are decrypted with it.</summary>
         public string EncryptKey = "standin-aes-key-0123456789abcdef";
-        /// <summary>Sent as RecommendVer and CorecionVer.</summary>
+        /// <summary>The app's version (the host gives the game this one); sent as RecommendVer and CorecionVer unless the store sets them.</summary>
         public string Version = "1.0.0";
         /// <summary>The store's JSON file: Start loads it if it is there, each change saves it. Null keeps the store in memory.</summary>
         public string StorePath;
@@ -251,8 +253,8 @@ namespace GameServer
                         Save();
                         if (!reply.ContainsKey("ErrorCode")) reply["ErrorCode"] = 0;
                         reply["Inspection"] = 0;
-                        reply["CorecionVer"] = Version;
-                        reply["RecommendVer"] = Version;
+                        reply["CorecionVer"] = _store.CorecionVer ?? Version;
+                        reply["RecommendVer"] = _store.RecommendVer ?? Version;
                         byte[] body = JsonSerializer.SerializeToUtf8Bytes(reply);
                         context.Response.ContentType = "application/json";
                         context.Response.OutputStream.Write(body, 0, body.Length);

@@ -77,7 +77,7 @@ public class ServerStoreTests : IDisposable
 	}
 
 	[Fact]
-	public void EachNoticeKindShowsAtSignInInItsTermAndUnderConstructionQuits()
+	public void EachNoticeKindShowsAtSignInInItsTermAndUnderConstructionQuitsAfterTheUpdateOffer()
 	{
 		DateTime past = DateTime.Now.AddDays(-2), yesterday = DateTime.Now.AddDays(-1), tomorrow = DateTime.Now.AddDays(1);
 		Edit(store => store["Notices"] = new JsonArray(Notice(0, "http://127.0.0.1/news.html", past, tomorrow)));
@@ -102,9 +102,17 @@ public class ServerStoreTests : IDisposable
 			game.Type("Popup_NotificationAlert.OnBtn1");
 			game.ToLobby();
 		}
-		Edit(store => store["Notices"] = new JsonArray(Notice(2, "Closed for works.", past, tomorrow)));
+		// An operator's recommended version above the app's (1.0.0) offers the update before the notices; the player plays on.
+		Edit(delegate(JsonObject store)
+		{
+			store["Notices"] = new JsonArray(Notice(2, "Closed for works.", past, tomorrow));
+			store["RecommendVer"] = "1.1.0";
+		});
 		using (HostSession game = new HostSession(_folder))
 		{
+			Assert.True(game.PacedUntil(() => Shown<Popup_OK_Cancel>() != null && Shown<Popup_OK_Cancel>().popup_param != null, 30f));
+			Assert.Equal("A new version is available. Please update the game.", Shown<Popup_OK_Cancel>().popup_param._contents);
+			game.Type("Popup_OK_Cancel.OnBtn2");
 			Assert.True(game.PacedUntil(() => Shown<Popup_Ok>() != null, 30f));
 			Assert.Equal("Closed for works.", Shown<Popup_Ok>().popup_param._contents);
 			game.Type("Popup_Ok.OnBtn1");
