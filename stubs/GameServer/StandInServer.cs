@@ -94,7 +94,7 @@ namespace GameServer
         {
             public int NextWid = 10001, NextSeq = 1;
             // Seconds for one energy to refill, up to a member's MaxEnergy.
-            public int EnergyRefillSeconds = 480;
+            public int EnergyRefillSeconds = 600;
             // Crystals paid at a member's first sign-in of a day (the daily bonus); 0 for none.
             public int DailyCrystal = 0;
             // The check-in reward (once a day in the check-in term): the package the popup shows and what it pays.
