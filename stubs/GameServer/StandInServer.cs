@@ -148,9 +148,14 @@ namespace GameServer
 
         public StandInServer()
         {
-            AddGoods(1, Gold, 0, 1000, 10, 0, "Gold1000");
-            AddGoods(2, Gold, 0, 5000, 45, 0, "Gold5000");
-            AddGoods(11, ShieldPoint, 0, 5, 5, 0, "ShieldPoint5");
+            // The gold shop's five packs (goods 1..5) and the energy shop's (11..15), for crystals as the Coin and Energy tables price them.
+            int[] gold = { 1000, 5000, 10000, 20000, 50000 }, goldCash = { 10, 45, 85, 160, 375 };
+            int[] energy = { 5, 10, 20, 30, 50 }, energyCash = { 5, 10, 18, 25, 40 };
+            for (int i = 0; i < 5; i++)
+            {
+                AddGoods(1 + i, Gold, 0, gold[i], goldCash[i], 0, "Gold" + gold[i]);
+                AddGoods(11 + i, ShieldPoint, 0, energy[i], energyCash[i], 0, "ShieldPoint" + energy[i]);
+            }
             for (int i = 0; i < Kits.Length; i++)
                 AddGoods(21 + i, ItemPowerUpKit, i + 1, 1, 0, 300, Kits[i]);
             for (int level = 1; level <= 5; level++)
