@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text.Json.Nodes;
 using GameServer;
 using UnityEngine;
@@ -52,6 +53,16 @@ public class ServerStoreTests : IDisposable
 		}, 60f);
 	}
 
+	/// <summary>Opens a shop popup with its lobby button, then closes it; the amounts its five buttons showed.</summary>
+	static string Packs<T>(HostSession game, string button) where T : Component
+	{
+		game.Type(button);
+		Assert.True(game.PacedUntil(() => Shown<T>() != null, 2f));
+		string packs = string.Join(" ", SceneKit.Get<UILabel[]>(Shown<T>(), "_Contents_Label").Select(l => l.text));
+		game.Type(typeof(T).Name + ".CancelBtn");
+		return packs;
+	}
+
 	[Fact]
 	public void ARunAtNoEnergyIsRefusedThenEnergyRefillsAndARunSpendsIt()
 	{
@@ -68,6 +79,9 @@ public class ServerStoreTests : IDisposable
 			Assert.True(game.PacedUntil(() => Shown<Popup_Ok>() != null, 5f));
 			Assert.Equal("Connect Failed \nCode : 5503", Shown<Popup_Ok>().popup_param._contents);
 			game.Type("Popup_Ok.OnBtn1");
+			// The energy and gold shops each list five packs.
+			Assert.Equal("5 10 20 30 50", Packs<Popup_BuyShieldPoint>(game, "MyUICommon.OnBtnBuyShieldPoint"));
+			Assert.Equal("1000 5000 10000 20000 50000", Packs<Popup_BuyGold>(game, "MyUICommon.OnBtnBuyGold"));
 			// The lobby's timer counts NextEnergySec down in real seconds, then asks again.
 			Assert.True(game.PacedUntil(() => User.HasEnergy == 1, 300f));
 			NetGameEndInfo run = MyApplication.Instance.NetworkManager.NetInOutData.GameEndInfo();
