@@ -1,6 +1,7 @@
-// Stand-in for Prime31's Google in-app billing plug-in (GoogleIAB, GoogleIABManager, GooglePurchase, GoogleSkuInfo, GoogleIABEventListener): each code asked for is a product, but nothing is ever paid; a purchase fails as cancelled.
+// Stand-in for Prime31's Google in-app billing plug-in (GoogleIAB, GoogleIABManager, GooglePurchase, GoogleSkuInfo, GoogleIABEventListener): each code asked for is a product, priced from the game's Cash table, but nothing is ever paid; a purchase fails as cancelled.
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 public static class GoogleIAB
@@ -10,7 +11,7 @@ public static class GoogleIAB
     public static void setAutoVerifySignatures(bool shouldVerify) { }
     public static void unbindService() { }
 
-    /// <summary>Nothing is owned; each code asked for is a product listed under its code, with no price (no store listing is at hand).</summary>
+    /// <summary>Nothing is owned; each code asked for is a product listed under its code, priced as the store would list it (GoogleIABManager.Price).</summary>
     public static void queryInventory(string[] skus) { GoogleIABManager.QueryInventorySucceeded(skus); }
 
     /// <summary>Always fails as cancelled by the user.</summary>
@@ -41,9 +42,25 @@ public static class GoogleIABManager
     internal static void QueryInventorySucceeded(string[] skus)
     {
         List<GoogleSkuInfo> products = new List<GoogleSkuInfo>();
-        foreach (string sku in skus) products.Add(new GoogleSkuInfo { productId = sku, title = sku, price = string.Empty });
+        foreach (string sku in skus) products.Add(new GoogleSkuInfo { productId = sku, title = sku, price = Price(sku) });
         if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(new List<GooglePurchase>(), products);
     }
+
+    /// <summary>
+    /// The store's price text for a product: in dollars, the Price that the game's Cash table gives for the crystal count the
+    /// code names first (the game reads that count from the title); empty for a code the table has no row for.
+    /// </summary>
+    static string Price(string sku)
+    {
+        string crystals = Regex.Match(sku, @"\d+").Value;
+        foreach (string row in ((TextAsset)Resources.Load("RawResources/Data/Cash", typeof(TextAsset))).text.Split('\n'))
+        {
+            string[] cells = row.Trim().Split('|');
+            if (cells[0] == crystals) return "$" + cells[1];
+        }
+        return string.Empty;
+    }
+
     internal static void PurchaseFailed(string error) { if (purchaseFailedEvent != null) purchaseFailedEvent(error); }
     internal static void ConsumeFailed(string error) { if (consumePurchaseFailedEvent != null) consumePurchaseFailedEvent(error); }
 
