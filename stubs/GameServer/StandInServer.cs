@@ -94,7 +94,7 @@ namespace GameServer
         {
             public int NextWid = 10001, NextSeq = 1;
             // Seconds for one energy to refill, up to a member's MaxEnergy.
-            public int EnergyRefillSeconds = 480;
+            public int EnergyRefillSeconds = 600;
             // Crystals paid at a member's first sign-in of a day (the daily bonus); 0 for none.
             public int DailyCrystal = 0;
             // The check-in reward (once a day in the check-in term): the package the popup shows and what it pays.
@@ -103,6 +103,8 @@ namespace GameServer
             public int[] WeeklyRankGold = { 3000, 2000, 1000 };
             // The daily mission's rewards: the first clear of a day pays items (ItemType 1..5), the second gold.
             public int DailyMissionItem = 1, DailyMissionItemCount = 1, DailyMissionGold = 500;
+            // The versions each reply sends: an app older than RecommendVer is offered the store's update; unset, the app's Version.
+            public string RecommendVer, CorecionVer;
             // Extra keys of the URL-info reply, e.g. the event terms "checkineventterm" = "from/to".
             public Dictionary<string, string> UrlInfo = new Dictionary<string, string>();
             public List<Notice> Notices = new List<Notice>();
@@ -115,7 +117,7 @@ namespace GameServer
         public const string StoreFile = "GameServer.json";
         /// <summary>AES key of the game's encryption setting (the host gives the game this one); when set, the data/pdata fields are decrypted with it.</summary>
         public string EncryptKey = "standin-aes-key-0123456789abcdef";
-        /// <summary>Sent as RecommendVer and CorecionVer.</summary>
+        /// <summary>The app's version (the host gives the game this one); sent as RecommendVer and CorecionVer unless the store sets them.</summary>
         public string Version = "1.0.0";
         /// <summary>The store's JSON file: Start loads it if it is there, each change saves it. Null keeps the store in memory.</summary>
         public string StorePath;
@@ -146,9 +148,14 @@ namespace GameServer
 
         public StandInServer()
         {
-            AddGoods(1, Gold, 0, 1000, 10, 0, "Gold1000");
-            AddGoods(2, Gold, 0, 5000, 45, 0, "Gold5000");
-            AddGoods(11, ShieldPoint, 0, 5, 5, 0, "ShieldPoint5");
+            // The gold shop's five packs (goods 1..5) and the energy shop's (11..15), for crystals as the Coin and Energy tables price them.
+            int[] gold = { 1000, 5000, 10000, 20000, 50000 }, goldCash = { 10, 45, 85, 160, 375 };
+            int[] energy = { 5, 10, 20, 30, 50 }, energyCash = { 5, 10, 18, 25, 40 };
+            for (int i = 0; i < 5; i++)
+            {
+                AddGoods(1 + i, Gold, 0, gold[i], goldCash[i], 0, "Gold" + gold[i]);
+                AddGoods(11 + i, ShieldPoint, 0, energy[i], energyCash[i], 0, "ShieldPoint" + energy[i]);
+            }
             for (int i = 0; i < Kits.Length; i++)
                 AddGoods(21 + i, ItemPowerUpKit, i + 1, 1, 0, 300, Kits[i]);
             for (int level = 1; level <= 5; level++)
@@ -251,8 +258,8 @@ namespace GameServer
                         Save();
                         if (!reply.ContainsKey("ErrorCode")) reply["ErrorCode"] = 0;
                         reply["Inspection"] = 0;
-                        reply["CorecionVer"] = Version;
-                        reply["RecommendVer"] = Version;
+                        reply["CorecionVer"] = _store.CorecionVer ?? Version;
+                        reply["RecommendVer"] = _store.RecommendVer ?? Version;
                         byte[] body = JsonSerializer.SerializeToUtf8Bytes(reply);
                         context.Response.ContentType = "application/json";
                         context.Response.OutputStream.Write(body, 0, body.Length);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text.Json.Nodes;
 using GameServer;
 using UnityEngine;
@@ -52,6 +53,16 @@ public class ServerStoreTests : IDisposable
 		}, 60f);
 	}
 
+	/// <summary>Opens a shop popup with its lobby button, then closes it; the amounts its five buttons showed.</summary>
+	static string Packs<T>(HostSession game, string button) where T : Component
+	{
+		game.Type(button);
+		Assert.True(game.PacedUntil(() => Shown<T>() != null, 2f));
+		string packs = string.Join(" ", SceneKit.Get<UILabel[]>(Shown<T>(), "_Contents_Label").Select(l => l.text));
+		game.Type(typeof(T).Name + ".CancelBtn");
+		return packs;
+	}
+
 	[Fact]
 	public void ARunAtNoEnergyIsRefusedThenEnergyRefillsAndARunSpendsIt()
 	{
@@ -68,6 +79,9 @@ public class ServerStoreTests : IDisposable
 			Assert.True(game.PacedUntil(() => Shown<Popup_Ok>() != null, 5f));
 			Assert.Equal("Connect Failed \nCode : 5503", Shown<Popup_Ok>().popup_param._contents);
 			game.Type("Popup_Ok.OnBtn1");
+			// The energy and gold shops each list five packs.
+			Assert.Equal("5 10 20 30 50", Packs<Popup_BuyShieldPoint>(game, "MyUICommon.OnBtnBuyShieldPoint"));
+			Assert.Equal("1000 5000 10000 20000 50000", Packs<Popup_BuyGold>(game, "MyUICommon.OnBtnBuyGold"));
 			// The lobby's timer counts NextEnergySec down in real seconds, then asks again.
 			Assert.True(game.PacedUntil(() => User.HasEnergy == 1, 300f));
 			NetGameEndInfo run = MyApplication.Instance.NetworkManager.NetInOutData.GameEndInfo();
@@ -77,7 +91,7 @@ public class ServerStoreTests : IDisposable
 	}
 
 	[Fact]
-	public void EachNoticeKindShowsAtSignInInItsTermAndUnderConstructionQuits()
+	public void EachNoticeKindShowsAtSignInInItsTermAndUnderConstructionQuitsAfterTheUpdateOffer()
 	{
 		DateTime past = DateTime.Now.AddDays(-2), yesterday = DateTime.Now.AddDays(-1), tomorrow = DateTime.Now.AddDays(1);
 		Edit(store => store["Notices"] = new JsonArray(Notice(0, "http://127.0.0.1/news.html", past, tomorrow)));
@@ -102,9 +116,17 @@ public class ServerStoreTests : IDisposable
 			game.Type("Popup_NotificationAlert.OnBtn1");
 			game.ToLobby();
 		}
-		Edit(store => store["Notices"] = new JsonArray(Notice(2, "Closed for works.", past, tomorrow)));
+		// An operator's recommended version above the app's (1.0.0) offers the update before the notices; the player plays on.
+		Edit(delegate(JsonObject store)
+		{
+			store["Notices"] = new JsonArray(Notice(2, "Closed for works.", past, tomorrow));
+			store["RecommendVer"] = "1.1.0";
+		});
 		using (HostSession game = new HostSession(_folder))
 		{
+			Assert.True(game.PacedUntil(() => Shown<Popup_OK_Cancel>() != null && Shown<Popup_OK_Cancel>().popup_param != null, 30f));
+			Assert.Equal("A new version is available. Please update the game.", Shown<Popup_OK_Cancel>().popup_param._contents);
+			game.Type("Popup_OK_Cancel.OnBtn2");
 			Assert.True(game.PacedUntil(() => Shown<Popup_Ok>() != null, 30f));
 			Assert.Equal("Closed for works.", Shown<Popup_Ok>().popup_param._contents);
 			game.Type("Popup_Ok.OnBtn1");
