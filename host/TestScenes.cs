@@ -202,7 +202,6 @@ public static class TestScenes
 		SceneKit.New<TestInputChangeCharacter>();
 	}
 
-	/// <summary>The object to click, with its collider, in front of the main camera.</summary>
 	/// <summary>The object's 1 x 1 box is in the middle of the main camera's view (click 640 360); a click on it shows the achievements.</summary>
 	static void AchievementTestObject()
 	{
