@@ -1,4 +1,4 @@
-// The lobby's scene objects and popup settings that the host's scenes (Scenes) add: the status bar's text formats, the UI camera, the mail box, help, gift, invite and hero info popups; art is blank.
+// The lobby's scene objects and popup settings that the host's scenes (Scenes) add: the status bar's energy icons and text formats, the ranking's formats, the UI camera, the mail box, help, gift, invite and hero info popups; art is blank.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -8,12 +8,13 @@ public static class LobbyObjects
 	/// <summary>Help pages, each an indicator child "page1".."pageN" (HelpPopup).</summary>
 	public const int HelpPages = 5;
 
-	/// <summary>UICommon: the status bar's formats, and the UI camera and popups that it and the lobby screens call by Instance.</summary>
+	/// <summary>UICommon: the status bar's five energy icons and formats, and the UI camera and popups that it and the lobby screens call by Instance.</summary>
 	public static void Common(MyUICommon common)
 	{
 		RunPrefabs.Set(SceneKit.Get<MyUIMainLobbyGold>(common, "_uiGold"), "_goldTextFormat", "{0}");
 		RunPrefabs.Set(SceneKit.Get<MyUIMainLobbyCrystal>(common, "_uiCrystal"), "_crystalTextFormat", "{0}");
-		RunPrefabs.Set(SceneKit.Get<MyUIMainLobbyShieldPoint>(common, "_uiShieldPoint"), "_surplusPointTextFormat", "+{0}", "_pointRemainTimeTextFormat", "{0}:{1:00}");
+		MyUIMainLobbyShieldPoint energy = SceneKit.Get<MyUIMainLobbyShieldPoint>(common, "_uiShieldPoint");
+		RunPrefabs.Set(energy, "_pointObjects", SceneKit.Blanks<GameObject>(energy, "Point", 5), "_surplusPointTextFormat", "+{0}", "_pointRemainTimeTextFormat", "{0}:{1:00}");
 		SceneKit.New<Camera>(null, "UICamera").gameObject.AddComponent<UICamera>();
 		HelpPopup help = SceneKit.New<HelpPopup>();
 		SceneKit.Blanks(help.gameObject.AddComponent<GMPageControll>());
@@ -25,6 +26,15 @@ public static class LobbyObjects
 		SceneKit.Blanks(SceneKit.New<FriendsGift>(), 9);
 		SceneKit.Blanks(SceneKit.New<FriendsInvite>(), 9);
 		SceneKit.Blanks(SceneKit.New<ShopInfoPopup>(), 9);
+	}
+
+	/// <summary>MainLobby: the ranking's time left to the week's end, and its friend rows' rank, score and time-to-next-gift formats (the gift time goes before a sentence).</summary>
+	public static void MainLobby(MyUIMainLobby lobby)
+	{
+		MyUIMainLobbyRanking ranking = SceneKit.Get<MyUIMainLobbyRanking>(lobby, "_uiRanking");
+		RunPrefabs.Set(ranking, "_rankingRemainTimeTextFormatDay", "{0}d {1}h {2}m", "_rankingRemainTimeTextFormatHour", "{0}h {1}m", "_rankingRemainTimeTextFormatMinute", "{0}m");
+		RunPrefabs.Set(SceneKit.Get<MyUIMainLobbyRankingUnitFriend>(ranking, "_rankingUnitFriendAsset"), "_rankTextFormat", "{0}", "_scoreTextFormat", "{0}",
+			"_rankingRemainTimeTextFormatHour", "{0}h {1:00}m {2:00}s ", "_rankingRemainTimeTextFormatMinute", "{0}m {1:00}s ", "_rankingRemainTimeTextFormatSecond", "{0}s ");
 	}
 
 	/// <summary>HeroStore: the hero list shows three units at a time, cells 200 apart; its scroll snap moves the list's draggable camera.</summary>
@@ -46,17 +56,17 @@ public static class LobbyObjects
 			SceneKit.Set(list, "_cursor", SceneKit.Blanks(SceneKit.New<MyUICursor>(list)));
 	}
 
-	/// <summary>Array lengths of the popup prefabs: five goods slots and gacha abilities, a week of check-in days and their bonuses, the distance event's two track ends and three marks, the deck's slots, the weekly reward's rows (one a rank the server rewards), ten list cells of four state panels.</summary>
+	/// <summary>Array lengths of the popup prefabs: five goods slots and gacha abilities, a week of check-in days and their bonuses, the distance event's two track ends and three marks, the deck's slots, the weekly reward's rows (one a rank the server rewards), ten list cells of four state panels, the invite bonus's four rewards.</summary>
 	public static readonly (string, int)[] PopupSizes =
 	{
 		("_minSizes", 3), ("_Btn_Label", 5), ("_Contents_Label", 5), ("_Btn_Buy", 5),
 		("_gatchaSprite", 5), ("_gatchaGradeSprite", 5), ("_gatchaPurpleSprite", 5), ("_gatchaSpriteNew", 5), ("_gatchaGradeSpriteNew", 5),
 		("_gatchaPurpleSpriteNew", 5), ("_gatchaSpriteOld", 5), ("_gatchaGradeSpriteOld", 5), ("_gatchaPurpleSpriteOld", 5),
 		("m_DayUnitList", 7), ("m_BonusList", 7), ("m_Progress_Point_Pos", 2), ("m_CompleteList", 3), ("m_CompleteScaleTweenList", 3), ("m_EventPointList", 3),
-		("_DeckUnits", global::Common.DeckSlotNumber), ("rewardList", 3), ("m_Transform", 10), ("_Panel", 4),
+		("_DeckUnits", global::Common.DeckSlotNumber), ("rewardList", 3), ("m_Transform", 10), ("_Panel", 4), ("rewardItemList", 4),
 	};
 
-	/// <summary>A popup prefab's settings past its blanks: the gacha abilities' sprites, the deck editor's page dots, text formats.</summary>
+	/// <summary>A popup prefab's settings past its blanks: the gacha abilities' sprites, the deck editor's page dots, text formats, the OK button's label.</summary>
 	public static void Popup(GameObject popup)
 	{
 		foreach (Popup_GatchaFirst first in popup.GetComponents<Popup_GatchaFirst>()) Sprites(first, "_gatchaSprite", "_gatchaGradeSprite", "_gatchaPurpleSprite");
@@ -71,6 +81,8 @@ public static class LobbyObjects
 		if (popup.GetComponent<Popup_DeckController>() != null) SceneKit.Blanks(popup.AddComponent<GMPageControll>());
 		foreach (Popup_BuyGold gold in popup.GetComponents<Popup_BuyGold>()) RunPrefabs.Set(gold, "stringFormatContents", "{0}");
 		foreach (Popup_Option option in popup.GetComponents<Popup_Option>()) RunPrefabs.Set(option, "_versionTextFormat", "{0}", "_userIDTextFormat", "{0}");
+		foreach (MyUIPopup_HighRecord record in popup.GetComponents<MyUIPopup_HighRecord>()) RunPrefabs.Set(record, "stringFormats", "{0}");
+		foreach (Popup_Ok ok in popup.GetComponents<Popup_Ok>()) SceneKit.Get<UILabel>(ok, "_oneButtonLabel").text = "OK";
 	}
 
 	/// <summary>The gacha popups' atlas, whose sizes the grade sprites are scaled by: the grades (as the average and as each ability names them) and each hero's store picture, all the same size.</summary>

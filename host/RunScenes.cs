@@ -82,7 +82,8 @@ public static class RunScenes
 			MyUIInGamePopupManager popups = SceneKit.New<MyUIInGamePopupManager>();
 			RunPrefabs.Set(popups, "prefab_MyUIPopup_OK", Scenes.Popup(typeof(Popup_Ok)), "prefab_MyUIPopup_DAILYMISSION", Scenes.Popup(typeof(MyUIPopup_DailyMission)),
 				"prefab_MyUIPopup_EVENT_REVIEW", Scenes.Popup(typeof(Popup_Event_Review)), "prefab_MyUIPopup_EVENT_REVIEW_NODATE", Scenes.Popup(typeof(Popup_Event_Review_NoDateTime)),
-				"prefab_MyUIPopup_EVENT_REVIEW_RESULT", Scenes.Popup(typeof(Popup_Event_Review_Result)), "prefab_MyUIPopup_EVENT_DISTANCE", Scenes.Popup(typeof(Popup_Event_PlayDistance)));
+				"prefab_MyUIPopup_EVENT_REVIEW_RESULT", Scenes.Popup(typeof(Popup_Event_Review_Result)), "prefab_MyUIPopup_EVENT_DISTANCE", Scenes.Popup(typeof(Popup_Event_PlayDistance)),
+				"prefab_MyUIPopup_HERO", Scenes.Popup(typeof(MyUIPopup_Hero)), "prefab_MyUIPopup_HIGHRECORD", Scenes.Popup(typeof(MyUIPopup_HighRecord)), "prefab_MyUIPopup_RATEME", Scenes.Popup(typeof(MyUIPopup_RateMe)));
 			SceneKit.Blanks(popups, 1);
 		});
 		Engine.SceneLoaded += delegate(string name) { if (name == "Init") GuestData(UnityEngine.Object.FindObjectOfType<GuestPlayDataController>()); };

@@ -46,6 +46,7 @@ public static class Scenes
 		{
 			MyUIMainLobby lobby = SceneKit.Blanks(SceneKit.New<MyUIMainLobby>(), 9, ("_MyuiSlots", Common.DeckSlotNumber), ("_cupSpriteNames", 3));
 			foreach (MyUIMainLobbyHeroDeckSlot slot in lobby.GetComponentsInChildren<MyUIMainLobbyHeroDeckSlot>(true)) slot.gameObject.AddComponent<UIButtonMessage>();
+			LobbyObjects.MainLobby(lobby);
 		});
 		SceneKit.Scene("HeroStore", delegate()
 		{
