@@ -121,18 +121,14 @@ public static class TestScenes
 	}
 
 	/// <summary>
-	/// A character (the run's) carrying a blank "Hit" sprite effect, which the panel plays; the panel swaps it for the types listed
-	/// (the run's prefabs carry no effect art). Effects play through the play's camera container (Play.Instance).
+	/// A character (the run's, each carrying a blank "Hit" sprite effect), on which the panel plays that effect; the panel swaps
+	/// it for the types listed. Effects play through the play's camera container (Play.Instance).
 	/// </summary>
 	static void EffectTest()
 	{
 		MyPoolManager pools = SceneKit.New<MyPoolManager>();
 		Play(pools);
 		Character character = CharacterFactory.Build(CharacterType.NickFury);
-		tk2dAnimatedSprite hit = SceneKit.New<tk2dAnimatedSprite>(character, "Hit");
-		hit.clips.Add(new tk2dAnimatedSprite.Clip { name = "Hit", frameCount = 15, fps = 30f });
-		RunPrefabs.Set(character.GetComponent<EffectDataController>(), "_tk2dEffectUnits", new[] { RunPrefabs.Data<tk2dEffectUnit>("_name", "Hit", "_animatedSprite", hit,
-			"_childType", ATransformEffectUnit.SpriteEffectChildType.childOfOwner) });
 		RunPrefabs.Set(SceneKit.New<EffectTest>(), "_effectNames", new[] { "Hit" }, "_poolManager", pools,
 			"_characterTypes", new[] { CharacterType.NickFury, CharacterType.Hulk, CharacterType.IronMan }, "_character", character);
 	}
