@@ -98,13 +98,16 @@ public static class RunScenes
 		Play shownPlay = null;
 		Program.Frame += delegate(string scene)
 		{
-			Character character = Play.Instance == null ? null : Play.Instance.PlayCharacterManager.CurrCharacter;
-			if (character == null || !Program.Paced) return;
+			if (Play.Instance == null || !Program.Paced) return;
 			// A run goes at the player's pace (a frame of game time takes as long on the clock), so that keys typed meet it; each change
-			// of character or state, score and combo, item condition, minion state and obstacle place is shown, as the game holds them.
+			// of the tutorial shown, character or state, score and combo, item condition, minion state and obstacle place is shown, as the game holds them.
 			Program.AtPlayersPace = true;
 			if (shownPlay != Play.Instance) shown.Clear();
 			shownPlay = Play.Instance;
+			MyUIInGameTutorial tutorial = MyUIInGameTutorial.Instance;
+			if (tutorial != null) Show(shown, "tutorial ", tutorial.GetIsShowTutorial() ? SceneKit.Get<UIPanel>(tutorial, "_currentPanel").name : "none");
+			Character character = Play.Instance.PlayCharacterManager.CurrCharacter;
+			if (character == null) return;
 			Show(shown, "", character.InfoController.CharacterType + " " + character.StateController.GetCurrCharacterStateType(), " at " + character.transform.position);
 			Show(shown, "score ", Play.Instance.PlayInfo.Score + " combo " + Play.Instance.PlayInfo.CoinGroupComboCount);
 			Show(shown, "invincible ", Play.Instance.ConditionController.IsInvincible());

@@ -25,8 +25,7 @@ public static class TestScenes
 		("HOTweenTest2", HOTweenTest2, () => Shown<HOTweenTest2>(t => "target at " + SceneKit.Get<GameObject>(t, "_target").transform.localPosition)),
 		("tk2dTest", tk2dTest, () => Shown<tk2dAnimatedSprite>(s => s.name + Playing(new[] { s }))),
 		("tk2dColorControllerTest", tk2dColorControllerTest, () => Shown<tk2dAnimatedSprite>(s => "colour " + s.color)),
-		("TestInputChangeCharacter", TestInputChangeCharacter, () => MyUIInGameTutorial.Instance != null && MyUIInGameTutorial.Instance.GetIsShowTutorial()
-			? "tutorial " + SceneKit.Get<UIPanel>(MyUIInGameTutorial.Instance, "_currentPanel").name : "no tutorial"),
+		("TestInputChangeCharacter", TestInputChangeCharacter, null),
 		("AchievementTestObject", AchievementTestObject, null),
 		("DataManagerTest", DataManagerTest, null),
 		("MapGeneratorTest", MapGeneratorTest, null),
