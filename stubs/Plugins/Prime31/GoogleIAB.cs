@@ -42,7 +42,8 @@ public static class GoogleIABManager
     internal static void QueryInventorySucceeded(string[] skus)
     {
         List<GoogleSkuInfo> products = new List<GoogleSkuInfo>();
-        foreach (string sku in skus) products.Add(new GoogleSkuInfo { productId = sku, title = sku, price = Price(sku) });
+        string[] cashRows = ((TextAsset)Resources.Load("RawResources/Data/Cash", typeof(TextAsset))).text.Split('\n');
+        foreach (string sku in skus) products.Add(new GoogleSkuInfo { productId = sku, title = sku, price = Price(sku, cashRows) });
         if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(new List<GooglePurchase>(), products);
     }
 
@@ -50,10 +51,10 @@ public static class GoogleIABManager
     /// The store's price text for a product: in dollars, the Price that the game's Cash table gives for the crystal count the
     /// code names first (the game reads that count from the title); empty for a code the table has no row for.
     /// </summary>
-    static string Price(string sku)
+    static string Price(string sku, string[] cashRows)
     {
         string crystals = Regex.Match(sku, @"\d+").Value;
-        foreach (string row in ((TextAsset)Resources.Load("RawResources/Data/Cash", typeof(TextAsset))).text.Split('\n'))
+        foreach (string row in cashRows)
         {
             string[] cells = row.Trim().Split('|');
             if (cells[0] == crystals) return "$" + cells[1];
