@@ -100,7 +100,7 @@ public static class RunScenes
 		{
 			if (Play.Instance == null || !Program.Paced) return;
 			// A run goes at the player's pace (a frame of game time takes as long on the clock), so that keys typed meet it; each change
-			// of the tutorial shown, character or state, score and combo, item condition, minion state and obstacle place is shown, as the game holds them.
+			// of the tutorial shown, character or state, score and combo, item condition, special gauge (ready when the HUD shows its button), minion state and obstacle place is shown, as the game holds them.
 			Program.AtPlayersPace = true;
 			if (shownPlay != Play.Instance) shown.Clear();
 			shownPlay = Play.Instance;
@@ -112,6 +112,8 @@ public static class RunScenes
 			Show(shown, "score ", Play.Instance.PlayInfo.Score + " combo " + Play.Instance.PlayInfo.CoinGroupComboCount);
 			Show(shown, "invincible ", Play.Instance.ConditionController.IsInvincible());
 			Show(shown, "magnetic ", Play.Instance.ConditionController.IsMagnetic());
+			bool ready = MyUIInGame.instance != null && SceneKit.Get<MyUIPanelController>(MyUIInGame.instance.Controller, "_specialAttackButtonPanelController").IsEnabled();
+			Show(shown, "special gauge ", Play.Instance.PlayInfo.SpecialAttackGauge + (ready ? " ready" : ""));
 			foreach (Minion minion in Play.Instance.TileRoot.GetComponentsInChildren<Minion>())
 				if (minion.IsEnabled) Show(shown, "minion " + minion.GetInstanceID() + " ", minion.StateController.GetCurrMinionStateType(), " at " + minion.transform.position);
 			foreach (Obstacle obstacle in Play.Instance.TileRoot.GetComponentsInChildren<Obstacle>())

@@ -12,12 +12,12 @@ public static class SceneKit
 	static readonly Dictionary<UILabel, string> s_shownLabels = new Dictionary<UILabel, string>();
 
 	/// <summary>
-	/// In a game scene while no run is being played (a run prints its own lines), each frame: prints the text of each visible label that has
-	/// changed since it was last shown, with its path, as a screen would show it.
+	/// In a game scene while no run is being played or while it stands still (paused: a run prints its own lines), each frame: prints the text
+	/// of each visible label that has changed since it was last shown, with its path, as a screen would show it.
 	/// </summary>
 	public static void ShowLabels(string scene)
 	{
-		if (!Program.Paced || Program.Test != null || (Play.Instance != null && Play.Instance.IsPlaying())) return;
+		if (!Program.Paced || Program.Test != null || (Play.Instance != null && Play.Instance.IsPlaying() && Time.timeScale != 0f)) return;
 		foreach (UILabel label in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)))
 		{
 			string text = label.enabled ? label.text ?? string.Empty : string.Empty;

@@ -50,7 +50,7 @@ public class CoinTileGenerator2 : TileGenerator2
         // The tile id selects both the pooled prefab name and, below 100, the coin group.
         short tileId = tsd.GetID();
         TileObjectData tileObjectData = DataManager.GetTileObjectData(tileId);
-        name = tileObjectData.Name;
+        name = GetTileName(myPattern, tsd);
 
         MyPoolObject myPoolObject = _myPoolManager.GetObject(name);
         // When the pool has no object for this name, nothing is placed.

@@ -21,7 +21,8 @@ public class TileGenerator2 : MonoBehaviour
 	protected virtual string GetTileName(MyPattern myPattern, TileSystemData tileData)
 	{
         TileObjectData tod = DataManager.GetTileObjectData(tileData.GetID());
-        return tod.Name;
+        // A hero token tile lays the token of the hero whose section the pattern is in.
+        return tod.Name == Common.TagNameHeroToken ? string.Format(Common.HeroTokenNameFormat, myPattern.CharacterType) : tod.Name;
 	}
 
     public void Init(MyPoolManager myPoolManager, TileRoot tileRoot)

@@ -247,4 +247,25 @@ public class RunTests : IDisposable
 		Assert.True(_game.Until(() => !hulk.StateController.IsEnabled, 3f));
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	[Fact]
+	public void AHeroAMemberBuysTagsInFromItsTokenInItsOwnSection()
+	{
+		// A new member buys the hero store's first hero, Winter Soldier, with its crystals; the ready lobby puts it in the run's relay deck.
+		_game.ToLobby();
+		foreach (string line in new[] { "MyUIMainLobby.OnBtnHeroStore", "MyUIHeroStore.OnBtnBuyHeroByCrystal", "Popup_OK_Cancel.OnBtn1" }) _game.Type(line);
+		Assert.True(_game.PacedUntil(() => _game.Logged("WinterSoldier_storeselect"), 10f));
+		foreach (TutorialType type in Enum.GetValues(typeof(TutorialType))) SaveManager.SaveIsTutorialPlayed(type, true);
+		_game.Type("MyUIHeroStore.OnBtnStartGame");
+		_game.Type("MyUIReadyLobby.OnBtnStartGame");
+		Assert.True(_game.PacedUntil(() => Play.Instance != null && Play.Instance.IsPlaying(), 30f));
+		Assert.Contains(Play.Instance.PlayDataController.RelayDeckUnitList, unit => unit._characterType == CharacterType.WinterSoldier);
+		// Its section lays its token, and the character running into it tags it in.
+		HeroTokenItem token = null;
+		Assert.True(_game.Until(() => (token = Placed<HeroTokenItem>().Find(t => t.CharacterType == CharacterType.WinterSoldier)) != null, 60f));
+		Assert.Equal(CharacterType.WinterSoldier, Play.Instance.MapGenerator.GetPatternAt(token.transform.position.x).CharacterType);
+		Assert.True(_game.Until(() => Current.InfoController.CharacterType == CharacterType.WinterSoldier, 10f));
+		Assert.False(_game.Logged("RelayDeckUnit is null"));
+		Assert.Empty(Engine.Exceptions);
+	}
 }
