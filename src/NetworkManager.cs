@@ -194,6 +194,9 @@ public class NetworkManager : MonoBehaviour
 		FriendScore scores = Users.GetFriendScore();
 		List<int> wids = new List<int>();
 		ranking.ClearRankingUnitInfos();
+		// The ranking week ends at Monday 00:00; the lobby reads the time left from the sorted ranking.
+		DateTime now = DateTime.Now;
+		Users.GetRankingSortInfo().RemainTime = (int)(now.Date.AddDays(7 - ((int)now.DayOfWeek + 6) % 7) - now).TotalSeconds;
 
 		IEnumerator friends = Users.GetFriendInfo().GetUnitInfosEnumerator();
 		while (friends.MoveNext())

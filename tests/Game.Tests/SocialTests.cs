@@ -98,6 +98,11 @@ public class SocialTests : IClassFixture<SignedInDevice>, IDisposable
 			int ann = game.Log.FindIndex(refresh, line => line == "UpdateRankingInfo Add Ranking Unit Ann");
 			Assert.True(refresh < list && list < scores && scores < ann, string.Join("\n", game.Log.GetRange(refresh, game.Log.Count - refresh)));
 			Assert.Equal("ANN", SceneKit.Get<UILabel>(Get<MyUIMainLobbyRankingUnitFriend>(), "_nameLabel").text);
+			// The time left is the ranking week's, to the coming Monday 00:00.
+			DateTime weekEnd = DateTime.Today.AddDays(1);
+			while (weekEnd.DayOfWeek != DayOfWeek.Monday) weekEnd = weekEnd.AddDays(1);
+			int left = (int)(weekEnd - DateTime.Now).TotalSeconds;
+			Assert.InRange(MyApplication.Instance.UserInfoManager.GetRankingSortInfo().RemainTime, left, left + 60);
 		}
 	}
 
