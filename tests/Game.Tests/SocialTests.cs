@@ -117,7 +117,7 @@ public class SocialTests : IClassFixture<SignedInDevice>, IDisposable
 			game.Post("setgiftdeny", "wid=" + SignedInDevice.AnnWid + "&d=1");
 			game.Type("MyUIMainLobbyRankingUnitFriend.OnBtnSendGift");
 			game.Type("Popup_OK_Cancel.OnBtn1");
-			Assert.True(game.PacedUntil(() => Shown<Popup_Ok>() && Get<Popup_Ok>().popup_param._contents == "Ann is not accepting gifts.", 5f));
+			Assert.True(game.PacedUntil(() => Shown<Popup_Ok>() && Get<Popup_Ok>().popup_param._contents == "This friend is not accepting gifts.", 5f));
 			game.Type("Popup_Ok.OnBtn1");
 			Assert.Equal(0, AnnsGifts(game));
 			// She turns them on again, and the energy reaches her.
