@@ -1,12 +1,16 @@
 // The lobby's scene objects and popup settings that the host's scenes (Scenes) add: the status bar's energy icons and text formats, the ranking's formats, the UI camera, the mail box, help, gift, invite and hero info popups; art is blank.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static class LobbyObjects
 {
 	/// <summary>Help pages, each an indicator child "page1".."pageN" (HelpPopup).</summary>
 	public const int HelpPages = 5;
+
+	/// <summary>Crystals the server's daily bonus pays on each day, which the daily bonus popup shows.</summary>
+	public static int DailyCrystal;
 
 	/// <summary>UICommon: the status bar's five energy icons and formats, and the UI camera and popups that it and the lobby screens call by Instance.</summary>
 	public static void Common(MyUICommon common)
@@ -59,17 +63,17 @@ public static class LobbyObjects
 			SceneKit.Set(list, "_cursor", SceneKit.Blanks(SceneKit.New<MyUICursor>(list)));
 	}
 
-	/// <summary>Array lengths of the popup prefabs: five goods slots and gacha abilities, a week of check-in days and their bonuses, the distance event's two track ends and three marks, the deck's slots, the weekly reward's rows (one a rank the server rewards), ten list cells of four state panels, the invite bonus's four rewards.</summary>
+	/// <summary>Array lengths of the popup prefabs: five goods slots and gacha abilities, a week of check-in days and their bonuses and of daily bonus days, the distance event's two track ends and three marks, the deck's slots, the weekly reward's rows (one a rank the server rewards), ten list cells of four state panels, the invite bonus's four rewards.</summary>
 	public static readonly (string, int)[] PopupSizes =
 	{
 		("_minSizes", 3), ("_Btn_Label", 5), ("_Contents_Label", 5), ("_Btn_Buy", 5),
 		("_gatchaSprite", 5), ("_gatchaGradeSprite", 5), ("_gatchaPurpleSprite", 5), ("_gatchaSpriteNew", 5), ("_gatchaGradeSpriteNew", 5),
 		("_gatchaPurpleSpriteNew", 5), ("_gatchaSpriteOld", 5), ("_gatchaGradeSpriteOld", 5), ("_gatchaPurpleSpriteOld", 5),
-		("m_DayUnitList", 7), ("m_BonusList", 7), ("m_Progress_Point_Pos", 2), ("m_CompleteList", 3), ("m_CompleteScaleTweenList", 3), ("m_EventPointList", 3),
+		("m_DayUnitList", 7), ("m_BonusList", 7), ("_DailySprites", 7), ("m_Progress_Point_Pos", 2), ("m_CompleteList", 3), ("m_CompleteScaleTweenList", 3), ("m_EventPointList", 3),
 		("_DeckUnits", global::Common.DeckSlotNumber), ("rewardList", 3), ("m_Transform", 10), ("_Panel", 4), ("rewardItemList", 4),
 	};
 
-	/// <summary>A popup prefab's settings past its blanks: the gacha abilities' sprites, the deck editor's page dots, text formats, the OK button's label.</summary>
+	/// <summary>A popup prefab's settings past its blanks: the gacha abilities' sprites, the deck editor's page dots, text formats, the OK button's label, the daily bonus's day cells and what each day pays.</summary>
 	public static void Popup(GameObject popup)
 	{
 		foreach (Popup_GatchaFirst first in popup.GetComponents<Popup_GatchaFirst>()) Sprites(first, "_gatchaSprite", "_gatchaGradeSprite", "_gatchaPurpleSprite");
@@ -86,6 +90,11 @@ public static class LobbyObjects
 		foreach (Popup_Option option in popup.GetComponents<Popup_Option>()) RunPrefabs.Set(option, "_versionTextFormat", "{0}", "_userIDTextFormat", "{0}");
 		foreach (MyUIPopup_HighRecord record in popup.GetComponents<MyUIPopup_HighRecord>()) RunPrefabs.Set(record, "stringFormats", "{0}");
 		foreach (Popup_Ok ok in popup.GetComponents<Popup_Ok>()) SceneKit.Get<UILabel>(ok, "_oneButtonLabel").text = "OK";
+		foreach (Popup_Event_DailyBonus daily in popup.GetComponents<Popup_Event_DailyBonus>())
+		{
+			foreach (GameObject day in daily._DailySprites) SceneKit.Blanks(day.AddComponent<DailySprite>());
+			daily._rewards = Enumerable.Repeat(DailyCrystal, daily._DailySprites.Length).ToArray();
+		}
 	}
 
 	/// <summary>The gacha popups' atlas, whose sizes the grade sprites are scaled by: the grades (as the average and as each ability names them) and each hero's store picture, all the same size.</summary>

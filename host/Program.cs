@@ -65,6 +65,7 @@ public static class Program
 		}
 		Prime31.LocalAccount.Use(folder == null ? null : Path.Combine(folder, Prime31.LocalAccount.FileName));
 		server.Start();
+		LobbyObjects.DailyCrystal = server.DailyCrystal;
 		Prefabs.Register(server);
 		Scenes.Register();
 		RunScenes.Register();

@@ -123,6 +123,8 @@ namespace GameServer
         public string StorePath;
         /// <summary>Extra keys of the URL-info reply (the store's), e.g. the event terms "checkineventterm" = "from/to".</summary>
         public Dictionary<string, string> UrlInfo { get { return _store.UrlInfo; } }
+        /// <summary>Crystals the daily bonus pays (the store's), the same on each day.</summary>
+        public int DailyCrystal { get { return _store.DailyCrystal; } }
 
         readonly object _lock = new object();
         Store _store = new Store();
