@@ -842,6 +842,7 @@ public class NetworkManager : MonoBehaviour
 		{
 			User.Cash = p.Balance;
 			User.GameMoney = p.GoldBalance;
+			MyUICommon.Instance.SetStatusBarCashInfo();
 			Users.GetGameEventInfo().checkInEvent_GoodsPackageID = p.GoodsPackageID;
 		}, ok, fail);
 	}
