@@ -98,6 +98,11 @@ public class SocialTests : IClassFixture<SignedInDevice>, IDisposable
 			int ann = game.Log.FindIndex(refresh, line => line == "UpdateRankingInfo Add Ranking Unit Ann");
 			Assert.True(refresh < list && list < scores && scores < ann, string.Join("\n", game.Log.GetRange(refresh, game.Log.Count - refresh)));
 			Assert.Equal("ANN", SceneKit.Get<UILabel>(Get<MyUIMainLobbyRankingUnitFriend>(), "_nameLabel").text);
+			// The time left is the ranking week's, to the coming Monday 00:00.
+			DateTime weekEnd = DateTime.Today.AddDays(1);
+			while (weekEnd.DayOfWeek != DayOfWeek.Monday) weekEnd = weekEnd.AddDays(1);
+			int left = (int)(weekEnd - DateTime.Now).TotalSeconds;
+			Assert.InRange(MyApplication.Instance.UserInfoManager.GetRankingSortInfo().RemainTime, left, left + 60);
 		}
 	}
 
@@ -112,7 +117,7 @@ public class SocialTests : IClassFixture<SignedInDevice>, IDisposable
 			game.Post("setgiftdeny", "wid=" + SignedInDevice.AnnWid + "&d=1");
 			game.Type("MyUIMainLobbyRankingUnitFriend.OnBtnSendGift");
 			game.Type("Popup_OK_Cancel.OnBtn1");
-			Assert.True(game.PacedUntil(() => Shown<Popup_Ok>() && Get<Popup_Ok>().popup_param._contents == "Ann is not accepting gifts.", 5f));
+			Assert.True(game.PacedUntil(() => Shown<Popup_Ok>() && Get<Popup_Ok>().popup_param._contents == "This friend is not accepting gifts.", 5f));
 			game.Type("Popup_Ok.OnBtn1");
 			Assert.Equal(0, AnnsGifts(game));
 			// She turns them on again, and the energy reaches her.
