@@ -49,7 +49,6 @@ public class CoinTileGenerator2 : TileGenerator2
         string name = null;
         // The tile id selects both the pooled prefab name and, below 100, the coin group.
         short tileId = tsd.GetID();
-        TileObjectData tileObjectData = DataManager.GetTileObjectData(tileId);
         name = GetTileName(myPattern, tsd);
 
         MyPoolObject myPoolObject = _myPoolManager.GetObject(name);
