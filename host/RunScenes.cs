@@ -52,6 +52,10 @@ public static class RunScenes
 			MyUIInGameShopItemSlot[] slots = SceneKit.Blanks<MyUIInGameShopItemSlot>(ui.ShopItemInfo, "ItemSlot", Enum.GetValues(typeof(ItemType)).Length - 1);
 			for (int i = 0; i < slots.Length; i++) SceneKit.Set(slots[i], "_itemType", (ItemType)(i + 1));
 			RunPrefabs.Set(ui.ShopItemInfo, "_itemSlots", slots);
+			// A slot for each gacha ability a hero may hold (none and None are one value).
+			MyUIInGameGachaItemSlot[] gachaSlots = SceneKit.Blanks<MyUIInGameGachaItemSlot>(ui.GatchaItemInfo, "GachaSlot", Enum.GetValues(typeof(GatchaType)).Length - 2);
+			foreach (MyUIInGameGachaItemSlot slot in gachaSlots) SceneKit.Set(slot, "_spriteNameTextFormat", "Gacha_{0}");
+			RunPrefabs.Set(ui.GatchaItemInfo, "_itemSlots", gachaSlots);
 			RunPrefabs.Set(ui, "_gameObjectsForDestroy", new[] { ui.gameObject });
 			RunPrefabs.Set(ui.Controller, "_jumpButtonDownMessage", "OnBtnJumpDown", "_jumpButtonStayMessage", "OnBtnJumpStay", "_jumpButtonUpMessage", "OnBtnJumpUp",
 				"_attackButtonMessage", "OnBtnAttack", "_specialAttackButtonMessage", "OnBtnSpecialAttack");

@@ -251,20 +251,34 @@ public class RunTests : IDisposable
 	[Fact]
 	public void AHeroAMemberBuysTagsInFromItsTokenInItsOwnSection()
 	{
-		// A new member buys the hero store's first hero, Winter Soldier, with its crystals; the ready lobby puts it in the run's relay deck.
+		// A new member buys the hero store's first hero, Winter Soldier, with its crystals.
 		_game.ToLobby();
 		foreach (string line in new[] { "MyUIMainLobby.OnBtnHeroStore", "MyUIHeroStore.OnBtnBuyHeroByCrystal", "Popup_OK_Cancel.OnBtn1" }) _game.Type(line);
 		Assert.True(_game.PacedUntil(() => _game.Logged("WinterSoldier_storeselect"), 10f));
+		// It rolls his abilities with its gold, and puts him in the jump deck (the deck editor's second page, ninth cell), so that he runs with them.
+		Func<string> abilities = () => MyApplication.Instance.UserInfoManager.GetUserInfo().HeroListInfo.GetHeroCharacterInfo(CharacterType.WinterSoldier).ToString();
+		string none = abilities();
+		_game.Type("MyUIHeroStore.OnBtnBuyCheapGatcha");
+		Assert.True(_game.PacedUntil(() => abilities() != none, 10f));
 		foreach (TutorialType type in Enum.GetValues(typeof(TutorialType))) SaveManager.SaveIsTutorialPlayed(type, true);
-		_game.Type("MyUIHeroStore.OnBtnStartGame");
-		_game.Type("MyUIReadyLobby.OnBtnStartGame");
+		foreach (string line in new[] { "MyUIHeroStore.OnBtnBack", "MyUIMainLobby.MyDeckSetting", "Popup_DeckController.SetRightPage", "Popup_HeroDeckListUnit.SelectListHero 8",
+			"Popup_DeckController.CancelBtn", "MyUIMainLobby.OnBtnStartGame", "MyUIReadyLobby.OnBtnStartGame" })
+		{
+			Assert.True(_game.PacedUntil(() => PlayerInput.Type(line), 10f), line);
+			_game.Frames(0.1f);
+		}
 		Assert.True(_game.PacedUntil(() => Play.Instance != null && Play.Instance.IsPlaying(), 30f));
-		Assert.Contains(Play.Instance.PlayDataController.RelayDeckUnitList, unit => unit._characterType == CharacterType.WinterSoldier);
+		Assert.Contains(Play.Instance.PlayDataController.RelayDeckUnitList, unit => unit._characterType == CharacterType.WinterSoldier && !unit._isTrial);
 		// Its section lays its token, and the character running into it tags it in.
 		HeroTokenItem token = null;
 		Assert.True(_game.Until(() => (token = Placed<HeroTokenItem>().Find(t => t.CharacterType == CharacterType.WinterSoldier)) != null, 60f));
 		Assert.Equal(CharacterType.WinterSoldier, Play.Instance.MapGenerator.GetPatternAt(token.transform.position.x).CharacterType);
 		Assert.True(_game.Until(() => Current.InfoController.CharacterType == CharacterType.WinterSoldier, 10f));
+		// The HUD shows his abilities' slots, each with its icon, and hides the slots left over.
+		MyUIInGameGachaItemSlot[] slots = SceneKit.Get<MyUIInGameGachaItemSlot[]>(MyUIInGame.instance.GatchaItemInfo, "_itemSlots");
+		MyUIInGameGachaItemSlot[] shown = Array.FindAll(slots, slot => slot.IconSprite.enabled);
+		Assert.InRange(shown.Length, 1, slots.Length - 1);
+		Assert.All(shown, slot => Assert.Equal("Gacha_" + slot.GatchaType, slot.IconSprite.spriteName));
 		Assert.False(_game.Logged("RelayDeckUnit is null"));
 		Assert.Empty(Engine.Exceptions);
 	}
