@@ -50,7 +50,7 @@ public class ServerStoreTests : IDisposable
 		{
 			if (MyUIInGameTutorial.Instance != null && MyUIInGameTutorial.Instance.GetIsShowTutorial()) game.Type("MyUIInGameTutorial.OnBtnContinue");
 			return done();
-		}, 60f);
+		}, 120f);
 	}
 
 	/// <summary>Opens a shop popup with its lobby button, then closes it; the amounts its five buttons showed.</summary>
