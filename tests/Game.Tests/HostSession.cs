@@ -54,6 +54,16 @@ public sealed class HostSession : IDisposable
 		Engine.Step(Program.FrameTime);
 	}
 
+	/// <summary>Types each line once an active object of its type takes it (popups come a few frames after the touch that opens them).</summary>
+	public void Tap(params string[] lines)
+	{
+		foreach (string line in lines)
+		{
+			Assert.True(Until(() => PlayerInput.Type(line), 10f), line);
+			Frames(0.1f);
+		}
+	}
+
 	/// <summary>One frame as the host runs it: last frame's keys let go, then the engine's step.</summary>
 	public static void Step()
 	{

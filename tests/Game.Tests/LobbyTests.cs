@@ -8,16 +8,6 @@ public class LobbyTests
 {
 	static UserInfo User { get { return MyApplication.Instance.UserInfoManager.GetUserInfo(); } }
 
-	/// <summary>Types each line once an active object of its type takes it (popups come a few frames after the touch that opens them).</summary>
-	static void Tap(HostSession game, params string[] lines)
-	{
-		foreach (string line in lines)
-		{
-			Assert.True(game.Until(() => PlayerInput.Type(line), 10f), line);
-			game.Frames(0.1f);
-		}
-	}
-
 	/// <summary>Starts the game, runs it to the lobby, does the job there and checks that no script threw.</summary>
 	static void InLobby(Action<HostSession> job)
 	{
@@ -34,9 +24,9 @@ public class LobbyTests
 	/// <summary>Buys the hero the store opens at (Winter Soldier, a jump hero) with the member's crystals, closes its gacha popup and tries it out.</summary>
 	static void BuyHeroWithCrystals(HostSession game)
 	{
-		Tap(game, "MyUIMainLobby.OnBtnHeroStore", "MyUIHeroStore.OnBtnBuyHeroByCrystal", "Popup_OK_Cancel.OnBtn1", "Popup_GatchaFirst.CancelBtn", "Popup_Ok.OnBtn1");
+		game.Tap("MyUIMainLobby.OnBtnHeroStore", "MyUIHeroStore.OnBtnBuyHeroByCrystal", "Popup_OK_Cancel.OnBtn1", "Popup_GatchaFirst.CancelBtn", "Popup_Ok.OnBtn1");
 		Wait(game, () => MyUIShopInfo.Instance != null, "try-out");
-		Tap(game, "MyUIShopInfo.OnBtnClose");
+		game.Tap("MyUIShopInfo.OnBtnClose");
 		Wait(game, () => Play.Instance == null, "try-out closed");
 	}
 
@@ -46,7 +36,7 @@ public class LobbyTests
 		using (HostSession game = new HostSession())
 		{
 			Assert.Equal("SelectAgent", Program.Run("SelectAgent", TimeSpan.FromSeconds(60)));
-			Tap(game, "SelectAgent.OnBtnMaria", "SelectAgent.OnBtnOk");
+			game.Tap("SelectAgent.OnBtnMaria", "SelectAgent.OnBtnOk");
 			Assert.True(game.PacedUntil(() => MyUICommon.Instance != null, 20f), "lobby");
 			Assert.Equal((int)CharacterType.MariaHill, game.Post("gameuserlogin", "wid=" + User.Wid).GetProperty("CurrentAgent").GetInt32());
 		}
@@ -57,7 +47,7 @@ public class LobbyTests
 	{
 		InLobby(delegate(HostSession game)
 		{
-			Tap(game, "MyUIMainLobby.OnBtnHeroStore", "drag MyUIHeroStoreHeroListUnit 200 0");
+			game.Tap("MyUIMainLobby.OnBtnHeroStore", "drag MyUIHeroStoreHeroListUnit 200 0");
 			Assert.True(game.Until(() => MyUIHeroStore.Instance.CurrentCharacterType == CharacterType.Falcon, 1f));
 		});
 	}
@@ -79,13 +69,13 @@ public class LobbyTests
 	{
 		InLobby(delegate(HostSession game)
 		{
-			Tap(game, "MyUIMainLobby.OnBtnHeroStore", "MyUIHeroStore.OnBtnBuyHeroByGold", "Popup_OK_Cancel.OnBtn1", "Popup_BuyGold.OnBtn1", "Popup_OK_Cancel.OnBtn1");
+			game.Tap("MyUIMainLobby.OnBtnHeroStore", "MyUIHeroStore.OnBtnBuyHeroByGold", "Popup_OK_Cancel.OnBtn1", "Popup_BuyGold.OnBtn1", "Popup_OK_Cancel.OnBtn1");
 			// Too little gold sends no hero purchase: the gold shop opens, and its first pack is bought.
 			Wait(game, () => User.GameMoney == 2000 && User.Cash == 20, "first gold pack");
 			Assert.Equal("1", game.Server.LastRequest("buygoods")["gid"]);
-			Tap(game, "Popup_Ok.OnBtn1", "MyUICommon.OnBtnBuyGold", "Popup_BuyGold.OnBtn1", "Popup_OK_Cancel.OnBtn1");
+			game.Tap("Popup_Ok.OnBtn1", "MyUICommon.OnBtnBuyGold", "Popup_BuyGold.OnBtn1", "Popup_OK_Cancel.OnBtn1");
 			Wait(game, () => User.GameMoney == 3000 && User.Cash == 10, "second gold pack");
-			Tap(game, "Popup_Ok.OnBtn1", "MyUIHeroStore.OnBtnBuyHeroByGold", "Popup_OK_Cancel.OnBtn1");
+			game.Tap("Popup_Ok.OnBtn1", "MyUIHeroStore.OnBtnBuyHeroByGold", "Popup_OK_Cancel.OnBtn1");
 			Wait(game, () => User.GameMoney == 0 && game.Logged("WinterSoldier_Purchase_gold_complete"), "hero bought");
 			Assert.Equal("138", game.Server.LastRequest("buygoods")["gid"]);
 		});
@@ -96,7 +86,7 @@ public class LobbyTests
 	{
 		InLobby(delegate(HostSession game)
 		{
-			Tap(game, "MyUICommon.OnBtnBuyShieldPoint", "Popup_BuyShieldPoint.OnBtn1", "Popup_OK_Cancel.OnBtn1");
+			game.Tap("MyUICommon.OnBtnBuyShieldPoint", "Popup_BuyShieldPoint.OnBtn1", "Popup_OK_Cancel.OnBtn1");
 			Wait(game, () => User.HasEnergy == 10 && User.Cash == 25, "energy pack");
 		});
 	}
@@ -106,11 +96,11 @@ public class LobbyTests
 	{
 		InLobby(delegate(HostSession game)
 		{
-			Tap(game, "MyUICommon.OnBtnBuyCrystal");
+			game.Tap("MyUICommon.OnBtnBuyCrystal");
 			// Each pack shows the crystals its product code names.
 			string[] shown = Array.ConvertAll(((Popup_BuyCash)UnityEngine.Object.FindObjectOfType(typeof(Popup_BuyCash))).GetComponentsInChildren<UILabel>(true), l => l.text);
 			foreach (string crystals in new[] { "11", "60", "135", "375", "675" }) Assert.Contains(crystals, shown);
-			Tap(game, "Popup_BuyCash.OnBtn1");
+			game.Tap("Popup_BuyCash.OnBtn1");
 			Wait(game, () => game.Logged("Cash : BuyGoodsCallBackFailed"), "purchase refused");
 			Assert.Equal("70001", game.Server.LastRequest("checkrecharge")["pid"]);
 			Assert.Null(game.Server.LastRequest("recharge"));
@@ -125,7 +115,7 @@ public class LobbyTests
 		{
 			BuyHeroWithCrystals(game);
 			// The second page of the deck editor holds the heroes sorted 11 to 19; Winter Soldier is its ninth cell.
-			Tap(game, "MyUIHeroStore.OnBtnBack", "MyUIMainLobby.MyDeckSetting", "Popup_DeckController.SetRightPage", "Popup_HeroDeckListUnit.SelectListHero 8",
+			game.Tap("MyUIHeroStore.OnBtnBack", "MyUIMainLobby.MyDeckSetting", "Popup_DeckController.SetRightPage", "Popup_HeroDeckListUnit.SelectListHero 8",
 				"Popup_DeckController.CancelBtn");
 			Wait(game, () => game.Server.LastRequest("setherodeck") != null && game.Server.LastRequest("setherodeck")["j"] == "38,0,0,0", "deck saved");
 			Assert.Equal(CharacterType.WinterSoldier, User.DeckListInfo.GetDeckInfo(HeroType.jump).GetHeroAt(0));
@@ -137,13 +127,13 @@ public class LobbyTests
 	{
 		InLobby(delegate(HostSession game)
 		{
-			Tap(game, "MyUIMainLobby.OnBtnHeroStore", "MyUIHeroStore.OnBtnStartGame", "MyUIReadyLobbyItemListUnit.OnBtnSelect", "MyUIReadyLobbySelectedItemInfo.OnBtnBuy");
+			game.Tap("MyUIMainLobby.OnBtnHeroStore", "MyUIHeroStore.OnBtnStartGame", "MyUIReadyLobbyItemListUnit.OnBtnSelect", "MyUIReadyLobbySelectedItemInfo.OnBtnBuy");
 			Wait(game, () => User.GameMoney == 700 && User.ItemListInfo.GetItemInfo(ItemType.WaspWing).Amount == 1, "item bought");
-			Tap(game, "MyUIReadyLobbyStatListUnit.OnBtnSelect", "MyUIReadyLobbySelectedStatInfo.OnBtnUpgrade");
+			game.Tap("MyUIReadyLobbyStatListUnit.OnBtnSelect", "MyUIReadyLobbySelectedStatInfo.OnBtnUpgrade");
 			Wait(game, () => User.GameMoney == 200 && User.OreRateLevel == 1, "stat bought");
-			Tap(game, "MyUIReadyLobby.OnBtnStartGame");
+			game.Tap("MyUIReadyLobby.OnBtnStartGame");
 			Wait(game, () => Play.Instance != null && MyUILoading.Instance == null && Play.Instance.IsPlaying(), "run started");
-			Tap(game, "p", "InGamePopUpPause.LoadSceneReadyLobby", "Popup_OK_Cancel.OnBtn1");
+			game.Tap("p", "InGamePopUpPause.LoadSceneReadyLobby", "Popup_OK_Cancel.OnBtn1");
 			Wait(game, () => MyUIReadyLobby.Instance != null && Play.Instance == null, "back in the lobby");
 		});
 	}
@@ -153,7 +143,7 @@ public class LobbyTests
 	{
 		InLobby(delegate(HostSession game)
 		{
-			Tap(game, "MyUICommon.OnBtnOption", "Popup_Option.OnBtn2", "Popup_Option.CancelBtn");
+			game.Tap("MyUICommon.OnBtnOption", "Popup_Option.OnBtn2", "Popup_Option.CancelBtn");
 			Assert.Equal("false", PlayerPrefs.GetString("BGM"));
 			Assert.Equal(0f, SingletonMonoBehaviour<AudioController>.Instance._GetCategory("BGM").Volume);
 		});
@@ -164,7 +154,7 @@ public class LobbyTests
 	{
 		InLobby(delegate(HostSession game)
 		{
-			Tap(game, "MyUICommon.OnBtnHelp", "HelpPopup.NavigateRight", "MyUICommon.OnBtnMail");
+			game.Tap("MyUICommon.OnBtnHelp", "HelpPopup.NavigateRight", "MyUICommon.OnBtnMail");
 			Assert.True(game.Logged("GUI_Tap_Help") && game.Logged("Showing mail list popup."));
 		});
 	}
@@ -174,7 +164,7 @@ public class LobbyTests
 	{
 		InLobby(delegate(HostSession game)
 		{
-			Tap(game, "MyUIMainLobby.OnBtnHeroStore", "MyUIHeroStore.OnBtnBack", "esc", "Popup_OK_Cancel.OnBtn1");
+			game.Tap("MyUIMainLobby.OnBtnHeroStore", "MyUIHeroStore.OnBtnBack", "esc", "Popup_OK_Cancel.OnBtn1");
 			Wait(game, () => Engine.QuitRequested, "quit");
 		});
 	}
@@ -184,9 +174,9 @@ public class LobbyTests
 	{
 		InLobby(delegate(HostSession game)
 		{
-			Tap(game, "MyUIMainLobby.OnBtnHeroStore", "MyUIHeroStoreHeroListUnit.OnBtnHeroInfoUnit 18");
+			game.Tap("MyUIMainLobby.OnBtnHeroStore", "MyUIHeroStoreHeroListUnit.OnBtnHeroInfoUnit 18");
 			Wait(game, () => Play.Instance is PlayShopInfo && MyUIShopInfo.Instance != null, "try-out");
-			Tap(game, "MyUIShopInfo.OnBtnClose");
+			game.Tap("MyUIShopInfo.OnBtnClose");
 			Wait(game, () => Play.Instance == null && MyUIInGame.instance == null && MyUIShopInfo.Instance == null, "try-out closed");
 		});
 	}

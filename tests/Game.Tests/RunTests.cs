@@ -261,12 +261,8 @@ public class RunTests : IDisposable
 		_game.Type("MyUIHeroStore.OnBtnBuyCheapGatcha");
 		Assert.True(_game.PacedUntil(() => abilities() != none, 10f));
 		foreach (TutorialType type in Enum.GetValues(typeof(TutorialType))) SaveManager.SaveIsTutorialPlayed(type, true);
-		foreach (string line in new[] { "MyUIHeroStore.OnBtnBack", "MyUIMainLobby.MyDeckSetting", "Popup_DeckController.SetRightPage", "Popup_HeroDeckListUnit.SelectListHero 8",
-			"Popup_DeckController.CancelBtn", "MyUIMainLobby.OnBtnStartGame", "MyUIReadyLobby.OnBtnStartGame" })
-		{
-			Assert.True(_game.PacedUntil(() => PlayerInput.Type(line), 10f), line);
-			_game.Frames(0.1f);
-		}
+		_game.Tap("MyUIHeroStore.OnBtnBack", "MyUIMainLobby.MyDeckSetting", "Popup_DeckController.SetRightPage", "Popup_HeroDeckListUnit.SelectListHero 8",
+			"Popup_DeckController.CancelBtn", "MyUIMainLobby.OnBtnStartGame", "MyUIReadyLobby.OnBtnStartGame");
 		Assert.True(_game.PacedUntil(() => Play.Instance != null && Play.Instance.IsPlaying(), 30f));
 		Assert.Contains(Play.Instance.PlayDataController.RelayDeckUnitList, unit => unit._characterType == CharacterType.WinterSoldier && !unit._isTrial);
 		// Its section lays its token, and the character running into it tags it in.
