@@ -164,15 +164,16 @@ public static class RunScenes
 			if (RunPrefabs.Playable(type)) heroes.Add(RunPrefabs.Data<PlayHeroData>("_characterType", type));
 		List<RelayDeckUnit> deck = new List<RelayDeckUnit>();
 		foreach (CharacterType type in RelayDeck) deck.Add(new RelayDeckUnit { _characterType = type });
+		// 250 px a metre, for the wide patterns (RunPrefabs.Columns): Wasp Wing's 50 m (Item.txt) fly over the first map level.
 		PlayDataController data = RunPrefabs.Set(SceneKit.New<PlayDataController>(), "_playHeroDatas", heroes.ToArray(), "_relayDeck", deck, "_startCharacterType", CharacterType.NickFury,
 			"_characterStartPos", new Vector3(200f, 0f, 0f), "_characterFallDeathY", -400f, "_characterGetLeftBehindX", -300f, "_chaseCameraSpeed", new Vector3(300f, 0f, 0f),
-			"_pixelPerMeter", 100, "_SAGaugeHero", 0.5f, "_mostCoinDuration", 5f, "_inGameButtonShowDuration", 1f, "_waspWingSpeedRate", 2f, "_runDeathSpeedRate", 2f);
+			"_pixelPerMeter", 250, "_SAGaugeHero", 0.5f, "_mostCoinDuration", 5f, "_inGameButtonShowDuration", 1f, "_waspWingSpeedRate", 2f, "_runDeathSpeedRate", 2f);
 		CommonEffectController effects = SceneKit.New<CommonEffectController>();
 		RunPrefabs.Set(effects, "_effectDataController", RunPrefabs.Effects(effects.gameObject), "_gameObjectEffectUnits", new GameObjectEffectUnit[0]);
 		TMap map = SceneKit.New<TMap>();
 		TileGenerator2 ground = SceneKit.New<TileGenerator2>(map, "Ground");
 		CoinTileGenerator2 items = SceneKit.New<CoinTileGenerator2>(map, "Items");
-		// The host's patterns are short (RunPrefabs.Columns), so the generator looks every half second for whether to load more.
+		// The host's patterns are run through in a few seconds (RunPrefabs.Columns), so the generator looks every half second for whether to load more.
 		RunPrefabs.Set(map, "_patternDataPath", RunPrefabs.PatternPath, "_loadMapTerm", 0.5f, "_myPoolManager", pools, "_sectionNumbers", new[] { 4, 4, 4, 4, 4 }, "_tileGenerators", new[] { ground, items },
 			"_mainCameraContainerTransform", cameras, "_tileRoot", tiles);
 		// The background changes where the map generator lays a pattern's first column (1000 ahead of the camera, MapGeneratorByMap2._generateX),

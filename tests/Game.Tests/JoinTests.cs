@@ -20,7 +20,7 @@ public class JoinTests
 	static void Run(HostSession game, int runs)
 	{
 		game.Type("MyUIReadyLobby.OnBtnStartGame");
-		Assert.True(game.PacedUntil(() => game.Log.FindAll(line => line.StartsWith("Received ProtocolType : giftlist")).Count == runs + 1, 120f));
+		Assert.True(game.PacedUntil(() => game.Log.FindAll(line => line.StartsWith("Received ProtocolType : giftlist")).Count == runs + 1, 180f));
 	}
 
 	[Fact]

@@ -50,7 +50,7 @@ public class RunTests : IDisposable
 	/// <summary>Types the line when the thing is within distance ahead of the character.</summary>
 	void TypeAt(string line, Component thing, float distance)
 	{
-		Assert.True(_game.Until(() => thing.transform.position.x - Current.transform.position.x <= distance, 20f));
+		Assert.True(_game.Until(() => thing.transform.position.x - Current.transform.position.x <= distance, 60f));
 		_game.Type(line);
 	}
 
@@ -80,7 +80,7 @@ public class RunTests : IDisposable
 		Assert.Equal(root.y - RunPrefabs.GroundRow * RunPrefabs.TileSize.y + RunPrefabs.CharacterSize.y / 2f, agent.transform.position.y, 2);
 		float x = agent.transform.position.x;
 		_game.Frames(1f);
-		Assert.True(Running(agent) && agent.transform.position.x > x + 200f);
+		Assert.True(_game.Until(() => Running(agent), 0.1f) && agent.transform.position.x > x + 200f);
 
 		// Untouched, it runs on through the hero patterns (each one's invincible item comes before its obstacle and minion) into
 		// fever, whose item comes last: the fever obstacle ends the agent's life.
@@ -89,7 +89,7 @@ public class RunTests : IDisposable
 		{
 			if (MyUIInGameTutorial.Instance.GetIsShowTutorial()) SceneKit.Press("OnBtnContinue");
 			return agent.StateController.GetCurrCharacterStateType() == CharacterStateType.DeathGameOver;
-		}, 60f));
+		}, 150f));
 		Assert.True(_game.Logged("ChangeMapBackgroundFeverTime"));
 		Assert.Contains(Placed<Obstacle>(), o => Math.Abs(o.transform.position.x - agent.transform.position.x) < RunPrefabs.TileSize.x);
 		Assert.False(play.PlayInfo.IsBeAttackedByMinion);
@@ -109,9 +109,11 @@ public class RunTests : IDisposable
 		Assert.Equal(RunPrefabs.Columns * RunPrefabs.TileSize.x, first.EndX);
 		Vector3 root = play.TileRoot.transform.position, size = RunPrefabs.TileSize;
 		List<MyPoolObject> placed = Placed<MyPoolObject>();
+		// The generator has laid the pattern's columns up to its cursor, a screen ahead of the camera.
 		for (int layer = 0; layer < 2; layer++)
 			foreach (TileSystemData tile in first.MyPatternData.GetPatternTileSystem(layer).TileSystemDatas)
 			{
+				if (tile.X >= first.GetMyPatternTileSystem(layer).CurrIndexX) continue;
 				string name = DataManager.GetTileObjectData(tile.GetID()).Name;
 				Vector3 at = root + new Vector3(tile.X * size.x + size.x / 2, -tile.Y * size.y - size.y / 2, 0f);
 				Assert.Contains(placed, o => o.name == name + "(Clone)" && Vector3.Distance(o.transform.position, at) < 0.01f);
@@ -120,7 +122,7 @@ public class RunTests : IDisposable
 		List<CoinItem> coins = Placed<CoinItem>().FindAll(c => c.transform.position.x < first.EndX);
 		Assert.Equal(5, coins.Count);
 		Assert.True(coins.TrueForAll(c => c.GroupId == coins[0].GroupId && c.GroupId >= 0));
-		Assert.Contains(placed, o => o.name == "Land(Clone)" && o.transform.position.x > first.EndX);
+		Assert.True(_game.Until(() => Placed<MyPoolObject>().Exists(o => o.name == "Land(Clone)" && o.transform.position.x > first.EndX), 10f));
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -178,7 +180,7 @@ public class RunTests : IDisposable
 		PlayGame play = StartRun();
 		Character agent = Current;
 		Minion minion = null;
-		Assert.True(_game.Until(() => (minion = Ahead<Minion>()) != null, 30f));
+		Assert.True(_game.Until(() => (minion = Ahead<Minion>()) != null, 90f));
 		// Attacks typed while it comes near: the first one knocks it back, the next one kills it.
 		TypeAt("a", minion, 200f);
 		bool knockedBack = false;
@@ -194,7 +196,7 @@ public class RunTests : IDisposable
 		Assert.Equal(2, Placed<CoinItem>().FindAll(c => c.IsForceMagnetic).Count);
 
 		// A jump typed so that it comes down on the next minion meets its tread detector before its body: the minion dies.
-		Assert.True(_game.Until(() => (minion = Ahead<Minion>()) != null && minion.StateController.GetCurrMinionStateType() != MinionStateType.beAttackedDeath, 30f));
+		Assert.True(_game.Until(() => (minion = Ahead<Minion>()) != null && minion.StateController.GetCurrMinionStateType() != MinionStateType.beAttackedDeath, 90f));
 		TypeAt("j", minion, RunPrefabs.TileSize.x * 5f);
 		Assert.True(_game.Until(() => minion.StateController.GetCurrMinionStateType() == MinionStateType.beAttackedDeath, 2f));
 		Assert.Equal(1, play.PlayInfo.MinionJumpDeathCount);
@@ -210,7 +212,7 @@ public class RunTests : IDisposable
 		Character agent = Current;
 		InvincibleItem item = null;
 		Obstacle obstacle = null;
-		Assert.True(_game.Until(() => (item = Ahead<InvincibleItem>()) != null && (obstacle = Ahead<Obstacle>()) != null, 30f));
+		Assert.True(_game.Until(() => (item = Ahead<InvincibleItem>()) != null && (obstacle = Ahead<Obstacle>()) != null, 90f));
 		Assert.True(obstacle.transform.position.x > item.transform.position.x);
 		// Running into the item starts its condition; running through the obstacle then leaves the agent running.
 		Assert.True(_game.Until(() => play.ConditionController.IsInvincible(), 10f));
@@ -222,7 +224,7 @@ public class RunTests : IDisposable
 		Assert.True(_game.Until(() => !play.ConditionController.IsInvincible() && !agent.ConditionController.IsInvincible(), 3f));
 
 		// In fever the item comes last: a jump typed before the obstacle clears it, and the minion after it ends the run.
-		Assert.True(_game.Until(() => (obstacle = Ahead<Obstacle>()) != null && play.MapGenerator.GetPatternAt(obstacle.transform.position.x) is MyPattern pattern && pattern.IsFeverTime, 60f));
+		Assert.True(_game.Until(() => (obstacle = Ahead<Obstacle>()) != null && play.MapGenerator.GetPatternAt(obstacle.transform.position.x) is MyPattern pattern && pattern.IsFeverTime, 150f));
 		TypeAt("j", obstacle, RunPrefabs.TileSize.x * 3f);
 		Assert.True(_game.Until(() => agent.StateController.GetCurrCharacterStateType() == CharacterStateType.DeathGameOver, 5f));
 		Assert.True(agent.transform.position.x > obstacle.transform.position.x);
@@ -267,7 +269,7 @@ public class RunTests : IDisposable
 		Assert.Contains(Play.Instance.PlayDataController.RelayDeckUnitList, unit => unit._characterType == CharacterType.WinterSoldier && !unit._isTrial);
 		// Its section lays its token, and the character running into it tags it in.
 		HeroTokenItem token = null;
-		Assert.True(_game.Until(() => (token = Placed<HeroTokenItem>().Find(t => t.CharacterType == CharacterType.WinterSoldier)) != null, 60f));
+		Assert.True(_game.Until(() => (token = Placed<HeroTokenItem>().Find(t => t.CharacterType == CharacterType.WinterSoldier)) != null, 150f));
 		Assert.Equal(CharacterType.WinterSoldier, Play.Instance.MapGenerator.GetPatternAt(token.transform.position.x).CharacterType);
 		Assert.True(_game.Until(() => Current.InfoController.CharacterType == CharacterType.WinterSoldier, 10f));
 		// The HUD shows his abilities' slots, each with its icon, and hides the slots left over.

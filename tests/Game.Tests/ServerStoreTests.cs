@@ -50,7 +50,7 @@ public class ServerStoreTests : IDisposable
 		{
 			if (MyUIInGameTutorial.Instance != null && MyUIInGameTutorial.Instance.GetIsShowTutorial()) game.Type("MyUIInGameTutorial.OnBtnContinue");
 			return done();
-		}, 120f);
+		}, 180f);
 	}
 
 	/// <summary>Opens a shop popup with its lobby button, then closes it; the amounts its five buttons showed.</summary>
@@ -188,6 +188,36 @@ public class ServerStoreTests : IDisposable
 			Assert.Equal(ItemType.CaptainShield, reward._ItemType);
 			Assert.Equal(1, reward._ItemAmount);
 			Assert.Equal(1, User.MissionInfo.DailyMissionCount);
+		}
+	}
+
+	[Fact]
+	public void AGameOverLateInAFeverPatternStillEndsInTheResultsPopups()
+	{
+		SignUpThenEdit((store, member) => member["Mission"]["TopScore"] = 1);
+		using (HostSession game = new HostSession(_folder))
+		{
+			game.ToLobby();
+			// Half a second before a fever's obstacle the running agent jumps: it clears the obstacle, and the minion after it ends the run.
+			float jumped = 0f, death = 0f;
+			Assert.True(Run(game, delegate()
+			{
+				Character agent = Play.Instance == null ? null : Play.Instance.PlayCharacterManager.CurrCharacter;
+				if (agent != null && agent.InfoController.HeroType == HeroType.none && agent.StateController.GetCurrCharacterStateType() == CharacterStateType.Run)
+					foreach (Obstacle obstacle in Play.Instance.TileRoot.GetComponentsInChildren<Obstacle>())
+					{
+						float x = obstacle.transform.position.x, ahead = x - agent.transform.position.x;
+						if (!obstacle.IsEnabled || x == jumped || ahead <= 0f || ahead > agent.MoveController.SpeedX / 2f || !(Play.Instance.MapGenerator.GetPatternAt(x) is MyPattern pattern && pattern.IsFeverTime)) continue;
+						jumped = x;
+						game.Type("j");
+					}
+				if (agent != null && death == 0f && agent.StateController.GetCurrCharacterStateType() == CharacterStateType.DeathGameOver) death = agent.transform.position.x;
+				return Shown<MyUIPopup_HighRecord>() != null;
+			}));
+			// The result found the fever's section at the death spot, past the obstacle, and went on to the popups: the run beat the best kept.
+			Assert.True(death > jumped + RunPrefabs.TileSize.x && jumped > 0f);
+			Assert.Contains(game.Log, line => line.Contains("\"GameOver_setion\"") && line.Contains("none_Level_"));
+			Assert.Empty(Engine.Exceptions);
 		}
 	}
 

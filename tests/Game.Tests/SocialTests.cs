@@ -204,7 +204,7 @@ public class SocialTests : IClassFixture<SignedInDevice>, IDisposable
 			{
 				if (MyUIInGameTutorial.Instance != null && MyUIInGameTutorial.Instance.GetIsShowTutorial()) game.Type("MyUIInGameTutorial.OnBtnContinue");
 				return game.Logged("Play Games: achievement unlocked: First Run");
-			}, 120f));
+			}, 180f));
 			game.Type("MyUIResult.OnBtnReadyGame");
 			game.ToLobby();
 			game.Type("MyUICommon.OnBtnAchieve");
