@@ -38,7 +38,7 @@ public class RunTests : IDisposable
 	}
 
 	/// <summary>The nearest placed T ahead of the character, or null.</summary>
-	static T Ahead<T>() where T : MyPoolObject
+	internal static T Ahead<T>() where T : MyPoolObject
 	{
 		List<T> ahead = Placed<T>().FindAll(o => o.transform.position.x > Current.transform.position.x);
 		ahead.Sort((a, b) => a.transform.position.x.CompareTo(b.transform.position.x));

@@ -203,14 +203,14 @@ public class ServerStoreTests : IDisposable
 			Assert.True(Run(game, delegate()
 			{
 				Character agent = Play.Instance == null ? null : Play.Instance.PlayCharacterManager.CurrCharacter;
-				if (agent != null && agent.InfoController.HeroType == HeroType.none && agent.StateController.GetCurrCharacterStateType() == CharacterStateType.Run)
-					foreach (Obstacle obstacle in Play.Instance.TileRoot.GetComponentsInChildren<Obstacle>())
-					{
-						float x = obstacle.transform.position.x, ahead = x - agent.transform.position.x;
-						if (!obstacle.IsEnabled || x == jumped || ahead <= 0f || ahead > agent.MoveController.SpeedX / 2f || !(Play.Instance.MapGenerator.GetPatternAt(x) is MyPattern pattern && pattern.IsFeverTime)) continue;
-						jumped = x;
-						game.Type("j");
-					}
+				Obstacle obstacle = agent == null ? null : RunTests.Ahead<Obstacle>();
+				if (obstacle != null && agent.InfoController.HeroType == HeroType.none && agent.StateController.GetCurrCharacterStateType() == CharacterStateType.Run
+					&& obstacle.transform.position.x != jumped && obstacle.transform.position.x - agent.transform.position.x <= agent.MoveController.SpeedX / 2f
+					&& Play.Instance.MapGenerator.GetPatternAt(obstacle.transform.position.x) is MyPattern pattern && pattern.IsFeverTime)
+				{
+					jumped = obstacle.transform.position.x;
+					game.Type("j");
+				}
 				if (agent != null && death == 0f && agent.StateController.GetCurrCharacterStateType() == CharacterStateType.DeathGameOver) death = agent.transform.position.x;
 				return Shown<MyUIPopup_HighRecord>() != null;
 			}));
