@@ -636,6 +636,7 @@ public class ANewCharacterState {
 	/// </summary>
 	private void Death()
 	{
+		Play.Instance.PlayInfo.DeathStateInputType = CurrentInputType ;
 		if ( Owner.InfoController.HeroType == HeroType.none || Play.Instance.ConditionController.IsHeroDeath() )
 		{
 			ConditionType type = Play.Instance.ConditionController.Death() ;

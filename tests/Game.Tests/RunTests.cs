@@ -92,12 +92,27 @@ public class RunTests : IDisposable
 		}, 150f));
 		Assert.True(_game.Logged("ChangeMapBackgroundFeverTime"));
 		Assert.Contains(Placed<Obstacle>(), o => Math.Abs(o.transform.position.x - agent.transform.position.x) < RunPrefabs.TileSize.x);
-		Assert.False(play.PlayInfo.IsBeAttackedByMinion);
+		Assert.Equal(DeathType.Obstacle, play.GetResultDeathType());
 		// The game-over roll tween ends in DieCharacter; guest play then starts the title again.
 		Assert.True(_game.Until(() => play.GetState() == PlayGame.State.gameover, 2f));
 		Assert.True(_game.Until(() => _scenes[_scenes.Count - 1] == "Init", 5f));
 		Assert.True(PlayerPrefs.GetInt("IsTutorialPlayed_Intro") == 1);
 		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Theory]
+	[InlineData(false, DeathType.Gap)]
+	[InlineData(true, DeathType.GetLeftBehind)]
+	public void FallingBelowTheGroundOrBehindTheScreenEndsTheRunWithThatCause(bool behind, DeathType cause)
+	{
+		PlayGame play = StartRun();
+		Character agent = Current;
+		Assert.True(_game.Until(() => Running(agent), 10f));
+		Vector3 at = agent.transform.position;
+		float x = behind ? play.MainCameraContainerTransform.position.x + play.PlayDataController.CharacterGetLeftBehindX - 10f : at.x;
+		agent.transform.position = new Vector3(x, behind ? at.y : play.PlayDataController.CharacterFallDeathY - 10f, at.z);
+		Assert.True(_game.Until(() => agent.StateController.GetCurrCharacterStateType() == CharacterStateType.DeathGameOver, 1f));
+		Assert.Equal(cause, play.GetResultDeathType());
 	}
 
 	[Fact]
@@ -228,7 +243,7 @@ public class RunTests : IDisposable
 		TypeAt("j", obstacle, RunPrefabs.TileSize.x * 3f);
 		Assert.True(_game.Until(() => agent.StateController.GetCurrCharacterStateType() == CharacterStateType.DeathGameOver, 5f));
 		Assert.True(agent.transform.position.x > obstacle.transform.position.x);
-		Assert.True(play.PlayInfo.IsBeAttackedByMinion);
+		Assert.Equal(DeathType.Minion, play.GetResultDeathType());
 		Assert.Empty(Engine.Exceptions);
 	}
 

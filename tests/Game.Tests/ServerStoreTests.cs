@@ -214,9 +214,10 @@ public class ServerStoreTests : IDisposable
 				if (agent != null && death == 0f && agent.StateController.GetCurrCharacterStateType() == CharacterStateType.DeathGameOver) death = agent.transform.position.x;
 				return Shown<MyUIPopup_HighRecord>() != null;
 			}));
-			// The result found the fever's section at the death spot, past the obstacle, and went on to the popups: the run beat the best kept.
+			// The result found the fever's section at the death spot, past the obstacle, and the minion as the cause, and went on to the popups: the run beat the best kept.
 			Assert.True(death > jumped + RunPrefabs.TileSize.x && jumped > 0f);
 			Assert.Contains(game.Log, line => line.Contains("\"GameOver_setion\"") && line.Contains("none_Level_"));
+			Assert.Contains(game.Log, line => line.Contains("\"GameOver_minion\""));
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
