@@ -109,8 +109,8 @@ public class RunTests : IDisposable
 		Character agent = Current;
 		Assert.True(_game.Until(() => Running(agent), 10f));
 		Vector3 at = agent.transform.position;
-		float x = behind ? play.MainCameraContainerTransform.position.x + play.PlayDataController.CharacterGetLeftBehindX - 10f : at.x;
-		agent.transform.position = new Vector3(x, behind ? at.y : play.PlayDataController.CharacterFallDeathY - 10f, at.z);
+		agent.transform.position = behind ? new Vector3(play.MainCameraContainerTransform.position.x + play.PlayDataController.CharacterGetLeftBehindX - 10f, at.y, at.z)
+			: new Vector3(at.x, play.PlayDataController.CharacterFallDeathY - 10f, at.z);
 		Assert.True(_game.Until(() => agent.StateController.GetCurrCharacterStateType() == CharacterStateType.DeathGameOver, 1f));
 		Assert.Equal(cause, play.GetResultDeathType());
 	}
