@@ -585,6 +585,10 @@ get{ return m_bFirstStart; }
                 if (_facebookUserStatus != SessionStatus.Failed)
                 {
                     SaveFacebookAccessToken();
+                    if (_facebookStatus == SessionStatus.Pending)
+                    {
+                        _facebookStatus = _facebookUserStatus;
+                    }
                 }
                 else
                 {
