@@ -59,7 +59,7 @@ namespace Assets.Scripts.Notifications
 			var delta = notificationTime - currentNotificationTime;
 			// Under a second from the stored time counts as the same notification, so nothing is
 			// rescheduled.
-			if (delta.TotalSeconds < 1)
+			if (Math.Abs (delta.TotalSeconds) < 1)
 			{
 				Debug.Log ("NotificationController: Not scheduling notification because it is already set.");
 				return;
