@@ -53,6 +53,7 @@ public class BoomerangProjectile : AProjectile
     private DefaultDelegate _onReturnDel;
     private Transform _ownerTransform;
     private float _currHomingSpeed;
+    private int _currLifeCount;
     
     private State _state = State.none;
     
@@ -81,6 +82,7 @@ public class BoomerangProjectile : AProjectile
         
         this._state = State.flyBoomerang;
         this._currHomingSpeed = this._homingSpeed;
+        this._currLifeCount = this._lifeCount;
         // The collider stays off until _triggerEnableTime, and a positive _triggerDisableTime
         // turns it off again later.
         this.DisableTrigger();
@@ -185,10 +187,10 @@ public class BoomerangProjectile : AProjectile
     {
         // A lifeCount of zero or less means unlimited hits; otherwise the last allowed hit calls
         // the return callback and removes it.
-        if (0 < this._lifeCount)
+        if (0 < this._currLifeCount)
         {
-            --this._lifeCount;
-            if (0 == this._lifeCount)
+            --this._currLifeCount;
+            if (0 == this._currLifeCount)
             {
                 if (null != this._onReturnDel)
                 {
