@@ -44,7 +44,7 @@ public class CameraScaleController : MonoBehaviour
 
         // targetPixelHeight / 2 is integer division, so an odd height loses half a unit before the
         // cast.
-        camera.orthographicSize = (float)(targetPixelHeight / 2);
+        _camera.orthographicSize = (float)(targetPixelHeight / 2);
 
         if (_screenSizeWatcher != null)
         {
@@ -62,7 +62,7 @@ public class CameraScaleController : MonoBehaviour
 
     void OnResize(object sender, SizeChangedEventArgs args)
     {
-        camera.orthographicSize = (float)(args.Height / 2);
+        _camera.orthographicSize = (float)(args.Height / 2);
     }
 
     void OnDestroy()
