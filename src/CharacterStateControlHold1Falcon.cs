@@ -109,7 +109,7 @@ public class CharacterStateControlHold1Falcon : NewCharacterStateControlHold
         CharacterActionUnitControllerNormal hold1 = (CharacterActionUnitControllerNormal) Owner.CharacterActionController.GetCharacterActionUnitController(ControlIndex);
         Owner.MoveController.LimitToHighMark(hold1.HighMark);
         Owner.MoveController.SetForce(hold1.Force);
-        if (!Owner.AnimationController.IsPlayingName("Falcon_Attack1") || !Owner.AnimationController.IsPlayingName("Falcon_Attack2") || !Owner.AnimationController.IsPlayingName("Falcon_Attack3"))
+        if (!Owner.AnimationController.IsPlayingName("Falcon_Attack1") && !Owner.AnimationController.IsPlayingName("Falcon_Attack2") && !Owner.AnimationController.IsPlayingName("Falcon_Attack3"))
         {
             if (Owner.MoveController.IsLanded() || Owner.MoveController.IslandAttackRange())
                 Owner.AnimationController.PlayAnimation("run", false, false);
