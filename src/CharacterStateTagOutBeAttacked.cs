@@ -28,8 +28,9 @@ public class CharacterStateTagOutBeAttacked : ANewCharacterState
         Owner.AnimationController.PlayAnimation("tagout", false, false);
 
         CharacterSoundMapData characterSoundMapData = DataManager.GetCharacterSoundMapData(Owner.InfoController.CharacterType);
-        // No null check on the sound map here, unlike the time-out variant.
-        Owner.EffectController.PlayEffect(characterSoundMapData.GetSoundName("NormalTagout"));
+        // The sound map may be absent, so it is checked for null as in the time-out variant.
+        if (null != characterSoundMapData)
+            Owner.EffectController.PlayEffect(characterSoundMapData.GetSoundName("NormalTagout"));
 
         float height = Owner.DataController.TagOutJumpHeight;
         float duration = Owner.DataController.TagOutJumpDuration;
