@@ -24,7 +24,8 @@ public class CharacterStateWebJump : ANewCharacterState
         base.OnRun();
 
         CharacterSoundMapData characterSoundMapData = DataManager.GetCharacterSoundMapData(Owner.InfoController.CharacterType);
-        Owner.EffectController.PlayEffect(characterSoundMapData.GetSoundName("Jump"));
+        if (characterSoundMapData != null)
+            Owner.EffectController.PlayEffect(characterSoundMapData.GetSoundName("Jump"));
 
         Jump();
         Owner.AnimationController.PlayAnimation("jumpup1", false, false);
