@@ -109,12 +109,22 @@ public class ClientSocket
 		}
 
 
+		if (size < 4)
+		{
+			return 0;
+		}
+
 		short sSize = br.ReadInt16();
 		readPosition += 2;
 
-		if (sSize < 0 || sSize >= size)
+		if (sSize < 0 || readPosition + sSize + 2 > stream.Length)
 		{
 			return readPosition;
+		}
+
+		if (size < readPosition + sSize + 2)
+		{
+			return 0;
 		}
 
 		PacketData pData = new PacketData();
