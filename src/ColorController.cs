@@ -51,8 +51,8 @@ public abstract class ColorController : AController
 			_currTweener.Kill();
 		}
 		// The fade-out also uses the fade-in duration and ease. It completes into
-		// FadeInColorEffect, so the cycle keeps looping until Stop or disable.
-		_currTweener = HOTween.To(GetTargetObject(), _colorEffectUnit.FadeInColorDuration, new TweenParms().Prop("color", _originalColor, false).Delay(_colorEffectUnit.DelayBetweenFadeInOut).Ease(_colorEffectUnit.FadeInColorEaseType).OnComplete(FadeInColorEffect));
+		// OnEndFadeOutColorEffect, which counts the loop and schedules the next cycle.
+		_currTweener = HOTween.To(GetTargetObject(), _colorEffectUnit.FadeInColorDuration, new TweenParms().Prop("color", _originalColor, false).Delay(_colorEffectUnit.DelayBetweenFadeInOut).Ease(_colorEffectUnit.FadeInColorEaseType).OnComplete(OnEndFadeOutColorEffect));
 	}
 
 	private void OnEndFadeOutColorEffect()
