@@ -101,7 +101,7 @@ public class CommonConditionController
 
 	public bool IsHeroDeath ()
 	{
-		if ( _conditionDic.ContainsKey( ConditionType.HeroSpiritRun ) )
+		if ( _conditionDic.ContainsKey( ConditionType.HeroDeath ) )
 			return true;
 		
 		return false;
