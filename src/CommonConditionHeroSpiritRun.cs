@@ -10,6 +10,7 @@ public class CommonConditionHeroSpiritRun : ACommonCondition
 	protected override void OnRun ()
 	{
 		_elapsedTime = 0;
+		_ended = false;
 
 		Character character = Play.Instance.PlayCharacterManager.CurrCharacter;
 		// The time limit is turned off while the spirit run lasts, so only _duration ends it.
@@ -28,8 +29,9 @@ public class CommonConditionHeroSpiritRun : ACommonCondition
 		_elapsedTime += Time.deltaTime;
 		// When time runs out, the tag-out input is sent, then the character dies and the item use
 		// ends.
-		if (_elapsedTime >= _duration)
+		if (!_ended && _elapsedTime >= _duration)
 		{
+			_ended = true;
 			Character character = Play.Instance.PlayCharacterManager.CurrCharacter;
 			character.StateController.Input(StateInputType.TagOutTimeOut, true);
 			Play.Instance.DieCharacter();
@@ -41,4 +43,5 @@ public class CommonConditionHeroSpiritRun : ACommonCondition
 	
 	float _elapsedTime;
 	float _duration;
+	bool _ended;
 }
