@@ -49,6 +49,8 @@ public class ExplodeLinearMoveProjectile : AProjectile
 		
 		_currLifeCount = _lifeCount;
 		DisableTrigger();
+		CancelInvoke("EnableTrigger");
+		CancelInvoke("End");
 		
 		// The collider stays off for _triggerEnableTime seconds, so hits at the spawn point are
 		// ignored.
