@@ -48,6 +48,7 @@ public class GravityLinearMoveProjectile : AProjectile {
 	}
 	void End() {
 		enabled = false;
+		CancelInvoke("TriggerDisableTimeDel");
 
 		if (null != _effect) {
 			_effect.Stop();
@@ -117,9 +118,8 @@ public class GravityLinearMoveProjectile : AProjectile {
 	void Update() {
 		if(_gravityEnabled){
 			_curGravityVelocity += Time.deltaTime * _gravity;
-			// Adds the accumulated velocity again every frame, so the fall speeds up faster than
-			// linear gravity would.
-			_curSpeed.y += _curGravityVelocity;
+			// Adds this frame's gravity change to the vertical speed.
+			_curSpeed.y += Time.deltaTime * _gravity;
 			
 			if(_checkLand){
 				int layer = 1 << LayerMask.NameToLayer(Common.LayerNameLand);
@@ -134,10 +134,10 @@ public class GravityLinearMoveProjectile : AProjectile {
 				Ray ray = new Ray(pos,  Vector3.down);
 				
 				if(Physics.Raycast(ray, out hit, _checkLandLayLength, layer)){
-					// Snaps onto the ground and stops vertical motion; _curGravityVelocity keeps
-					// growing and is added back the next frame.
+					// Snaps onto the ground and stops vertical motion.
 					transform.position = hit.point;
 					_curSpeed.y = 0;
+					_curGravityVelocity = 0f;
 				}
 			}
 		}
