@@ -127,7 +127,7 @@ public class HelpPopup : MyUIRoot
             float fPos = Mathf.Abs(m_UIdraggablePanel.transform.localPosition.x);      // 음수로 표시돈므로 이를 막기 위해 절대값 계산
             m_CurrentCardListPageIdx = (int)(fPos / 800);                             // 페이지란 800만큼 이동한것에 의해 표시함
 
-            if (m_CurrentCardListPageIdx < pageCount - 1)
+            if (m_CurrentCardListPageIdx < pageCount)
             {
                 // This is the signed page distance. Going from index 1 to 3 gives 2, so the panel
                 // moves -1600.
