@@ -66,9 +66,9 @@ public class HeroTable : MonoBehaviour
 
     void SetSequence(bool isRight)
     {
-        // Offset from the rest position, taking the current position only when it lies right of
+        // Offset from the rest position, taking the current position only when it lies left of
         // zero.
-        Vector3 pos = mLocalPosition - (mTrans.localPosition.x > 0 ? mTrans.localPosition : mLocalPosition);
+        Vector3 pos = mLocalPosition - (mTrans.localPosition.x < 0 ? mTrans.localPosition : mLocalPosition);
         // Rounded to the nearest cell; e.g. an offset of 250 with width 160 gives 2.
         float _x = Mathf.Round(pos.x / cellWidth);
         seq = (int)_x;
@@ -97,9 +97,13 @@ public class HeroTable : MonoBehaviour
             TweenParms parms = new TweenParms();
             parms.Prop("localPosition", pos);
             parms.Ease(EaseType.Linear);
-            // Tweens for 0.1 seconds linearly; without motion nothing moves.
+            // Tweens for 0.1 seconds linearly; without motion it jumps straight there.
             HOTween.To(mTrans, 0.1f, parms);
             HOTween.Play();
+        }
+        else
+        {
+            mTrans.localPosition = pos;
         }
     }
 
