@@ -53,10 +53,9 @@ public class KPatternData : SingleKeyData
     string GetRealPatternName(string fieldName)
     {
         int t1Index = _ID.LastIndexOf("_");
-        string asd = _ID.Substring(t1Index + 1);
 
-        // Replace changes every occurrence of that suffix in the ID, not only the last one.
-        return _ID.Replace(asd, fieldName);
+        // Only the text after the last underscore is swapped; earlier segments stay as they are.
+        return _ID.Substring(0, t1Index + 1) + fieldName;
     }
 
     public override object GetKey()
