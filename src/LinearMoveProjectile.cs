@@ -33,6 +33,7 @@ public class LinearMoveProjectile : AProjectile
 	}
 	
 	void End(){
+		CancelInvoke("End");
 		enabled = false;
 		
 		if(null != _effect){
@@ -49,6 +50,8 @@ public class LinearMoveProjectile : AProjectile
 		
 		_currLifeCount = _lifeCount;
 		DisableTrigger();
+		CancelInvoke("EnableTrigger");
+		CancelInvoke("End");
 		
 		// The collider stays off for _triggerEnableTime seconds, so hits at the spawn point are
 		// ignored.
