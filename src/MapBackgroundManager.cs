@@ -197,15 +197,16 @@ public class MapBackgroundManager : MonoBehaviour
 
         _oldMapBackground = _currMapBackground;
         _currMapBackground = nextMapBackground;
+        MapBackground oldMapBackground = _oldMapBackground;
 
         // The old background stays visible for _fadeOutTime before the new one is enabled and
         // fades in.
         yield return new WaitForSeconds(_fadeOutTime);
 
-        _oldMapBackground.Disable();
+        oldMapBackground.Disable();
 
-        _currMapBackground.Enable();
-        _currMapBackground.FadeIn();
+        nextMapBackground.Enable();
+        nextMapBackground.FadeIn();
 
 
         //# 코인정보를 초기화한다.
@@ -240,12 +241,14 @@ public class MapBackgroundManager : MonoBehaviour
 	
     IEnumerator ChangeMapBackgroundFeverTimeCoroutine()
     {
+        MapBackground oldMapBackground = _oldMapBackground;
+        MapBackground nextMapBackground = _currMapBackground;
         yield return new WaitForSeconds(_fadeOutTime);
         
-        _oldMapBackground.Disable();
-        _currMapBackground.Enable();
+        oldMapBackground.Disable();
+        nextMapBackground.Enable();
 
-        _currMapBackground.FadeIn();
+        nextMapBackground.FadeIn();
     }
 
 
