@@ -218,7 +218,7 @@ public class MapBackgroundPattern : MapBackground
         HOTween.To(_fadeSprite, _fadeOutDuration,
             new TweenParms().Prop("color", color)
             .Ease(_fadeOutEaseType)
-            .OnComplete(OnEndFade));
+            .OnComplete(OnEndFadeOut));
     }
 
     private void OnEndFadeOut()
