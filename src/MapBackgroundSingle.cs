@@ -97,6 +97,7 @@ public class MapBackgroundSingle : MapBackground
 
     protected override void OnFadeOut(Color color)
     {
+        _fadeSprite.gameObject.SetActive(true);
         _fadeSprite.enabled = true;
 
         _fadeSprite.color = _fadeInColor;
