@@ -179,8 +179,8 @@ public class MapGeneratorByMap : MapGenerator
 				}
 			}
 			
-			// A refill clears _mapPatterns, so screen queries may return null until new patterns
-			// are added.
+			// A refill drops only patterns the camera has passed, so patterns on screen stay
+			// tracked.
 			if( remainCount < 2 ){
 				StartCoroutine( "LoadMapPatternsInstance" );
 			}
@@ -208,9 +208,10 @@ public class MapGeneratorByMap : MapGenerator
 	List<MyPattern> _mapPatterns = new List<MyPattern>();
 	private IEnumerator LoadMapPatternsInstance()
 	{
-		// Placement continues from _currPatternEndX, so clearing the list does not reset
+		// Placement continues from _currPatternEndX, so pruning the list does not reset
 		// positions.
-		_mapPatterns.Clear();
+		float cameraX = Play.Instance.MainCameraContainerTransform.position.x;
+		_mapPatterns.RemoveAll( p => cameraX > p.EndX );
 		
 		DecideCharacterTypes();
 		LoadPatternInstance();
