@@ -182,12 +182,17 @@ public class MapGeneratorByMap2 : MapGenerator
 	private IEnumerator LoadMap()
 	{
 		while( true ){
-			// Refills when fewer than two patterns are left, and trims the ones already generated
-			// so the current index becomes 0.
+			// Refills when fewer than two patterns are left, and trims the generated ones that
+			// end before the camera, shifting the current index to match.
 			if( _mapPatterns.Count - _currMyPatternIndex < 2 ){
 				StartCoroutine( "LoadMapPatterns" );
-				_mapPatterns.RemoveRange( 0, _currMyPatternIndex );
-				_currMyPatternIndex = 0;
+				int removeCount = _currMyPatternIndex;
+				float cameraX = _mainCameraContainerTransform.position.x;
+				while( removeCount > 0 && _mapPatterns[removeCount-1].EndX >= cameraX ){
+					--removeCount;
+				}
+				_mapPatterns.RemoveRange( 0, removeCount );
+				_currMyPatternIndex -= removeCount;
 			}
 			yield return new WaitForSeconds( _loadMapTerm );
 		}
