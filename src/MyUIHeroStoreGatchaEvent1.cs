@@ -35,7 +35,7 @@ public class MyUIHeroStoreGatchaEvent1 : MonoBehaviour {
     public void SetStartGatchaBtnPositionForEvent() {
         
         // Shifts the buttons relative to where they are now, so calling this twice moves them
-        // twice. The end method moves them back by a different amount.
+        // twice. The end method moves them back by the same amount.
         EventExpensiveBtnActive(true);
         buyCheap.transform.localPosition = new Vector3(buyCheap.transform.localPosition.x - 85, buyCheap.transform.localPosition.y, buyCheap.transform.localPosition.z);
         buyCheapBG.transform.localScale = new Vector3(140, buyCheapBG.transform.localScale.y, buyCheapBG.transform.localScale.z);
@@ -55,8 +55,8 @@ public class MyUIHeroStoreGatchaEvent1 : MonoBehaviour {
     public void SetEndGatchaBtnPositionForEvent() {
         
         EventExpensiveBtnActive(false);
-        buyCheap.transform.localPosition = new Vector3(buyCheap.transform.localPosition.x + 70, buyCheap.transform.localPosition.y, buyCheap.transform.localPosition.z);
-        buyExpensive.transform.localPosition = new Vector3(buyExpensive.transform.localPosition.x + 70, buyExpensive.transform.localPosition.y, buyExpensive.transform.localPosition.z);
+        buyCheap.transform.localPosition = new Vector3(buyCheap.transform.localPosition.x + 85, buyCheap.transform.localPosition.y, buyCheap.transform.localPosition.z);
+        buyExpensive.transform.localPosition = new Vector3(buyExpensive.transform.localPosition.x + 115, buyExpensive.transform.localPosition.y, buyExpensive.transform.localPosition.z);
 
     }
 
