@@ -62,7 +62,7 @@ public class MyUIInGame : MyUI
 
 	void Awake()
 	{
-		// A second copy does not replace the first, but its OnDestroy still clears the shared
+		// A second copy does not replace the first, and only the owning copy clears the shared
 		// instance.
 		if (mInstance == null)
 		{
@@ -77,7 +77,10 @@ public class MyUIInGame : MyUI
 
 	void OnDestroy()
 	{
-		mInstance = null;
+		if (mInstance == this)
+		{
+			mInstance = null;
+		}
 	}
 	#endregion
 
