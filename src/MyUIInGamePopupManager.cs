@@ -120,8 +120,7 @@ public class MyUIInGamePopupManager : APopup
 
   public void ShowPopup(MyUIPopupInfo popupInfo)
   {
-    // Counted before the switch, so RANKUP, which creates nothing, still raises the count with no
-    // Close to lower it.
+    // Counted before the switch; RANKUP, which creates nothing, lowers the count again itself.
     this.m_ShowPopUpCount++;
     Debug.Log((object) popupInfo.popupType);
     switch (popupInfo.popupType)
@@ -162,9 +161,10 @@ public class MyUIInGamePopupManager : APopup
         component3.Show(popupInfo._param);
         break;
       case INGAMEPOPUPTYPE.RANKUP:
-        // RANKUP creates nothing and never calls ShowPopupNext, so popups queued behind it wait
-        // until something else advances the queue.
+        // RANKUP creates nothing, so it lowers the count and advances the queue itself.
         Debug.Log((object) "RankUp Popup is not Supported in Global Version.");
+        this.PopUpDestroyCount();
+        this.ShowPopupNext();
         break;
       case INGAMEPOPUPTYPE.DAILYMISSION:
         Debug.Log((object) popupInfo.popupType);
