@@ -72,8 +72,8 @@ public class MyUIMainLobbyShieldCharacterUnit : MyUI
 		UnLock();
 		CharacterData characterData = DataManager.GetCharacterData(info.HeroID);
 		string name = characterData.GetName();
-		name.ToUpper();
-		name.Replace(' ', '_');
+		name = name.ToUpper();
+		name = name.Replace(' ', '_');
 		_Name.text = Localization.Localize(name);
 		_sb.Remove(0, _sb.Length);
 		// Sprite name is the hero ID followed by "_s", so every hero needs a sprite with that name
