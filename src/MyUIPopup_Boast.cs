@@ -74,9 +74,8 @@ public class MyUIPopup_Boast : APopup
 
   private void Update()
   {
-    // GetKey is true every frame the key is held, so Close can run on several frames before
-    // Destroy takes effect.
-    if (!Input.GetKey(KeyCode.Escape))
+    // GetKeyDown is true only on the frame the key is pressed, so holding it closes one popup.
+    if (!Input.GetKeyDown(KeyCode.Escape))
       return;
     this.Close();
   }
@@ -123,10 +122,11 @@ public class MyUIPopup_Boast : APopup
       string str1 = string.Format(stringMapData.Data, (object) nickName, (object) this.popup_param._score.ToString(), (object) this.friendName.text);
       Debug.Log((object) ("MyUIPopup_Boast : SuccessBoast SendKakaoMessage = " + str1));
       string str2 = string.Format(DataManager.GetStringMapData(5952).Data, (object) "UNKNOWN_NICKNAME");
-      // ShowPopup_Message already closes this popup, and Close below runs again.
+      // ShowPopup_Message already closes this popup.
       this.ShowPopup_Message(str2);
     }
-    this.Close();
+    else
+      this.Close();
   }
 
   private void FailedBoaset()
