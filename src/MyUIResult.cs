@@ -174,7 +174,7 @@ public class MyUIResult : MyUI
 	void Update()
 	{
 		// Escape (the Android back key) takes the same path as the ready button.
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			_ProgressBar.StartProgress();
 			StartCoroutine("GoReadyLobby");
@@ -336,11 +336,12 @@ public class MyUIResult : MyUI
 	}
 
 	/// <summary>
-	/// On failure this only logs and does not continue the chain.
+	/// On failure this logs and falls through to showing the result view.
 	/// </summary>
 	void GameEndFailed()
 	{
 		Debug.Log("Failure from 'gameend'.");
+		DelReflashShieldPointFaield();
 	}
 
 
@@ -578,10 +579,9 @@ public class MyUIResult : MyUI
 	{
 		FriendScore friendRank = MyApplication.Instance.UserInfoManager.GetFriendScore();
 		int my_user_wid = MyApplication.Instance.UserInfoManager.GetUserInfo().Wid;
-		int myUserScore = friendRank.GetFriendScoreInfo(my_user_wid).Score;
-		
 		// With one entry or fewer there is nobody to overtake, so nothing is compared.
 		if (friendRank.Count() <= 1) return ;
+		int myUserScore = friendRank.GetFriendScoreInfo(my_user_wid).Score;
 		
 		IEnumerator enumerator = friendRank.GetUnitInfosEnumerator();
 		int nNowRank = friendRank.Count();
