@@ -120,9 +120,9 @@ public class MyUIShopInfo : MyUI
 
     void Update()
     {
-        // GetKey is true every frame while held, so End may be started more than once during one
+        // GetKeyDown is true only on the frame the key goes down, so End is started once per
         // press.
-        if (Input.GetKey(KeyCode.Escape) == true)
+        if (Input.GetKeyDown(KeyCode.Escape) == true)
         {
             OnBtnClose(null);
         }
