@@ -73,8 +73,8 @@ public class MyWebView : MonoBehaviour
 
 	/// <summary>
 	/// Converts the rect to screen-pixel margins. Example: 800x480 design on 1600x960 with rect
-	/// (0,0,500,500): right = 300 * 2 = 600, bottom = |480 - 500| * 2 = 40. The Abs turns a rect
-	/// past the edge into a positive margin.
+	/// (0,0,500,500): right = 300 * 2 = 600, bottom = max(0, 480 - 500) * 2 = 0. A rect past the
+	/// edge gets a zero margin on that side.
 	/// </summary>
 	private void SetRect(Rect _rect)
     {
@@ -85,8 +85,8 @@ public class MyWebView : MonoBehaviour
 
 		int left = (int)_rect.x;
 		int top = (int)_rect.y;
-		int right = Mathf.Abs(ui_target_width - (int)(_rect.width + _rect.x));
-		int bottom = Mathf.Abs(ui_target_height - (int)(_rect.height + _rect.y));
+		int right = Mathf.Max(0, ui_target_width - (int)(_rect.width + _rect.x));
+		int bottom = Mathf.Max(0, ui_target_height - (int)(_rect.height + _rect.y));
 
 		left = (int)(left * width_multiple);
 		right = (int)(right* width_multiple);

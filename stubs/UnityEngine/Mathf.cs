@@ -10,6 +10,7 @@ namespace UnityEngine
 
         public static float Abs(float f) { return Math.Abs(f); }
         public static int Abs(int value) { return Math.Abs(value); }
+        public static int Max(int a, int b) { return Math.Max(a, b); }
         public static float Acos(float f) { return (float)Math.Acos(f); }
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Cos(float f) { return (float)Math.Cos(f); }
