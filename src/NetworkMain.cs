@@ -276,11 +276,15 @@ public class NetworkMain : MonoBehaviour
     //====================================================
     private IEnumerator IE_GetFriendScore()
     {
-        // Yields one frame per pass; if the connection never succeeds this loop never ends and no
-        // fail callback runs.
-        while (!GetConnectState(eProc.PROC_GET_FRIEND_SCORE).ClientSocketData.IsConnected())
+        // Yields one frame per pass; if the connection never succeeds and the socket stays open,
+        // this loop never ends and no fail callback runs.
+        while (GetConnectState(eProc.PROC_GET_FRIEND_SCORE).ClientSocketData != null && !GetConnectState(eProc.PROC_GET_FRIEND_SCORE).ClientSocketData.IsConnected())
         {
             yield return false;
+        }
+        if (GetConnectState(eProc.PROC_GET_FRIEND_SCORE).ClientSocketData == null)
+        {
+            yield break;
         }
 
         FriendInfo info = MyApplication.Instance.UserInfoManager.GetFriendInfo();
@@ -301,9 +305,13 @@ public class NetworkMain : MonoBehaviour
 
     private IEnumerator IE_UpdateRankPoint()
     {
-        while (!GetConnectState(eProc.PROC_UPDATE_RANK_POINT).ClientSocketData.IsConnected())
+        while (GetConnectState(eProc.PROC_UPDATE_RANK_POINT).ClientSocketData != null && !GetConnectState(eProc.PROC_UPDATE_RANK_POINT).ClientSocketData.IsConnected())
         {
             yield return false;
+        }
+        if (GetConnectState(eProc.PROC_UPDATE_RANK_POINT).ClientSocketData == null)
+        {
+            yield break;
         }
         UserInfo info = MyApplication.Instance.UserInfoManager.GetUserInfo();
         GetConnectState(eProc.PROC_UPDATE_RANK_POINT).ClientSocketData.SendProcUpdateRankPoint(info.Wid, m_iScore, m_iDistance);
@@ -314,9 +322,13 @@ public class NetworkMain : MonoBehaviour
 
     private IEnumerator IE_GetFriendList()
     {
-        while (!GetConnectState(eProc.PROC_GET_FRIEND_LIST).ClientSocketData.IsConnected())
+        while (GetConnectState(eProc.PROC_GET_FRIEND_LIST).ClientSocketData != null && !GetConnectState(eProc.PROC_GET_FRIEND_LIST).ClientSocketData.IsConnected())
         {
             yield return false;
+        }
+        if (GetConnectState(eProc.PROC_GET_FRIEND_LIST).ClientSocketData == null)
+        {
+            yield break;
         }
 
         UserInfo info = MyApplication.Instance.UserInfoManager.GetUserInfo();
