@@ -123,8 +123,8 @@ public class NewCharacterStateControlHold : ANewCharacterStateControl
 
     protected override void OnEnd()
     {
-        // The stop goes through the global effect controller, then the height cap is removed.
-        Play.Instance.EffectController.StopEffect(_soundName);
+        // The stop goes through the owner's effect controller, then the height cap is removed.
+        Owner.EffectController.StopEffect(_soundName);
         Owner.MoveController.UnlimitHighMark();
         _isInputControlSet = false;
     }
