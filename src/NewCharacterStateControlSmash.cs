@@ -23,9 +23,9 @@ public class NewCharacterStateControlSmash : ANewCharacterStateControl
         Owner.AnimationController.PlayAnimation(GetJumpdownAnimationType(), false, false);
 
         CharacterSoundMapData characterSoundMapData = DataManager.GetCharacterSoundMapData(Owner.InfoController.CharacterType);
-        // No null check on the sound map here, unlike other states, so a character type without
-        // sound data throws on entry.
-        Owner.EffectController.PlayEffect(characterSoundMapData.GetSoundName("SpecialJump"));
+        // A character type without sound data plays no jump sound.
+        if (characterSoundMapData != null)
+            Owner.EffectController.PlayEffect(characterSoundMapData.GetSoundName("SpecialJump"));
     }
 
     protected override void OnEnd()
@@ -61,11 +61,10 @@ public class NewCharacterStateControlSmash : ANewCharacterStateControl
     protected override void OnInputBeAttacked(object param)
     {
         // Attacks that pass a Minion are ignored during a smash. Any other parameter goes to the
-        // base handling. A parameter that is not a Minion throws an InvalidCastException on the
-        // cast.
+        // base handling.
         if (param != null)
         {
-            var minion = (Minion)param;
+            var minion = param as Minion;
     
     		if (minion != null)
             return;
