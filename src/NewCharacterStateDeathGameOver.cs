@@ -24,8 +24,9 @@ public class NewCharacterStateDeathGameOver : ANewCharacterState
             OnComplete(OnEndRoll));
 
         CharacterSoundMapData characterSoundMapData = DataManager.GetCharacterSoundMapData(Owner.InfoController.CharacterType);
-        // No null check on the sound map, so a missing entry throws before OnEndRoll is scheduled.
-        Owner.EffectController.PlayEffect(characterSoundMapData.GetSoundName("DieTagout"));
+        // The effect is skipped when the character type has no sound map entry.
+        if (characterSoundMapData != null)
+            Owner.EffectController.PlayEffect(characterSoundMapData.GetSoundName("DieTagout"));
     }
 
     void OnEndRoll()
