@@ -24,6 +24,7 @@ public class NoneSpriteEffect : AEffect
 
     override protected void OnMyStop()
     {
+        CancelInvoke("OnEndLifeTime");
         Disable();
     }
 
