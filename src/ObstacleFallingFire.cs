@@ -49,10 +49,9 @@ public class ObstacleFallingFire : Obstacle
         base.OnMyEnable();
         _renderer.enabled = true;
 
-        Vector3 position = _fireTransform.position;
+        Vector3 position = _fireTransform.localPosition;
         position.y = _startY;
-        // Copies the world position but assigns it as local, so only the y value means the same in
-        // both.
+        // Keeps the local x and z and only raises the local y to the start height.
         _fireTransform.localPosition = position;
 
         StartCoroutine("StartSequence");
@@ -62,6 +61,10 @@ public class ObstacleFallingFire : Obstacle
     {
         _state = State.wait;
         yield return new WaitForSeconds(_waitDuration);
+        if (_state != State.wait)
+        {
+            yield break;
+        }
 
         _state = State.falling;
         _animatedSprite.Play(_fallingAnimName);
@@ -74,6 +77,10 @@ public class ObstacleFallingFire : Obstacle
         // Waits as long as the tween instead of its completion, so state changes as the tween
         // ends.
         yield return new WaitForSeconds(fallingDuration);
+        if (_state != State.falling)
+        {
+            yield break;
+        }
 
         _state = State.land;
         Play.Instance.EffectController.PlayEffect("Obstacle_Bomb_Crash");
@@ -91,6 +98,8 @@ public class ObstacleFallingFire : Obstacle
     protected override void OnMyDisable()
     {
         base.OnMyDisable();
+        StopCoroutine("StartSequence");
+        HOTween.Kill(_fireTransform);
         _renderer.enabled = false;
         _state = State.none;
         // Clearing the callback stops a pending land or explosion callback from running on a

@@ -28,6 +28,20 @@ namespace Holoville.HOTween
             return tweener;
         }
 
+        /// <summary>Kills every running tween of target and returns how many there were.</summary>
+        public static int Kill(object target)
+        {
+            int count = 0;
+            foreach (ABSTweenComponent tween in s_running.ToArray())
+            {
+                Tweener tweener = tween as Tweener;
+                if (tweener == null || !ReferenceEquals(tweener.Target, target)) continue;
+                tweener.Kill();
+                count++;
+            }
+            return count;
+        }
+
         /// <summary>Tweens start as they are created, so there is nothing paused to resume.</summary>
         public static void Play() { }
 

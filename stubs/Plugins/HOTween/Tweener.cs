@@ -33,6 +33,7 @@ namespace Holoville.HOTween
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
         readonly object _target;
+        internal object Target { get { return _target; } }
         readonly float _duration, _shakeAmplitude, _shakePeriod;
         readonly TweenParms _parms;
         readonly List<object[]> _props = new List<object[]>(); // member, start, end
