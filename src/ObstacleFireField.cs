@@ -28,11 +28,12 @@ public class ObstacleFireField : Obstacle
 
 	protected override void OnExplode()
 	{
+		_animatedSprite.animationCompleteDelegate = OnAnimationComplete;
 		_animatedSprite.Play(this._explosionAnimName);
 	}
 
 	/// <summary>
-	/// Has the tk2d completion-callback signature, though nothing shown registers it.
+	/// Has the tk2d completion-callback signature; registered when the field explodes.
 	/// </summary>
 	private void OnAnimationComplete(tk2dAnimatedSprite sprite, int clipId)
 	{
