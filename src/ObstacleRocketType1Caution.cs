@@ -41,6 +41,7 @@ public class ObstacleRocketType1Caution : MonoBehaviour
 
 	public void Disable()
 	{
+		this.CancelInvoke("OnEndRun");
 		this._renderer.enabled = false;
 	}
 }
