@@ -51,6 +51,7 @@ public class ObstacleRocketType1Search : MonoBehaviour
 	{
 		this._renderer.enabled = false;
 		this.enabled = false;
+		this.CancelInvoke("OnEndRun");
 	}
 
 	private void Update()
