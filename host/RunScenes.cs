@@ -9,8 +9,8 @@ public static class RunScenes
 	public const string PauseEndKey = "InGamePausePopUpEndDel";
 	/// <summary>The pause popup's quit prompt (StringMap 6506, "Quit the game?").</summary>
 	public const int QuitStringId = 6506;
-	/// <summary>The relay deck the run's sections are drawn from; the other agent is in it, so either random start agent is built (PlayDataController.ApplyInfo).</summary>
-	public static readonly CharacterType[] RelayDeck = { CharacterType.Hulk, CharacterType.IronMan, CharacterType.CaptainAmerica, CharacterType.MariaHill };
+	/// <summary>The relay deck the run's sections are drawn from, one hero for each of the first map level's four sections.</summary>
+	public static readonly CharacterType[] RelayDeck = { CharacterType.Hulk, CharacterType.IronMan, CharacterType.CaptainAmerica, CharacterType.BlackWidow };
 
 	public static void Register()
 	{

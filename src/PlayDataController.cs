@@ -301,7 +301,7 @@ public class PlayDataController : MonoBehaviour {
 		}
 
 		// Read again after the deck was built; with no saved value the start type is drawn at
-		// random from two, and that draw is never in the deck list built above.
+		// random from two, and that draw replaces the last entry of the deck list built above.
 		if (infoManager.ContainsKey ("StartCharacterType"))
 		{
 			_startCharacterType = (CharacterType)(int)infoManager.GetInfo ("StartCharacterType");
@@ -316,6 +316,7 @@ public class PlayDataController : MonoBehaviour {
 			case 1:
 				_startCharacterType = CharacterType.MariaHill;  break;
 			}
+			_deckCharacterTypes[_deckCharacterTypes.Count - 1] = _startCharacterType;
 		}
 
 		if (infoManager.ContainsKey ("reverseTouch"))
