@@ -275,6 +275,7 @@ public class PlayInfo
 
     private void ReturnIntObject(IntObject obj)
     {
+        obj.Value = 0;
         this._intObjectPool.Add(obj);
     }
 
