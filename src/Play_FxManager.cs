@@ -50,12 +50,24 @@ public class InGameLandFxManager : MonoBehaviour {
 
 		}
 
-		// Only these four heroes are registered. For any other userType, GetCurHeroLandFX leaves
-		// currentHero null and the Play methods throw.
+		// Each hero with effects in the Play methods is registered with its group's unit. For any
+		// other userType, GetCurHeroLandFX leaves currentHero null and the Play methods throw.
 		dicHeroFX_Land.Add(CharacterType.NickFury, NickFury);
+		dicHeroFX_Land.Add(CharacterType.none, NickFury);
+		dicHeroFX_Land.Add(CharacterType.Agent, NickFury);
 		dicHeroFX_Land.Add(CharacterType.CaptainAmerica, Captin);
+		dicHeroFX_Land.Add(CharacterType.MariaHill, Captin);
+		dicHeroFX_Land.Add(CharacterType.Coulson, Captin);
 		dicHeroFX_Land.Add(CharacterType.Hulk, Hulk);
+		dicHeroFX_Land.Add(CharacterType.SpiderMan, Hulk);
+		dicHeroFX_Land.Add(CharacterType.BlackWidow, Hulk);
+		dicHeroFX_Land.Add(CharacterType.HawkEye, Hulk);
+		dicHeroFX_Land.Add(CharacterType.GhostRider, Hulk);
 		dicHeroFX_Land.Add(CharacterType.IronMan, IronMan);
+		dicHeroFX_Land.Add(CharacterType.Thor, IronMan);
+		dicHeroFX_Land.Add(CharacterType.RocketRaccoon, IronMan);
+		dicHeroFX_Land.Add(CharacterType.SheHulk, IronMan);
+		dicHeroFX_Land.Add(CharacterType.RedHulk, IronMan);
 		
 	}
 	
