@@ -110,10 +110,10 @@ public class PopUp_InviteUnitFriend : PopUp_InviteUnit
 
 			string invitationMessage = string.Format(strMapData.Data, iReciveName);
 			string socialId = this.SocialIdentifier;
-			// This return leaves the progress indicator running, since OnBtnEndProgress is not
-			// sent on this path.
+			// OnBtnEndProgress is sent before this return so the progress indicator stops.
 			if(socialId == null)
 			{
+				this.MessageTarget.SendMessage("OnBtnEndProgress", this);
 				Debug.Log(string.Format(
 					"Not inviting '{0}' because their social ID could not be found.",
 					this.iProviderUid));
