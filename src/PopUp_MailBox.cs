@@ -138,11 +138,10 @@ public class PopUp_MailBox : MyUIRoot
 		}
 
 		int rank = 0;
-		// This finds the first row with the same sender, so with two gifts from one sender the
-		// first one goes even if another was tapped.
+		// This finds the row that was tapped, even when several gifts share one sender.
 		foreach (PopUp_MailBoxUnit element in _uiUnits)
 		{
-			if (element.ProviderUid == unit.ProviderUid)
+			if (element == unit)
 				break;
 			rank++;
 		}
@@ -154,8 +153,8 @@ public class PopUp_MailBox : MyUIRoot
 		MailInfo mailInfo = MyApplication.Instance.UserInfoManager.GetMailInfo();
 		for(rank=0;rank<mailInfo.Count();++rank)
 		{
-			// If no sender matches, removeIndex stays 0 and the first mail entry is removed.
-			if(unit.ProviderUid == mailInfo.GetMailUnitInfo(rank).SenderWid.ToString())
+			// If no mail matches, removeIndex stays 0 and the first mail entry is removed.
+			if(unit.Sequence == mailInfo.GetMailUnitInfo(rank).Sequence)
 			{
 				removeIndex = rank;
 				break;
