@@ -503,7 +503,7 @@ public class PopupManager : MyUIRoot
 				break;
 			case POPUPTYPE.EVENT_REVIEW_RESULT://리뷰보상 알림
 				{
-					GameObject popupObject = (GameObject)Instantiate(prefab_Popup_Event_Review);
+					GameObject popupObject = (GameObject)Instantiate(prefab_Popup_Event_Review_Result);
 					popupObject.transform.parent = parent;
 					popupObject.transform.localPosition = Vector3.zero;
 					popupObject.transform.localPosition = new Vector3(Vector3.zero.x, Vector3.zero.y, Vector3.zero.z + CurrentDialogDepth());
