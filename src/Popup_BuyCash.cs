@@ -88,11 +88,11 @@ public class Popup_BuyCash : APopup
 	}
 
 	/// <summary>
-	/// GetKey is true every frame the key is held, so Close can run more than once for one press.
+	/// GetKeyDown is true only on the frame the key is pressed, so Close runs once per press.
 	/// </summary>
 	private void Update()
 	{
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			this.Close();
 		}
