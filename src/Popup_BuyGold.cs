@@ -44,6 +44,8 @@ public class Popup_BuyGold : APopup
 
 	private int currentGoodsIndex;
 
+	private bool isBuying;
+
 	private void Awake()
 	{
 		if (this.freeButton != null)
@@ -67,7 +69,7 @@ public class Popup_BuyGold : APopup
 
 	private void Update()
 	{
-		if (Input.GetKey(KeyCode.Escape))
+		if (!this.isBuying && Input.GetKey(KeyCode.Escape))
 		{
 			this.Close();
 		}
@@ -160,8 +162,10 @@ public class Popup_BuyGold : APopup
 			popup_OK_Cancel_param.Value2_del = delegate
 			{
 				MyApplication.Instance.SendDMOgameAction("all", "Account_Buy_Gold_Popup_No", string.Empty, string.Empty);
+				this.isBuying = false;
 			};
 			PopupInfo popup_Info = new PopupInfo(POPUPTYPE.OK_CANCEL, popup_OK_Cancel_param);
+			this.isBuying = true;
 			PopupManager.Instance.ShowPopup(popup_Info);
 		}
 		else
