@@ -106,7 +106,7 @@ public class Popup_Common : APopup
 
 	private void Update()
 	{
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			this.Close();
 		}
