@@ -75,9 +75,8 @@ public class Popup_Common_Buy : APopup
     }
     void Update()
     {
-        // GetKey is true on every frame the key is held, so Close can run on several frames before
-        // Destroy takes effect.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only on the frame the key is pressed, so each press closes one popup.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             Close();
         }
