@@ -56,7 +56,7 @@ public class Popup_Event_CheckIn : MyUIRoot
 
     void Update()
     {
-		if(Input.GetKey(KeyCode.Escape) == true)
+		if(Input.GetKeyDown(KeyCode.Escape) == true)
         {
 			Close();
 		}
