@@ -49,7 +49,7 @@ public class Popup_Event_CheckIn_Today : MyUIRoot {
 
     void Update()
     {
-		if(Input.GetKey(KeyCode.Escape) == true)
+		if(Input.GetKeyDown(KeyCode.Escape) == true)
         {
 			Close();
 		}
