@@ -44,11 +44,11 @@ public class Popup_Event_Naming : MyUIRoot {
 
 
 	/// <summary>
-	/// GetKey is true on every frame the key is held, so Close can be called on several frames
-	/// before the destroy takes effect.
+	/// GetKeyDown is true only on the frame the key is pressed, so a held key closes one popup
+	/// and not the ones shown after it.
 	/// </summary>
 	void Update() {
-		if (Input.GetKey(KeyCode.Escape)) {
+		if (Input.GetKeyDown(KeyCode.Escape)) {
 			Close();
 		}
 	}
