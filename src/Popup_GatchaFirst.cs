@@ -246,6 +246,7 @@ public class Popup_GatchaFirst : APopup
 
             nGatchaCountPlus++;
         }
+        int nGatcha1SlotCount = nGatchaCountPlus;
         if (0 != _PData.GatchaSAGaugeHeroIndex)
         {
             // The last four abilities always use Gatcha2 grades and data, whatever GatchaDataType
@@ -304,7 +305,7 @@ public class Popup_GatchaFirst : APopup
 
         for (int i = 0; i < 5; i++)
         {
-            if (_PData.GatchaDataType == GatchaDataType.Gatcha1)
+            if (_PData.GatchaDataType == GatchaDataType.Gatcha1 && i < nGatcha1SlotCount)
             {
                 if (_gatchatype[i] != GatchaType.none)
                 {
