@@ -154,9 +154,8 @@ public class Popup_GatchaSelect : APopup
 
 	void Update()
 	{
-		// GetKey is true on every frame the key is held, so Close can be reached more than once
-		// before the object is gone.
-		if (Input.GetKey (KeyCode.Escape)) {
+		// GetKeyDown is true only on the frame the key is pressed, so holding it reaches Close once.
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			Close ();
 		}
 	}
@@ -449,8 +448,8 @@ public class Popup_GatchaSelect : APopup
 		}
 		
 		// The sum is always divided by five, so empty slots count as zero. If points 3, 3 and 2
-		// fill three slots, 8 / 5 = 1.6 gives "C".
-		if (ponit != 0) {
+		// fill three slots, 8 / 5 = 1.6 gives "C". A zero total gives "E".
+		{
 			float average = 0;
 			strings.Remove (0, strings.Length);
 			strings.Append("grade_");
@@ -459,8 +458,7 @@ public class Popup_GatchaSelect : APopup
 			strings.Append (grad);
 		}
 		
-		// The same resize as for the slot grades. When the total is zero, the builder still holds
-		// the last name written above, and that name is what the average sprite takes.
+		// The same resize as for the slot grades. The builder holds the average name built above.
 		float height = _AverageOld.GetAtlasSprite().inner.height;
 		float width = _AverageOld.GetAtlasSprite().inner.width;
 		_AverageOld.spriteName = strings.ToString();
@@ -688,8 +686,8 @@ public class Popup_GatchaSelect : APopup
 			}
 		}
 		
-		// The divisor is always five, whatever the number of filled slots.
-		if (ponit != 0) {
+		// The divisor is always five, whatever the number of filled slots; a zero total gives "E".
+		{
 			float average = 0;
 			strings.Remove (0, strings.Length);
 			strings.Append("grade_");
