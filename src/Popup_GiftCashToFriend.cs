@@ -50,9 +50,9 @@ public class Popup_GiftCashToFriend : APopup
 
     private void Update()
     {
-        // GetKey is true on every frame the key is held, so Close could run again before the
-        // object is actually destroyed.
-        if (Input.GetKey(KeyCode.Escape) == true)
+        // GetKeyDown is true only on the frame the key is pressed, so holding it closes one
+        // popup and not the ones shown after it.
+        if (Input.GetKeyDown(KeyCode.Escape) == true)
         {
             Close();
         }
