@@ -85,7 +85,7 @@ public class Popup_HeroDeck : MyUIRoot
 
     void Update()
     {
-        if(Input.GetKey(KeyCode.Escape) == true)
+        if(Input.GetKeyDown(KeyCode.Escape) == true)
         {
 			Close();
         }
