@@ -377,7 +377,7 @@ public class Popup_DeckController : MyUIRoot {
 			// popup, so one held key press doesn't close twice. It acts only while this popup is
 			// on top.
 			backDelayTime += Time.deltaTime;
-			if(Input.GetKey(KeyCode.Escape)){
+			if(Input.GetKeyDown(KeyCode.Escape)){
 				if(backDelayTime > 0.5f) {
 					if(PopupManager.Instance.GetCurrentPopup() == this.gameObject) {
 						CancelBtn();
