@@ -72,7 +72,7 @@ public class Popup_NotificationAlert : MyUIRoot
 
     private void Update()
     {
-        if (Input.GetKey(KeyCode.Escape) == true)
+        if (Input.GetKeyDown(KeyCode.Escape) == true)
         {
             Close();
         }
