@@ -129,7 +129,7 @@ public class Popup_Ok : MyUIRoot
     {
         // Unlike the OK/Cancel box, there is no delay, and Escape here closes without running the
         // caller's actions.
-        if (Input.GetKey(KeyCode.Escape) == true)
+        if (Input.GetKeyDown(KeyCode.Escape) == true)
         {
             Close();
         }
