@@ -51,7 +51,7 @@ public class Popup_RewardWeeklyRanking : APopup
 
 	private void Update()
 	{
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			this.Close();
 		}
