@@ -55,7 +55,7 @@ public class ProjectileAttackController : AAttackController
 				Owner.EffectController.PlayEffect(projectileName); 
 			}
 		
-			if (fireData.SoundName != null && string.Empty != fireData.SoundName)
+			if (soundMapData != null && fireData.SoundName != null && string.Empty != fireData.SoundName)
 				Owner.EffectController.PlayEffect(soundMapData.GetSoundName(fireData.SoundName));
 		
 			if (string.IsNullOrEmpty(fireData.AnimName) == false)
