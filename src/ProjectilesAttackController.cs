@@ -17,7 +17,8 @@ public class ProjectilesAttackController: AAttackController
 			Owner.EffectController.PlayEffect(effectName);
 			// The "Attack" sound plays once per effect name, so three projectiles give three
 			// sounds.
-			Owner.EffectController.PlayEffect(soundMapData.GetSoundName("Attack"));
+			if (soundMapData != null)
+				Owner.EffectController.PlayEffect(soundMapData.GetSoundName("Attack"));
 		}
 		// End is scheduled with Invoke, so OnStop cancels it with CancelInvoke rather than
 		// stopping coroutines.
@@ -31,7 +32,8 @@ public class ProjectilesAttackController: AAttackController
 		foreach (string effectName in _jumpProjectileEffectUnitNames)
 		{
 			Owner.EffectController.PlayEffect(effectName);
-			Owner.EffectController.PlayEffect(soundMapData.GetSoundName("Attack"));
+			if (soundMapData != null)
+				Owner.EffectController.PlayEffect(soundMapData.GetSoundName("Attack"));
 		}
 		Invoke("End", _jumpAttackDuration);
 	}
