@@ -438,9 +438,8 @@ public class ProtocolTest : MonoBehaviour
 
             HeroCharacterInfo characterInfo = new HeroCharacterInfo();
 
-            // The id is offset by its position: i*5+4 is added, so with HeroID 0 the first entry
-            // maps to 4 and the second to 9.
-            characterInfo.HeroID = (CharacterType)info.HeroID + (i * 5) + 4;
+            // The id from the reply is stored as its character type, whatever its position.
+            characterInfo.HeroID = (CharacterType)info.HeroID;
 
             characterInfo.SAGaugeCharge = info.SAGaugeCharge;
             characterInfo.RunDeath = info.RunDeath;
