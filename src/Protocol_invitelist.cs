@@ -63,7 +63,7 @@ public class Protocol_invitelist : AProtocol
                 Dictionary<string, object> pDic = new Dictionary<string, object>();
                 pDic = pList[i] as Dictionary<string, object>;
 
-                string strProviderUid = pDic["ProviderUid"].ToString();
+                string strProviderUid = pDic["ProviderUid"] != null ? pDic["ProviderUid"].ToString() : "null";
                 Debug.Log("strProviderUid : " + strProviderUid);
                 // A null ProviderUid arrives as the literal text "null" after ToString and is
                 // skipped, so Count() can be below InviteCount.
