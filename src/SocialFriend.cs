@@ -18,8 +18,8 @@ public abstract class SocialFriend
     /// <param name="identifier">식별자</param>
     public bool MatchIdentifier(string identifier)
     {
-        // A null or empty ProviderUid never matches, even when the identifier is empty too.
-        if (string.IsNullOrEmpty(this.ProviderUid))
+        // A null or empty ProviderUid or identifier never matches.
+        if (string.IsNullOrEmpty(this.ProviderUid) || string.IsNullOrEmpty(identifier))
         {
             return false;
         }
