@@ -15,8 +15,8 @@ public class SoundEffect_OnTK2dAnimationFinished : AEffect
     {
         if (null != _TargetSprite)
         {
-            // Adds to the delegate with +=, so each Enable subscribes once more and disabling
-            // never unsubscribes; repeated enables play the sound several times.
+            // Subscribes once per Enable; disabling unsubscribes the handler again.
+            _TargetSprite.animationCompleteDelegate -= OnAnimationComplete;
             _TargetSprite.animationCompleteDelegate += OnAnimationComplete;
         }
     }
@@ -31,6 +31,10 @@ public class SoundEffect_OnTK2dAnimationFinished : AEffect
 
     override protected void OnMyDisable()
     {
+        if (null != _TargetSprite)
+        {
+            _TargetSprite.animationCompleteDelegate -= OnAnimationComplete;
+        }
     }
 
     void OnAnimationComplete(tk2dAnimatedSprite sprite, int clipId)
