@@ -63,7 +63,22 @@ public class TCPSocketSystem : AbstractSocket
     {
         try
         {
-            _socket.Send(data, length, SocketFlags.None);
+            int sent = 0;
+            while (sent < length)
+            {
+                SocketError err;
+                int n = _socket.Send(data, sent, length - sent, SocketFlags.None, out err);
+                if (err == SocketError.WouldBlock)
+                {
+                    _socket.Poll(-1, SelectMode.SelectWrite);
+                    continue;
+                }
+                if (err != SocketError.Success)
+                {
+                    throw new SocketException((int)err);
+                }
+                sent += n;
+            }
             if (!IsConnected())
             {
                 _client.OnErrorMessage("TCPSocketSystem: socket is not connected during Send.");
