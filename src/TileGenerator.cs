@@ -210,8 +210,9 @@ public class TileGenerator : MonoBehaviour
             {
                 if (0 == i) break;
                 _addedTiles.RemoveRange(0, i);
-                break;
+                return;
             }
 		}
+		_addedTiles.RemoveRange(0, i);
     }
 }
