@@ -54,7 +54,7 @@ public class TileMoveController : MonoBehaviour
     public void ResumeMove()
     {
         _isMoving = true;
-        _mapBackgroundManager.StopMove();
+        _mapBackgroundManager.StartMove();
     }
 
     private void Update()
