@@ -69,8 +69,8 @@ public class TileRoot : MonoBehaviour {
 	public void AddChild(MyPoolObject po) {
 		po.transform.parent = transform;
 
-		// Slots are not cleared on removal, so after 5000 additions the write index wraps and
-		// overwrites older entries.
+		// Slots are cleared on removal, and after 5000 additions the write index wraps and
+		// reuses the freed slots.
 		_poolObjectArray[_emptyStartIndex] = po;
 		IncreaseEmptyStartIndex();
 	}
@@ -83,6 +83,7 @@ public class TileRoot : MonoBehaviour {
 	}
 
 	private void IncreaseStartIndex() {
+		_poolObjectArray[_startIndex] = null;
 		_startIndex++;
 		if(_poolObjectArray.Length <= _startIndex) {
 			_startIndex = 0;
