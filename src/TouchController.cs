@@ -74,26 +74,26 @@ public class TouchController : AController {
 
             if (_reverseTouch) {
                 if (_leftUnit != null && _leftUnit.FingerId == touch.fingerId) {
-                    // Updates stop once the finger crosses to the other half; it stays tracked
-                    // until it ends there.
-                    if (touch.position.x > Screen.width / 2) {
+                    // Updates stop once the finger crosses to the other half, but the end of the
+                    // touch is always passed on.
+                    if (touch.position.x > Screen.width / 2 || touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
                         _leftUnit.UpdateTouch(touch);
                     }
                 }
                 if (_rightUnit != null && _rightUnit.FingerId == touch.fingerId) {
-                    if (touch.position.x < Screen.width / 2) {
+                    if (touch.position.x < Screen.width / 2 || touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
                         _rightUnit.UpdateTouch(touch);
                     }
                 }
             }
             else {
                 if (_leftUnit != null && _leftUnit.FingerId == touch.fingerId) {
-                    if (touch.position.x < Screen.width / 2) {
+                    if (touch.position.x < Screen.width / 2 || touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
                         _leftUnit.UpdateTouch(touch);
                     }
                 }
                 if (_rightUnit != null && _rightUnit.FingerId == touch.fingerId) {
-                    if (touch.position.x > Screen.width / 2) {
+                    if (touch.position.x > Screen.width / 2 || touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
                         _rightUnit.UpdateTouch(touch);
                     }
                 }
