@@ -30,9 +30,9 @@ public class TouchControllerHoldAttack : TouchController {
 		{
 			if (touch.phase == TouchPhase.Began)
 			{
-				// The UI ray is cast from the mouse position rather than the touch, so a touch
+				// The UI ray is cast from the touch position, so a touch
 				// that lands on in-game UI is skipped and never becomes a control unit.
-				Ray ray= MyUIInGame.instance.MyCamera.ScreenPointToRay(Input.mousePosition);
+				Ray ray= MyUIInGame.instance.MyCamera.ScreenPointToRay(touch.position);
 				int layer= 1 << LayerMask.NameToLayer(Common.LayerNameInGameUI);
 				if (Physics.Raycast(ray, Mathf.Infinity, layer))
 				{
@@ -69,13 +69,14 @@ public class TouchControllerHoldAttack : TouchController {
 	
 			}
 			
-			// Updates are forwarded only while the finger stays in its own half, so dragging
-			// across the middle freezes that unit until the finger comes back.
+			// Updates are forwarded only while the finger stays in its own half (the end of a touch
+			// is always forwarded), so dragging across the middle freezes that unit until the finger
+			// comes back or lifts.
 			if(_reverseTouch2)
 			{
 				if (_leftUnit != null && _leftUnit.FingerId == touch.fingerId)
 				{
-					if(touch.position.x > Screen.width/2)
+					if(touch.position.x > Screen.width/2 || touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 					{
 						_leftUnit.UpdateTouch(touch);
 					}
@@ -83,7 +84,7 @@ public class TouchControllerHoldAttack : TouchController {
 				
 				if (_rightUnit != null && _rightUnit.FingerId == touch.fingerId)
 				{
-					if(touch.position.x < Screen.width/2)
+					if(touch.position.x < Screen.width/2 || touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 					{
 						_rightUnit.UpdateTouch(touch);
 					}
@@ -93,7 +94,7 @@ public class TouchControllerHoldAttack : TouchController {
 			{
 				if (_leftUnit != null && _leftUnit.FingerId == touch.fingerId)
 				{
-					if(touch.position.x < Screen.width/2)
+					if(touch.position.x < Screen.width/2 || touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 					{
 						_leftUnit.UpdateTouch(touch);
 					}
@@ -101,7 +102,7 @@ public class TouchControllerHoldAttack : TouchController {
 				
 				if (_rightUnit != null && _rightUnit.FingerId == touch.fingerId)
 				{
-					if(touch.position.x > Screen.width/2)
+					if(touch.position.x > Screen.width/2 || touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 					{
 						_rightUnit.UpdateTouch(touch);
 					}
