@@ -1286,7 +1286,10 @@ public class UserInfoManager : MonoBehaviour
 	
 	private void FailReturn()
 	{
-		_delOfBuyGoodsInfoFail();
+		if(null != _delOfBuyGoodsInfoFail)
+		{
+			_delOfBuyGoodsInfoFail();
+		}
 	}
 
 	/// <summary>
