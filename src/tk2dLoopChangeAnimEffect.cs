@@ -51,6 +51,7 @@ public class tk2dLoopChangeAnimEffect : AEffect
 
     override protected void OnMyStop()
     {
+        CancelInvoke("ChangeAnimDel");
         if (string.Empty != _endAnimName)
         {
             _animatedSprite.Play(_endAnimName);
@@ -65,6 +66,7 @@ public class tk2dLoopChangeAnimEffect : AEffect
 
     override protected void OnMyDisable()
     {
+        CancelInvoke("ChangeAnimDel");
         _animatedSprite.Stop();
         _animatedSprite.renderer.enabled = false;
     }
