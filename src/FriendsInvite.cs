@@ -168,9 +168,8 @@ public class FriendsInvite : MyUIRoot
 
     void Update()
     {
-        // GetKey is true on every frame the key is held, so the close handler can run several
-        // times.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only on the frame the key is pressed, so the close handler runs once.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             this.OnBtnDisableInvitePopUp();
         }

@@ -44,8 +44,8 @@ public class HelpPopup : MyUIRoot
     // Update is called once per frame
     void Update()
     {
-        // GetKey stays true every frame while Escape is held, so CloseHelp repeats until release.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only on the frame Escape is pressed, so CloseHelp runs once.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             CloseHelp();
         }

@@ -296,7 +296,7 @@ public class MyUIHeroStore : MyUIRoot
     {
         //Back key
 
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             OnBtnBack();
         }

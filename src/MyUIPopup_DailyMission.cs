@@ -87,7 +87,7 @@ public class MyUIPopup_DailyMission : APopup
 
   private void Update()
   {
-    if (!Input.GetKey(KeyCode.Escape))
+    if (!Input.GetKeyDown(KeyCode.Escape))
       return;
     this.Close();
   }

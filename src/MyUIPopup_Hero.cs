@@ -64,7 +64,7 @@ public class MyUIPopup_Hero : APopup
 
   private void Update()
   {
-    if (!Input.GetKey(KeyCode.Escape))
+    if (!Input.GetKeyDown(KeyCode.Escape))
       return;
     this.Close();
   }

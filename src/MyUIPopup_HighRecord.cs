@@ -61,7 +61,7 @@ public class MyUIPopup_HighRecord : APopup
 
   private void Update()
   {
-    if (!Input.GetKey(KeyCode.Escape))
+    if (!Input.GetKeyDown(KeyCode.Escape))
       return;
     this.Close();
   }

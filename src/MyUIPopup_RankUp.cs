@@ -137,7 +137,7 @@ public class MyUIPopup_RankUp : APopup
 
   private void Update()
   {
-    if (!Input.GetKey(KeyCode.Escape))
+    if (!Input.GetKeyDown(KeyCode.Escape))
       return;
     this.Close();
   }

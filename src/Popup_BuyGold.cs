@@ -69,7 +69,7 @@ public class Popup_BuyGold : APopup
 
 	private void Update()
 	{
-		if (!this.isBuying && Input.GetKey(KeyCode.Escape))
+		if (!this.isBuying && Input.GetKeyDown(KeyCode.Escape))
 		{
 			this.Close();
 		}

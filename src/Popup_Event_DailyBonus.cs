@@ -60,7 +60,7 @@ public class Popup_Event_DailyBonus : MyUIRoot {
 
     void Update()
     {
-		if(Input.GetKey(KeyCode.Escape) == true)
+		if(Input.GetKeyDown(KeyCode.Escape) == true)
         {
 			Close();
 		}

@@ -67,7 +67,7 @@ public class Popup_Event_InviteBonus : MyUIRoot {
 	}
 
 	void Update() {
-		if (Input.GetKey(KeyCode.Escape)) {
+		if (Input.GetKeyDown(KeyCode.Escape)) {
 			Close();
 		}
 	}

@@ -108,7 +108,7 @@ public class Popup_Event_PlayDistance : MyUIRoot {
 	}
 
 	void Update() {
-		if (Input.GetKey(KeyCode.Escape)) {
+		if (Input.GetKeyDown(KeyCode.Escape)) {
 			Close();
 		}
 	}

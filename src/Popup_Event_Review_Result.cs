@@ -73,7 +73,7 @@ public class Popup_Event_Review_Result : MyUIRoot {
 
 
 	void Update() {
-		if (Input.GetKey(KeyCode.Escape)) {
+		if (Input.GetKeyDown(KeyCode.Escape)) {
 			Close();
 		}
 	}

@@ -115,7 +115,7 @@ public class Popup_Event_TG_EnchantHero : MyUIRoot
 
     void Update()
     {
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             Close();
         }

@@ -126,7 +126,7 @@ public class PopUp_Event_TG_TrialToken : MyUIRoot
 
     void Update()
     {
-        if(Input.GetKey(KeyCode.Escape) == true)
+        if(Input.GetKeyDown(KeyCode.Escape) == true)
         {
 			Close();
         }

@@ -86,7 +86,7 @@ public class Popup_GatchaFirst : APopup
     }
     void Update()
     {
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             Close();
         }

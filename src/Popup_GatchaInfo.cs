@@ -46,7 +46,7 @@ public class Popup_GatchaInfo : APopup
     }
     void Update()
     {
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             Close();
         }

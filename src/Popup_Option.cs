@@ -169,7 +169,7 @@ public class Popup_Option : APopup
 	/// </summary>
 	private void Update()
 	{
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
         {
 			this.Close();
 		}

@@ -48,7 +48,7 @@ public class Popup_TgEvent : MyUIRoot
 
 	private void Update()
 	{
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			this.Close();
 		}

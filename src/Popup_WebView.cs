@@ -60,7 +60,7 @@ public class Popup_WebView : MyUIRoot
 
     private void Update()
     {
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             this.Close();
         }
