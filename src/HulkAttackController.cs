@@ -77,7 +77,7 @@ public class HulkAttackController : AAttackController
 			Owner.EffectController.PlayEffect(projectileName); 
 		}
 	
-		if (fireData.SoundName != null && string.Empty != fireData.SoundName)
+		if (soundMapData != null && fireData.SoundName != null && string.Empty != fireData.SoundName)
 			Owner.EffectController.PlayEffect(soundMapData.GetSoundName(fireData.SoundName));
 		
 		if (fireData.AnimName != null && string.Empty != fireData.AnimName)

@@ -46,8 +46,8 @@ public class NewCharacterStateControlFowardReturn : ANewCharacterStateControl
         Owner.MoveController.SetAddForce(0f);
         Owner.AnimationController.PlayAnimation(GetJumpupAnimationType(), false, false);
         CharacterSoundMapData sound = DataManager.GetCharacterSoundMapData(Owner.InfoController.CharacterType);
-        // No null check here, unlike the other states, so a missing sound map throws.
-        Owner.EffectController.PlayEffect(sound.GetSoundName("SpecialJump"));
+        if (sound != null)
+            Owner.EffectController.PlayEffect(sound.GetSoundName("SpecialJump"));
 
         SetEnableGravityFreeMove(true);
     }

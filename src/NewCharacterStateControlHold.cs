@@ -69,9 +69,12 @@ public class NewCharacterStateControlHold : ANewCharacterStateControl
         _isHolding = false;
 
         CharacterSoundMapData sound = DataManager.GetCharacterSoundMapData(Owner.InfoController.CharacterType);
-        // Throws if the sound map is missing; _soundName is the loop played while holding.
-        _soundName = sound.GetSoundName(unit.SoundName);
-        Owner.EffectController.PlayEffect(sound.GetSoundName("Jump"));
+        // _soundName is the loop played while holding; without a sound map nothing is played.
+        if (sound != null)
+        {
+            _soundName = sound.GetSoundName(unit.SoundName);
+            Owner.EffectController.PlayEffect(sound.GetSoundName("Jump"));
+        }
     }
 
     protected override void OnInputControl(object param)
