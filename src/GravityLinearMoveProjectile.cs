@@ -70,6 +70,8 @@ public class GravityLinearMoveProjectile : AProjectile {
 
 		_currLifeCount = _lifeCount;
 		DisableTrigger();
+		CancelInvoke("EnableTrigger");
+		CancelInvoke("EnableGravity");
 		
 		Invoke("EnableTrigger", _triggerEnableTime);
 
