@@ -222,6 +222,25 @@ public class ServerStoreTests : IDisposable
 		}
 	}
 
+	[Fact]
+	public void AGameEndTheServerDoesNotAnswerStillShowsTheResults()
+	{
+		using (HostSession game = new HostSession(_folder))
+		{
+			game.ToLobby();
+			// The network goes down as the run ends: 'gameend' fails, and the result view still shows what the run counted.
+			Assert.True(Run(game, delegate()
+			{
+				Character agent = Play.Instance == null ? null : Play.Instance.PlayCharacterManager.CurrCharacter;
+				if (agent != null && agent.StateController.GetCurrCharacterStateType() == CharacterStateType.DeathGameOver) game.Server.Stop();
+				return game.Logged("\"GameOver_setion\"");
+			}));
+			Assert.True(game.Logged("Failure from 'gameend'."));
+			Assert.Equal(Vector3.zero, SceneKit.Get<GameObject>(Shown<MyUIResult>(), "m_ResultView").transform.localPosition);
+			Assert.Empty(Engine.Exceptions);
+		}
+	}
+
 	static string Abilities()
 	{
 		HeroCharacterInfo hero = User.HeroListInfo.GetHeroCharacterInfo(CharacterType.WinterSoldier);
