@@ -84,12 +84,16 @@ public class RunTests : IDisposable
 
 		// Untouched, it runs on through the hero patterns (each one's invincible item comes before its obstacle and minion) into
 		// fever, whose item comes last: the fever obstacle ends the agent's life.
-		// The host presses the continue button of each tutorial the run shows.
+		// The host presses the continue button of each tutorial the run shows. The pattern under the camera stays known while
+		// the next ones load.
+		bool lost = false;
 		Assert.True(_game.Until(delegate()
 		{
 			if (MyUIInGameTutorial.Instance.GetIsShowTutorial()) SceneKit.Press("OnBtnContinue");
+			lost |= play.MapGenerator.GetPatternAt(play.MainCameraContainerTransform.position.x) == null;
 			return agent.StateController.GetCurrCharacterStateType() == CharacterStateType.DeathGameOver;
 		}, 150f));
+		Assert.False(lost);
 		Assert.True(_game.Logged("ChangeMapBackgroundFeverTime"));
 		Assert.Contains(Placed<Obstacle>(), o => Math.Abs(o.transform.position.x - agent.transform.position.x) < RunPrefabs.TileSize.x);
 		Assert.Equal(DeathType.Obstacle, play.GetResultDeathType());
