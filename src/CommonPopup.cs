@@ -89,7 +89,7 @@ public class CommonPopup : MyUIRoot
       // be assigned; other entries may be null and are skipped.
       if (index1 == index)
         this._buttonsPanels[index1].gameObject.SetActive(true);
-      else if ((UnityEngine.Object) null != (UnityEngine.Object) this._buttonsPanels[index1])
+      else if (null != this._buttonsPanels[index1])
         this._buttonsPanels[index1].gameObject.SetActive(false);
     }
   }

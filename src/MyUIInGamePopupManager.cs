@@ -80,20 +80,20 @@ public class MyUIInGamePopupManager : APopup
   /// </summary>
   public void Add(MyUIPopupInfo popupInfo)
   {
-    Debug.Log((object) ("popups.Count : " + (object) this.popups.Count));
-    Debug.Log((object) ("isPopShow : " + (object) this.isPopShow));
+    Debug.Log("popups.Count : " + this.popups.Count);
+    Debug.Log("isPopShow : " + this.isPopShow);
     this.popups.Enqueue(popupInfo);
   }
 
   public void ShowPopupNext(object parm)
   {
-    Debug.Log((object) ("isPopShow : " + (object) this.isPopShow));
+    Debug.Log("isPopShow : " + this.isPopShow);
     this.ShowPopupNext();
   }
 
   public void ShowPopupNext()
   {
-    Debug.Log((object) ("isPopShow : " + (object) this.isPopShow));
+    Debug.Log("isPopShow : " + this.isPopShow);
     this.StartCoroutine(this.GetNextPopup());
   }
 
@@ -103,9 +103,9 @@ public class MyUIInGamePopupManager : APopup
   /// </summary>
   private IEnumerator GetNextPopup()
   {
-    Debug.Log((object) ("isPopShow : " + (object) this.isPopShow));
-    yield return (object) new WaitForEndOfFrame();
-    Debug.Log((object) ("popups.Count : " + (object) this.popups.Count));
+    Debug.Log("isPopShow : " + this.isPopShow);
+    yield return new WaitForEndOfFrame();
+    Debug.Log("popups.Count : " + this.popups.Count);
     if (this.popups.Count > 0)
     {
       // isPopShow stays true while the queue still feeds popups and drops to false once it runs
@@ -122,12 +122,12 @@ public class MyUIInGamePopupManager : APopup
   {
     // Counted before the switch; RANKUP, which creates nothing, lowers the count again itself.
     this.m_ShowPopUpCount++;
-    Debug.Log((object) popupInfo.popupType);
+    Debug.Log(popupInfo.popupType);
     switch (popupInfo.popupType)
     {
       case INGAMEPOPUPTYPE.HERO:
-        Debug.Log((object) popupInfo.popupType);
-        GameObject gameObject1 = UnityEngine.Object.Instantiate((UnityEngine.Object) this.prefab_MyUIPopup_HERO) as GameObject;
+        Debug.Log(popupInfo.popupType);
+        GameObject gameObject1 = UnityEngine.Object.Instantiate(this.prefab_MyUIPopup_HERO) as GameObject;
         gameObject1.transform.parent = this.parent;
         gameObject1.transform.localPosition = Vector3.zero;
         // Each popup sits 10 units nearer than the previous one, e.g. count 2 gives z = -20, so
@@ -139,8 +139,8 @@ public class MyUIInGamePopupManager : APopup
         component1.Show(popupInfo._param);
         break;
       case INGAMEPOPUPTYPE.HIGHRECORD:
-        Debug.Log((object) popupInfo.popupType);
-        GameObject gameObject2 = UnityEngine.Object.Instantiate((UnityEngine.Object) this.prefab_MyUIPopup_HIGHRECORD) as GameObject;
+        Debug.Log(popupInfo.popupType);
+        GameObject gameObject2 = UnityEngine.Object.Instantiate(this.prefab_MyUIPopup_HIGHRECORD) as GameObject;
         gameObject2.transform.parent = this.parent;
         gameObject2.transform.localPosition = Vector3.zero;
         gameObject2.transform.localPosition = new Vector3(Vector3.zero.x, Vector3.zero.y, Vector3.zero.z + (float) this.m_ShowPopUpCount * -10f);
@@ -150,8 +150,8 @@ public class MyUIInGamePopupManager : APopup
         component2.Show(popupInfo._param);
         break;
       case INGAMEPOPUPTYPE.RATEME:
-        Debug.Log((object) popupInfo.popupType);
-        GameObject gameObject3 = UnityEngine.Object.Instantiate((UnityEngine.Object) this.prefab_MyUIPopup_RATEME) as GameObject;
+        Debug.Log(popupInfo.popupType);
+        GameObject gameObject3 = UnityEngine.Object.Instantiate(this.prefab_MyUIPopup_RATEME) as GameObject;
         gameObject3.transform.parent = this.parent;
         gameObject3.transform.localPosition = Vector3.zero;
         gameObject3.transform.localPosition = new Vector3(Vector3.zero.x, Vector3.zero.y, Vector3.zero.z + (float) this.m_ShowPopUpCount * -10f);
@@ -162,13 +162,13 @@ public class MyUIInGamePopupManager : APopup
         break;
       case INGAMEPOPUPTYPE.RANKUP:
         // RANKUP creates nothing, so it lowers the count and advances the queue itself.
-        Debug.Log((object) "RankUp Popup is not Supported in Global Version.");
+        Debug.Log("RankUp Popup is not Supported in Global Version.");
         this.PopUpDestroyCount();
         this.ShowPopupNext();
         break;
       case INGAMEPOPUPTYPE.DAILYMISSION:
-        Debug.Log((object) popupInfo.popupType);
-        GameObject gameObject4 = UnityEngine.Object.Instantiate((UnityEngine.Object) this.prefab_MyUIPopup_DAILYMISSION) as GameObject;
+        Debug.Log(popupInfo.popupType);
+        GameObject gameObject4 = UnityEngine.Object.Instantiate(this.prefab_MyUIPopup_DAILYMISSION) as GameObject;
         gameObject4.transform.parent = this.parent;
         gameObject4.transform.localPosition = Vector3.zero;
         gameObject4.transform.localPosition = new Vector3(Vector3.zero.x, Vector3.zero.y, Vector3.zero.z + (float) this.m_ShowPopUpCount * -10f);
@@ -178,8 +178,8 @@ public class MyUIInGamePopupManager : APopup
         component4.Show(popupInfo._param);
         break;
       case INGAMEPOPUPTYPE.OK:
-        Debug.Log((object) popupInfo.popupType);
-        GameObject gameObject5 = UnityEngine.Object.Instantiate((UnityEngine.Object) this.prefab_MyUIPopup_OK) as GameObject;
+        Debug.Log(popupInfo.popupType);
+        GameObject gameObject5 = UnityEngine.Object.Instantiate(this.prefab_MyUIPopup_OK) as GameObject;
         // The OK prefab's children are moved to the Default layer before parenting so the in-game
         // camera renders it.
         Util_GameObject.recv_changeChildLayer(gameObject5, "Default");
@@ -215,7 +215,7 @@ public class MyUIInGamePopupManager : APopup
   /// </summary>
   private GameObject SpawnPopup(GameObject prefab)
   {
-    GameObject popupObject = UnityEngine.Object.Instantiate((UnityEngine.Object) prefab) as GameObject;
+    GameObject popupObject = UnityEngine.Object.Instantiate(prefab) as GameObject;
     Util_GameObject.recv_changeChildLayer(popupObject, "Default");
     popupObject.transform.parent = this.parent;
     popupObject.transform.localPosition = new Vector3(Vector3.zero.x, Vector3.zero.y, Vector3.zero.z + (float) this.m_ShowPopUpCount * -10f);

@@ -23,7 +23,7 @@ public class MyUIPopup_Boast_param
   {
     this._title = string.Empty;
     this._contents = string.Empty;
-    this.ValueDeck_param = (object) null;
+    this.ValueDeck_param = null;
     this.Value1_del = (Delegate_PopUp_OK) null;
     this._myWid = 0;
     this._friendWid = 0;
@@ -69,7 +69,7 @@ public class MyUIPopup_Boast : APopup
   {
     MyUIInGamePopupManager.Instance.ShowPopupNext();
     MyUIInGamePopupManager.Instance.PopUpDestroyCount();
-    UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+    UnityEngine.Object.Destroy(this.gameObject);
   }
 
   private void Update()
@@ -91,7 +91,7 @@ public class MyUIPopup_Boast : APopup
   /// </summary>
   private void BoastFriend()
   {
-    Debug.Log((object) ("MyUIPopup_Boast : BoastFriend wid = " + (object) this.popup_param._friendWid));
+    Debug.Log("MyUIPopup_Boast : BoastFriend wid = " + this.popup_param._friendWid);
     if (this.popup_param._friendWid == 0)
       return;
     NetSendBoast netSendBoast = MyApplication.Instance.NetworkManager.NetInOutData.SendBoast();
@@ -101,27 +101,27 @@ public class MyUIPopup_Boast : APopup
     netSendBoast.itemIndex = Common.RandomInt(6) + 1;
     netSendBoast.encriptKey = MyApplication.Instance.NetworkManager.GetCreateEncryptStringKey(new object[2]
     {
-      (object) netSendBoast.sendUserID,
-      (object) netSendBoast.receiveUserID
+      netSendBoast.sendUserID,
+      netSendBoast.receiveUserID
     });
-    Debug.Log((object) ("MyUIPopup_Boast : SendBoast : sendUserID " + (object) netSendBoast.sendUserID));
-    Debug.Log((object) ("MyUIPopup_Boast : SendBoast : receiveUserID " + (object) netSendBoast.receiveUserID));
-    Debug.Log((object) ("MyUIPopup_Boast : SendBoast : itemIndex " + (object) netSendBoast.itemIndex));
+    Debug.Log("MyUIPopup_Boast : SendBoast : sendUserID " + netSendBoast.sendUserID);
+    Debug.Log("MyUIPopup_Boast : SendBoast : receiveUserID " + netSendBoast.receiveUserID);
+    Debug.Log("MyUIPopup_Boast : SendBoast : itemIndex " + netSendBoast.itemIndex);
     MyApplication.Instance.UserInfoManager.SendBoast(new DefaultDelegate(this.SuccessBoast), new DefaultFailedDelegate(this.FailedBoaset));
     this.btnCol.enabled = false;
   }
 
   private void SuccessBoast()
   {
-    Debug.Log((object) "MyUIPopup_Boast : SuccessBoast");
+    Debug.Log("MyUIPopup_Boast : SuccessBoast");
     StringMapData stringMapData = DataManager.GetStringMapData(5949);
     if (stringMapData != null)
     {
       string nickName = MyApplication.Instance.UserInfoManager.GetUserInfo().NickName;
       // str1 is only logged; the shown message uses string 5952 with the placeholder nickname.
-      string str1 = string.Format(stringMapData.Data, (object) nickName, (object) this.popup_param._score.ToString(), (object) this.friendName.text);
-      Debug.Log((object) ("MyUIPopup_Boast : SuccessBoast SendKakaoMessage = " + str1));
-      string str2 = string.Format(DataManager.GetStringMapData(5952).Data, (object) "UNKNOWN_NICKNAME");
+      string str1 = string.Format(stringMapData.Data, nickName, this.popup_param._score.ToString(), this.friendName.text);
+      Debug.Log("MyUIPopup_Boast : SuccessBoast SendKakaoMessage = " + str1);
+      string str2 = string.Format(DataManager.GetStringMapData(5952).Data, "UNKNOWN_NICKNAME");
       // ShowPopup_Message already closes this popup.
       this.ShowPopup_Message(str2);
     }
@@ -131,15 +131,15 @@ public class MyUIPopup_Boast : APopup
 
   private void FailedBoaset()
   {
-    Debug.Log((object) "MyUIPopup_Boast : FailedBoaset");
+    Debug.Log("MyUIPopup_Boast : FailedBoaset");
     this.Close();
   }
 
   private void ShowPopup_Message(string msg)
   {
-    Debug.Log((object) ("MyUIPopup_Boast : FailedBoaset : ShowPopup_Message" + msg));
+    Debug.Log("MyUIPopup_Boast : FailedBoaset : ShowPopup_Message" + msg);
     // The OK notice is queued, so it shows after the popups already waiting.
-    MyUIInGamePopupManager.Instance.Add(new MyUIPopupInfo(INGAMEPOPUPTYPE.OK, (object) new Popup_OK_param()
+    MyUIInGamePopupManager.Instance.Add(new MyUIPopupInfo(INGAMEPOPUPTYPE.OK, new Popup_OK_param()
     {
       _contents = msg,
       Value1_del = (Delegate_PopUp_OK) null,

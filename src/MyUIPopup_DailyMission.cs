@@ -25,7 +25,7 @@ public class MyUIPopup_DailyMission_param
     this._ItemNumber = 0;
     this._ItemAmount = 0;
     this._ItemType = ItemType.none;
-    this.ValueDeck_param = (object) null;
+    this.ValueDeck_param = null;
     this.Value1_del = (Delegate_PopUp_OK) null;
   }
 }
@@ -48,12 +48,12 @@ public class MyUIPopup_DailyMission : APopup
   public void Show(object param)
   {
     this.popup_param = param as MyUIPopup_DailyMission_param;
-    Debug.Log((object) "MyUIPopup_DailyMission in");
+    Debug.Log("MyUIPopup_DailyMission in");
     UserInfo userInfo = MyApplication.Instance.UserInfoManager.GetUserInfo();
     DailyMissionData dailyMissionData = DataManager.GetDailyMissionData((DailyMissionType) userInfo.MissionInfo.DailyMissionCode);
     string contents = dailyMissionData.GetContents();
     // Remaining count assumes two completions a day, e.g. a count of 1 shows 1 left.
-    string str = string.Format(contents, (object) dailyMissionData.MissionParam, (object) (2 - userInfo.MissionInfo.DailyMissionCount));
+    string str = string.Format(contents, dailyMissionData.MissionParam, 2 - userInfo.MissionInfo.DailyMissionCount);
     this._contentsLabel.text = str;
     if (this.popup_param._ItemType != ItemType.none)
     {
@@ -79,10 +79,10 @@ public class MyUIPopup_DailyMission : APopup
 
   public void Close()
   {
-    Debug.Log((object) "MyUIPopup_DailyMission close");
+    Debug.Log("MyUIPopup_DailyMission close");
     MyUIInGamePopupManager.Instance.ShowPopupNext();
     MyUIInGamePopupManager.Instance.PopUpDestroyCount();
-    UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+    UnityEngine.Object.Destroy(this.gameObject);
   }
 
   private void Update()

@@ -19,7 +19,7 @@ public class MyUIPopup_Hero_param
   {
     this._title = string.Empty;
     this._contents = string.Empty;
-    this.ValueDeck_param = (object) null;
+    this.ValueDeck_param = null;
     this._CharacterType = CharacterType.none;
     this.Value1_del = (Delegate_PopUp_OK) null;
   }
@@ -56,10 +56,10 @@ public class MyUIPopup_Hero : APopup
 
   public void Close()
   {
-    Debug.Log((object) "MyUIPopup_Hero close");
+    Debug.Log("MyUIPopup_Hero close");
     MyUIInGamePopupManager.Instance.ShowPopupNext();
     MyUIInGamePopupManager.Instance.PopUpDestroyCount();
-    UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+    UnityEngine.Object.Destroy(this.gameObject);
   }
 
   private void Update()

@@ -20,7 +20,7 @@ public class MyUIPopup_HighRecord_param
     this._contents = string.Empty;
     this._OldHighScore = 0;
     this._NewHighScore = 0;
-    this.ValueDeck_param = (object) null;
+    this.ValueDeck_param = null;
     this.Value1_del = (Delegate_PopUp_OK) null;
   }
 }
@@ -47,16 +47,16 @@ public class MyUIPopup_HighRecord : APopup
   {
     this.popup_param = param as MyUIPopup_HighRecord_param;
     // Both labels use the same format so the old and new scores read alike.
-    this.myOldHighScore.text = string.Format(this.stringFormats, (object) this.popup_param._OldHighScore);
-    this.myNewHighScore.text = string.Format(this.stringFormats, (object) this.popup_param._NewHighScore);
+    this.myOldHighScore.text = string.Format(this.stringFormats, this.popup_param._OldHighScore);
+    this.myNewHighScore.text = string.Format(this.stringFormats, this.popup_param._NewHighScore);
   }
 
   public void Close()
   {
-    Debug.Log((object) "MyUIPopup_HighRecord Close");
+    Debug.Log("MyUIPopup_HighRecord Close");
     MyUIInGamePopupManager.Instance.ShowPopupNext();
     MyUIInGamePopupManager.Instance.PopUpDestroyCount();
-    UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+    UnityEngine.Object.Destroy(this.gameObject);
   }
 
   private void Update()

@@ -27,7 +27,7 @@ public class MyUIPopup_RankUp_param
   {
     this._title = string.Empty;
     this._contents = string.Empty;
-    this.ValueDeck_param = (object) null;
+    this.ValueDeck_param = null;
     this.Value1_del = (Delegate_PopUp_OK) null;
     this._myWid = 0;
     this._myRank = 0;
@@ -108,13 +108,13 @@ public class MyUIPopup_RankUp : APopup
       rankingChangeTween.Reset();
       rankingChangeTween.enabled = true;
     }
-    this.uiRank.text = string.Format(this.formats, (object) this.popup_param._UpRank.ToString());
+    this.uiRank.text = string.Format(this.formats, this.popup_param._UpRank.ToString());
   }
 
   private IEnumerator SetMyFace()
   {
     WWW www = new WWW(this.myFaceURL);
-    yield return (object) www;
+    yield return www;
     if (www.error == null)
       this.myFace.mainTexture = www.texture;
   }
@@ -122,17 +122,17 @@ public class MyUIPopup_RankUp : APopup
   private IEnumerator SetFriendFace()
   {
     WWW www = new WWW(this.friendFaceURL);
-    yield return (object) www;
+    yield return www;
     if (www.error == null)
       this.friendFace.mainTexture = www.texture;
   }
 
   public void Close()
   {
-    Debug.Log((object) "MyUIPopup_RankUp close");
+    Debug.Log("MyUIPopup_RankUp close");
     MyUIInGamePopupManager.Instance.ShowPopupNext();
     MyUIInGamePopupManager.Instance.PopUpDestroyCount();
-    UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+    UnityEngine.Object.Destroy(this.gameObject);
   }
 
   private void Update()
@@ -152,7 +152,7 @@ public class MyUIPopup_RankUp : APopup
     if (this.popup_param._friendWid == 0)
       return;
     // Queues a BOAST entry and closes; the in-game manager's switch has no BOAST case.
-    MyUIInGamePopupManager.Instance.Add(new MyUIPopupInfo(INGAMEPOPUPTYPE.BOAST, (object) new MyUIPopup_Boast_param()
+    MyUIInGamePopupManager.Instance.Add(new MyUIPopupInfo(INGAMEPOPUPTYPE.BOAST, new MyUIPopup_Boast_param()
     {
       _myWid = this.popup_param._myWid,
       _friendWid = this.popup_param._friendWid,

@@ -33,10 +33,10 @@ public class MyUIPopup_RateMe : APopup
 
   public void Close()
   {
-    Debug.Log((object) "MyUIPopup_RateMe Close");
+    Debug.Log("MyUIPopup_RateMe Close");
     MyUIInGamePopupManager.Instance.ShowPopupNext();
     MyUIInGamePopupManager.Instance.PopUpDestroyCount();
-    UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+    UnityEngine.Object.Destroy(this.gameObject);
   }
 
   /// <summary>
@@ -44,7 +44,7 @@ public class MyUIPopup_RateMe : APopup
   /// </summary>
   private void OnYesBtn()
   {
-    Debug.Log((object) "THE RATING WEBSITE WAS ATTEMPTED TO BE OPENED ");
+    Debug.Log("THE RATING WEBSITE WAS ATTEMPTED TO BE OPENED ");
   }
 
   private void OnNoBtn()

@@ -55,14 +55,14 @@ public class NetworkPopUpManager : MonoBehaviour
   {
     // A second copy in a later scene destroys itself at once so the first, kept across loads,
     // stays the only instance.
-    if ((UnityEngine.Object) null != (UnityEngine.Object) NetworkPopUpManager.instance)
+    if (null != NetworkPopUpManager.instance)
     {
-      UnityEngine.Object.DestroyImmediate((UnityEngine.Object) this.gameObject);
+      UnityEngine.Object.DestroyImmediate(this.gameObject);
     }
     else
     {
       NetworkPopUpManager.instance = this;
-      UnityEngine.Object.DontDestroyOnLoad((UnityEngine.Object) this.gameObject);
+      UnityEngine.Object.DontDestroyOnLoad(this.gameObject);
     }
   }
 
@@ -70,7 +70,7 @@ public class NetworkPopUpManager : MonoBehaviour
   {
     // Shows at once only when no dialog is tracked and the parent is empty; otherwise the request
     // waits in the queue.
-    if ((UnityEngine.Object) null == (UnityEngine.Object) this.m_CurrentPopup && this.parent.GetChildCount() == 0)
+    if (null == this.m_CurrentPopup && this.parent.GetChildCount() == 0)
       this._showPopup(popupInfo);
     else
       this._add(popupInfo);
@@ -95,7 +95,7 @@ public class NetworkPopUpManager : MonoBehaviour
   {
     // Waits to the end of the frame so the closed dialog's object can be removed before the next
     // appears.
-    yield return (object) new WaitForEndOfFrame();
+    yield return new WaitForEndOfFrame();
     if (this.popups.Count > 0)
     {
       NetworkPopupInfo popupInfo = this.popups.Dequeue();
@@ -112,12 +112,12 @@ public class NetworkPopUpManager : MonoBehaviour
   {
     // Only warns; the new dialog is still created beside the existing one.
     if (this.parent.GetChildCount() > 0)
-      Debug.LogWarning((object) "NetworkPopupMananger : Show Popup Error, there is already a network popup.");
+      Debug.LogWarning("NetworkPopupMananger : Show Popup Error, there is already a network popup.");
     switch (popupInfo.popupType)
     {
       case NETWORKPOPUPTYPE.OK:
-        Debug.Log((object) "Showing network popup with OK button.");
-        GameObject gameObject1 = UnityEngine.Object.Instantiate((UnityEngine.Object) this.prefab_Popup_OK) as GameObject;
+        Debug.Log("Showing network popup with OK button.");
+        GameObject gameObject1 = UnityEngine.Object.Instantiate(this.prefab_Popup_OK) as GameObject;
         gameObject1.transform.parent = this.parent;
         gameObject1.transform.localPosition = new Vector3(0.0f, 0.0f, -200f);
         gameObject1.transform.localScale = Vector3.one;
@@ -129,8 +129,8 @@ public class NetworkPopUpManager : MonoBehaviour
         component1.Show(popupInfo._param);
         break;
       case NETWORKPOPUPTYPE.OK_CANCEL:
-        Debug.Log((object) "Showing network popup with OK and Cancel buttons.");
-        GameObject gameObject2 = UnityEngine.Object.Instantiate((UnityEngine.Object) this.prefab_Popup_OK_Cancel) as GameObject;
+        Debug.Log("Showing network popup with OK and Cancel buttons.");
+        GameObject gameObject2 = UnityEngine.Object.Instantiate(this.prefab_Popup_OK_Cancel) as GameObject;
         gameObject2.transform.parent = this.parent;
         gameObject2.transform.localPosition = new Vector3(0.0f, 0.0f, -200f);
         gameObject2.transform.localScale = Vector3.one;
@@ -140,7 +140,7 @@ public class NetworkPopUpManager : MonoBehaviour
         component2.Show(popupInfo._param);
         break;
       default:
-        throw new Exception(string.Format("Not define Type : NetworkPopUpManager '{0}'.", (object) popupInfo.popupType));
+        throw new Exception(string.Format("Not define Type : NetworkPopUpManager '{0}'.", popupInfo.popupType));
     }
   }
 
@@ -149,7 +149,7 @@ public class NetworkPopUpManager : MonoBehaviour
   /// </summary>
   public void OnClosePopup(GameObject popupObj)
   {
-    this.m_CurrentPopup = (GameObject) null;
+    this.m_CurrentPopup = null;
     this._showPopupNext();
   }
 }

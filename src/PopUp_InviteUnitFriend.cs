@@ -83,7 +83,7 @@ public class PopUp_InviteUnitFriend : PopUp_InviteUnit
 		param.Value1_del = SendInvite;
 		param.UpdateTransform_param = 0;
 		
-		PopupInfo info = new PopupInfo(POPUPTYPE.OK_CANCEL, (object)param);
+		PopupInfo info = new PopupInfo(POPUPTYPE.OK_CANCEL, param);
 		PopupManager.Instance.Add(info);
 		PopupManager.Instance.ShowPopupNext();
 	}
@@ -163,7 +163,7 @@ public class PopUp_InviteUnitFriend : PopUp_InviteUnit
 		param._contents = DataManager.GetStringMapData(PopUp_InviteUnitFriend.STRING_INVITATION_NETWORK_FAIL).Data;
 		param.Value1_del = null;
 		param.UpdateTransform_param = 0;
-		PopupInfo info = new PopupInfo(POPUPTYPE.OK, (object)param);
+		PopupInfo info = new PopupInfo(POPUPTYPE.OK, param);
 		PopupManager.Instance.Add(info);
 		PopupManager.Instance.ShowPopupNext();
 	}
