@@ -19,7 +19,6 @@ public class GravityLinearMoveProjectile : AProjectile {
 	[SerializeField] float _gravity;
 	
 	Vector3 _curSpeed;
-	float _curGravityVelocity;
 	
 	bool _gravityEnabled;
 	
@@ -61,7 +60,6 @@ public class GravityLinearMoveProjectile : AProjectile {
 	public void Run() {
 		
 		_gravityEnabled = false;
-		_curGravityVelocity = 0f;
 		// Reset per run because gravity changes _curSpeed in place; without this a reused
 		// projectile would keep the previous fall speed.
 		_curSpeed = _speed;
@@ -119,7 +117,6 @@ public class GravityLinearMoveProjectile : AProjectile {
 	}
 	void Update() {
 		if(_gravityEnabled){
-			_curGravityVelocity += Time.deltaTime * _gravity;
 			// Adds this frame's gravity change to the vertical speed.
 			_curSpeed.y += Time.deltaTime * _gravity;
 			
@@ -139,7 +136,6 @@ public class GravityLinearMoveProjectile : AProjectile {
 					// Snaps onto the ground and stops vertical motion.
 					transform.position = hit.point;
 					_curSpeed.y = 0;
-					_curGravityVelocity = 0f;
 				}
 			}
 		}
