@@ -51,10 +51,6 @@ public class ConditionController : AController
 
 	public void AddCondition(ACondition condition)
 	{
-		// The new condition runs before the old one of the same type ends, so End on the old one
-		// may undo state that the new one just set.
-		condition.Run(Owner);
-		
 		if (_conditionDic.ContainsKey(condition.ConditionType))
 		{
 			ACondition prevCondition = null;
@@ -64,6 +60,9 @@ public class ConditionController : AController
 			// stale entry.
 			prevCondition.End();
 		}
+		// The new condition runs after the old one of the same type ends, so End on the old one
+		// does not undo state that the new one sets.
+		condition.Run(Owner);
 		_conditionDic.Add(condition.ConditionType, condition);				
 	}
 

@@ -252,6 +252,20 @@ public class RunTests : IDisposable
 	}
 
 	[Fact]
+	public void AFlashThatReplacesTheCharactersFlashKeepsFlashing()
+	{
+		StartRun();
+		Character agent = Current;
+		Assert.True(_game.Until(() => Running(agent), 10f));
+		tk2dAnimatedSprite body = (tk2dAnimatedSprite)agent.ColorController.GetTargetObject();
+		// As a tag-in's, a shield's or a special attack's flash that comes while another flashes.
+		agent.ConditionController.AddCondition(new ConditionInvincibleWithColor(1.5f));
+		agent.ConditionController.AddCondition(new ConditionInvincibleWithColor(1.5f));
+		Assert.True(_game.Until(() => body.color.a < 1f, 0.5f));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void AHeroTagsOutWhenItsTimeLimitRunsOut()
 	{
 		PlayGame play = StartRun();
