@@ -43,7 +43,7 @@ public class DoubleKey
 /// <summary>
 /// Compares DoubleKeys by the Equals of each component. Key1 must not be null, or Equals throws.
 /// </summary>
-public class DoubleKeyComparer : IEqualityComparer<DoubleKey>
+public class DoubleKeyComparer : IEqualityComparer<DoubleKey>, IEqualityComparer<object>
 {
 	public DoubleKeyComparer()
 	{
@@ -71,4 +71,8 @@ public class DoubleKeyComparer : IEqualityComparer<DoubleKey>
 		
         return hashString.GetHashCode();
     }
+
+	// For dictionaries keyed by object that hold DoubleKeys, such as DoubleKeyDataGroup.
+	bool IEqualityComparer<object>.Equals(object key1, object key2) { return Equals((DoubleKey)key1, (DoubleKey)key2); }
+	int IEqualityComparer<object>.GetHashCode(object key) { return GetHashCode((DoubleKey)key); }
 }

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 public class DoubleKeyDataGroup
 {
 	private object _groupKey;
-	private Dictionary<object, DoubleKeyData> _datas = new Dictionary<object, DoubleKeyData>();
+	private Dictionary<object, DoubleKeyData> _datas = new Dictionary<object, DoubleKeyData>(new DoubleKeyComparer());
 	
 	public DoubleKeyDataGroup(object groupKey)
 	{
