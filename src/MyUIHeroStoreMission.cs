@@ -42,6 +42,11 @@ public class MyUIHeroStoreMission : MyUIHeroStoreHeroDetailInfo
     {
         SetPrice();
         
+        for (int i = 0; i < _uiMissionUnits.Length; i++)
+        {
+            _uiMissionUnits[i].SetCheck(checks[i]);
+        }
+        
         bool no = true;
         
         CharacterData defaultCharaData = DataManager.GetCharacterData(CurrentCharacterType);

@@ -71,6 +71,8 @@ public class JoinTests
 			game.Type("MyUIMainLobby.OnBtnHeroStore");
 			MyUIHeroStoreMission store = (MyUIHeroStoreMission)UnityEngine.Object.FindObjectOfType(typeof(MyUIHeroStoreMission));
 			Assert.Equal("Run 300 m (0/300)", MissionLine(store, "_uiMissionUnits"));
+			// A new member has done none of them, so no line is checked.
+			Assert.All(SceneKit.Get<MyUIHeroStoreMissionUnit[]>(store, "_uiMissionUnits"), unit => Assert.False(SceneKit.Get<UISprite>(unit, "_checkmarkSprite").enabled));
 			game.Type("MyUIHeroStore.OnBtnStartGame");
 			MyUIReadyLobbyHeroMissionInfo ready = (MyUIReadyLobbyHeroMissionInfo)UnityEngine.Object.FindObjectOfType(typeof(MyUIReadyLobbyHeroMissionInfo));
 			Assert.Equal("Run 300 m (0/300)", MissionLine(ready, "_uiHeroMissionUnits"));
