@@ -25,13 +25,7 @@ public class Popup_Event_InviteBonus : MyUIRoot {
 		return true;
 	}
 
-	/// <summary>
-	/// Close runs first, so the object is already marked for destruction and the queue has advanced
-	/// before any checks.
-	/// </summary>
 	public void Show(object param) {
-		Close();
-
 		int inviteN = MyApplication.Instance.UserInfoManager.GetUserInfo().InviteCount;
 		if(!CanShow())
 		{

@@ -142,13 +142,16 @@ public class SocialTests : IClassFixture<SignedInDevice>, IDisposable
 		using (HostSession game = new HostSession(_folder))
 		{
 			game.ToLobby();
+			// Four friends invited before, so this invite is the fifth: its reward popup shows.
+			for (int kid = 200001; kid <= 200004; kid++) game.Post("invite", "wid=" + MyApplication.Instance.UserInfoManager.GetUserInfo().Wid + "&kid=" + kid);
 			game.Type("MyUIMainLobby.OnBtnAddFriend");
 			Assert.True(game.PacedUntil(() => Shown<PopUp_InviteUnitFriend>(), 2f));
 			game.Type("PopUp_InviteUnitFriend.PopUpMessageSendInvite 1");
 			Assert.True(game.PacedUntil(Shown<Popup_OK_Cancel>, 2f));
 			game.Type("Popup_OK_Cancel.OnBtn1");
 			Assert.True(game.PacedUntil(() => game.Logged("Facebook invitation successful: 'fbconnect://success?request=1&to%5B0%5D=100003'"), 2f));
-			Assert.True(game.PacedUntil(() => MyApplication.Instance.UserInfoManager.GetUserInfo().InviteCount == 1, 5f));
+			Assert.True(game.PacedUntil(() => MyApplication.Instance.UserInfoManager.GetUserInfo().InviteCount == 5, 5f));
+			Assert.True(game.PacedUntil(Shown<Popup_Event_InviteBonus>, 2f));
 			Assert.Empty(Engine.Exceptions);
 		}
 	}
