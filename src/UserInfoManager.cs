@@ -709,9 +709,7 @@ public class UserInfoManager : MonoBehaviour
 		MyUIShieldListInfoForLobby heroListInfo = _userInfo.MyUIShieldListInfoForLobby;
 		heroListInfo.ClearHeroCharacterInfoDic();
 		
-		// This is the same object as heroListInfo, and it was cleared just above. Because of that,
-		// the ownership check below tests against the entries being added here.
-		MyUIShieldListInfoForLobby listInfo = _userInfo.MyUIShieldListInfoForLobby;
+		HeroListInfo listInfo = _userInfo.HeroListInfo;
 
 		for(int j = 0; j < _LaunchingShieldCharacter.Count; j ++)
 		{
