@@ -63,10 +63,10 @@ public class CharacterStateControlHold1Falcon : NewCharacterStateControlHold
         threadTimer = 0;
         isThread = true;
         // The bounce target is 30 units above the last position. Example: y 10 and duration 0.5
-        // give force -2*40/0.25 = -320 and initial lift 160.
+        // give force -2*30/0.25 = -240 and initial lift 120.
         float desHighMark = Owner.MoveController.LastPos.y + 30;
         float desDuration = Owner.DataController.TreadJumpDuration;
-        float newFoece = -2 * desHighMark / (desDuration * desDuration);
+        float newFoece = -2 * (desHighMark - Owner.MoveController.LastPos.y) / (desDuration * desDuration);
         float newAddFoece = -1 * newFoece * desDuration;
         // Speed and current force are cleared before the new force and lift are set, so the bounce
         // starts from rest.
