@@ -744,7 +744,13 @@ public class GameEventInfo
 	/// </summary>
 	void SaveLocalEventData( LocalData_Event data )
 	{
-		string json = MiniJSON.Json.Serialize( data );
+		// MiniJSON writes dictionaries, lists and plain values, so the data goes in as those.
+		Dictionary<string, object> dataList = new Dictionary<string, object>();
+		foreach ( KeyValuePair<string, LocalData_Event.localData> pair in data.dataList )
+			dataList.Add( pair.Key, new Dictionary<string, object> { { "kakaoID", pair.Value.kakaoID }, { "event_showDistance_1", pair.Value.event_showDistance_1 },
+				{ "event_showDistance_2", pair.Value.event_showDistance_2 }, { "event_showDistance_3", pair.Value.event_showDistance_3 },
+				{ "event_eventRechargeList", new List<object>( pair.Value.event_eventRechargeList ) } } );
+		string json = MiniJSON.Json.Serialize( new Dictionary<string, object> { { "dataList", dataList } } );
 
 		try
 		{
