@@ -35,13 +35,16 @@ public static class LobbyObjects
 		SceneKit.Blanks(SceneKit.New<ShopInfoPopup>(), 9);
 	}
 
-	/// <summary>MainLobby: the ranking's time left to the week's end, and its friend rows' rank, score and time-to-next-gift formats (the gift time goes before a sentence).</summary>
+	/// <summary>MainLobby: the ranking's time left to the week's end, its friend rows' rank, score and time-to-next-gift formats (the gift time goes before a sentence), and the hero list's card.</summary>
 	public static void MainLobby(MyUIMainLobby lobby)
 	{
 		MyUIMainLobbyRanking ranking = SceneKit.Get<MyUIMainLobbyRanking>(lobby, "_uiRanking");
 		RunPrefabs.Set(ranking, "_rankingRemainTimeTextFormatDay", "{0}d {1}h {2}m", "_rankingRemainTimeTextFormatHour", "{0}h {1}m", "_rankingRemainTimeTextFormatMinute", "{0}m");
 		RunPrefabs.Set(SceneKit.Get<MyUIMainLobbyRankingUnitFriend>(ranking, "_rankingUnitFriendAsset"), "_rankTextFormat", "{0}", "_scoreTextFormat", "{0}",
 			"_rankingRemainTimeTextFormatHour", "{0}h {1:00}m {2:00}s ", "_rankingRemainTimeTextFormatMinute", "{0}m {1:00}s ", "_rankingRemainTimeTextFormatSecond", "{0}s ");
+		// A hero card of the lobby list holds the HeroItem that draws coming-soon heroes as silhouettes; it lays the card
+		// out on a carousel table, which the host has none of, so it is off.
+		SceneKit.Get<MyUIMainLobbyHeroListUnit>(SceneKit.Get<MyUIMainLobbyHeroList>(lobby, "_uiHeroList"), "_uiUnitAsset").gameObject.AddComponent<HeroItem>().enabled = false;
 	}
 
 	/// <summary>HeroStore: the hero list shows three units at a time, cells 200 apart; its scroll snap moves the list's draggable camera.</summary>

@@ -915,6 +915,7 @@ public class MyUIMainLobby : MyUIRoot
             {
                 continue;
             }
+            _uiHeroList.AddHeroListUnit(pInfo);
         }
 
         SelectCurrentHero(CharacterType.WinterSoldier);
@@ -941,6 +942,7 @@ public class MyUIMainLobby : MyUIRoot
             {
                 continue;
             }
+            _uiHeroList.AddHeroListUnit(pInfo);
         }
 
         SelectCurrentHero(CurrentCharacterType);

@@ -114,6 +114,9 @@ public class LobbyTests
 		InLobby(delegate(HostSession game)
 		{
 			BuyHeroWithCrystals(game);
+			// The lobby's hero list is built again, the bought hero's card among them.
+			MyUIMainLobbyHeroList list = (MyUIMainLobbyHeroList)UnityEngine.Object.FindObjectOfType(typeof(MyUIMainLobbyHeroList));
+			Assert.Contains(SceneKit.Get<System.Collections.Generic.List<MyUIMainLobbyHeroListUnit>>(list, "_uiUnits"), unit => unit.CharacterType == CharacterType.WinterSoldier);
 			// The second page of the deck editor holds the heroes sorted 11 to 19; Winter Soldier is its ninth cell.
 			game.Tap("MyUIHeroStore.OnBtnBack", "MyUIMainLobby.MyDeckSetting", "Popup_DeckController.SetRightPage", "Popup_HeroDeckListUnit.SelectListHero 8",
 				"Popup_DeckController.CancelBtn");
