@@ -59,8 +59,12 @@ public static class PopupNetworkError
 		}
 		Debug.LogError(string.Format("NetworkERRORPopUp > Connection: {0}", Application.internetReachability));
 		PopupNetworkError.bNetworkErrorPopup = true;
-		// onComplete is not passed on; dismissing always goes through DismissConnectionErrorPopup.
-		PopupNetworkError.showNetworkErrorPopup(new Delegate_PopUp_OK(PopupNetworkError.DismissConnectionErrorPopup));
+		// Dismissing goes through DismissConnectionErrorPopup, then onComplete.
+		PopupNetworkError.showNetworkErrorPopup(delegate
+		{
+			PopupNetworkError.DismissConnectionErrorPopup();
+			if (onComplete != null) onComplete();
+		});
 	}
 
 	public static void ShowNetworkErrorPopup(AProtocol protocol)
