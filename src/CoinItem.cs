@@ -193,8 +193,8 @@ public class CoinItem : AItem
 			// Bonus value includes hero and combo rates, e.g. value 10 with rate 0.5 gives 5.
 			float lastCoin = _coinValue * add;
 			
-            // The score added is the base coin value only.
-            Play.Instance.AddScore(_coinValue);
+            // The score gets the coin value and its bonus.
+            Play.Instance.AddScore(_coinValue + lastCoin);
 			
 			collider.enabled = false;
 			

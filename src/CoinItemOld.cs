@@ -56,8 +56,7 @@ public class CoinItemOld : AItem
 				add += adds;
 			}
 			
-            // Only the base coin value reaches the score.
-            Play.Instance.AddScore(_CoinValue);
+            Play.Instance.AddScore(add);
 
             // Disabled directly, so a grouped coin also runs the base disable path rather than a
             // pool return.
