@@ -34,6 +34,8 @@ public class MapGeneratorByMap : MapGenerator
 	/// Starts at 1 because section and fever time data are looked up by level number.
 	/// </summary>
 	private int _mapLevel = 1;
+	// Keeps counting past MapLevelMax, so a level change is still seen there.
+	private int _realMapLevel = 1;
 	private int _sectionIndex;
 	private int _patternIndex;
 	
@@ -220,10 +222,11 @@ public class MapGeneratorByMap : MapGenerator
 			// Compared after NextPattern to detect a level change; the fever time patterns then
 			// use the finished level and end the batch.
 			int oldMapLevel = _mapLevel;
+			int oldRealMapLevel = _realMapLevel;
 			NextPattern();
 			// Spreads loading over frames, about one pattern per thirtieth of a second.
 			yield return new WaitForSeconds( 1f / 30f );
-			if( _mapLevel > oldMapLevel ){
+			if( _realMapLevel > oldRealMapLevel ){
 				LoadFeverTimePatternInstance( oldMapLevel );
 				break;
 			}
@@ -400,6 +403,7 @@ public class MapGeneratorByMap : MapGenerator
 	private void NextMap()
 	{
 		++_mapLevel;
+		++_realMapLevel;
 		// Variant history is cleared per map level, so a repeat across levels is allowed.
 		_patternRandomNumberDic.Clear();
 		// Level stays capped at MapLevelMax, so the final level's data is reused from then on.
