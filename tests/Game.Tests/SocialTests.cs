@@ -143,7 +143,7 @@ public class SocialTests : IClassFixture<SignedInDevice>, IDisposable
 		{
 			game.ToLobby();
 			// Four friends invited before, so this invite is the fifth: its reward popup shows.
-			for (int kid = 200001; kid <= 200004; kid++) game.Post("invite", "wid=" + MyApplication.Instance.UserInfoManager.GetUserInfo().Wid + "&kid=" + kid);
+			for (int kid = 200001; kid <= 200004; kid++) game.Post("invite", "wid=" + _device.Wid + "&kid=" + kid);
 			game.Type("MyUIMainLobby.OnBtnAddFriend");
 			Assert.True(game.PacedUntil(() => Shown<PopUp_InviteUnitFriend>(), 2f));
 			game.Type("PopUp_InviteUnitFriend.PopUpMessageSendInvite 1");
